@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Slide-in message shown for 10 seconds instead of 6, then marked no longer visible.
+/// </summary>
+public class Animator3lvl05 : MonoBehaviour {
+	
+	public static string message;
+	public static bool textVisible = true;
+	private float timer = 0;
+	public float startPosition = -1;
+	public float endPosition = (0.5f);
+	public float speed = 1.0f;
+	public Texture2D launcherUpgrade1;
+	private float StartTime;
+	
+	public static bool textOn = true;
+	
+	// Use this for initialization
+	public void Start () {
+		timer 	  = 0;
+		// Static flag; cleared so nothing shows until another script sets it.
+		textOn 	  = false;
+		guiText.text = string.Empty;
+		StartTime = Time.time;
+		
+		if(Screen.width > 1400)	transform.localScale = transform.localScale*1;
+	}
+	
+	// Update is called once per frame
+	public void Update () {
+		
+		if(textOn)
+		{
+			guiText.enabled = true;
+			guiText.text 	= message;
+			timer += Time.deltaTime;
+			transform.position = new Vector3(Mathf.Lerp(startPosition, endPosition, ((Time.time - StartTime) * speed)), transform.position.y, transform.position.z);
+		}
+		
+		if(timer >= 10) 
+		{ 
+			textOn = false; 
+			guiText.enabled = false; 
+			timer = 0; 
+			// textVisible starts true and this class only ever clears it, so it stays false
+			// afterwards.
+			textVisible = false;
+		}
+	}
+}

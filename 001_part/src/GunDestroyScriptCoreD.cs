@@ -1,0 +1,20 @@
+using UnityEngine;
+using Melrotor;
+
+[System.Serializable]
+public class GunDestroyScriptCoreD : MonoBehaviour
+{
+    public virtual void Update()
+    {
+        // Checked every frame; vanishes once the inventory holds a MiniGun.
+        if (GameModel.GetInstance().Inventory.GetWeaponByType(WeaponType.MiniGun) != null)
+        {
+            Destroy(gameObject);
+        }
+
+    }
+
+    public virtual void Main()
+    {
+    }
+}

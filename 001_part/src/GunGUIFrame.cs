@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GunGUIFrame : MonoBehaviour {
+
+	/// <summary>
+	/// Empty placeholder, with no behaviour yet.
+	/// </summary>
+	public virtual void Main() {
+	}
+}

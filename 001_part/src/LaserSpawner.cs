@@ -1,0 +1,107 @@
+using UnityEngine;
+
+/*
+Instantiates laser.
+*/
+
+[RequireComponent(typeof(AudioSource))]
+public class LaserSpawner: MonoBehaviour {
+	
+	//Laser health
+	public float maxHealth;
+	/// <summary>
+	/// Has no default, so the inspector value sets how much damage is needed.
+	/// </summary>
+	public float curHealth;
+
+	//References
+	public AudioClip ArmorInstantiateSound;
+	
+	public GameObject Laser;
+
+	/// <summary>
+	/// Adding zero each frame leaves health unchanged.
+	/// </summary>
+	public virtual void Update(){
+		AddjustCurrentHealth(0);
+	}
+
+	public virtual void AddjustCurrentHealth(int adj){
+			curHealth += adj;
+	}
+
+	public virtual void OnTriggerEnter (Collider hit) {
+		
+		//Sets the remaining damage.
+		if(hit.gameObject.tag == "Bullet")
+			curHealth =  curHealth -= GameModel.GetInstance().GetBulletDamage();
+		if(hit.gameObject.tag == "MiniGunBullet")
+			curHealth =  curHealth -= GameModel.GetInstance().GetMiniGunBulletDamage();
+		if(hit.gameObject.tag == "StickyBullet")
+			curHealth =  curHealth -= GameModel.GetInstance().GetStickyBulletDamage();
+		// Rail gun hits use the sticky bullet damage value.
+		if(hit.gameObject.tag == "RailGunBullet")
+			curHealth =  curHealth -= GameModel.GetInstance().GetStickyBulletDamage();
+		if(hit.gameObject.tag == "HealthBullet")
+			curHealth =  curHealth -= GameModel.GetInstance().GetHealthBulletDamage();
+
+		//Checks to see if laser needs to be isntantiated
+		if(hit.gameObject.tag == "Bullet" && curHealth <= GameModel.GetInstance().GetBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+			MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
+			Instantiate(Laser, transform.position, Quaternion.identity);
+		}
+		if(hit.gameObject.tag == "MiniGunBullet" && curHealth <= GameModel.GetInstance().GetMiniGunBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+			MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
+			Instantiate(Laser, transform.position, Quaternion.identity);
+		}
+		if(hit.gameObject.tag == "StickyBullet" && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+			MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
+			Instantiate(Laser, transform.position, Quaternion.identity);
+		}
+		if(hit.gameObject.tag == "RailGunBullet" && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+			MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
+			Instantiate(Laser, transform.position, Quaternion.identity);
+		}
+		if(hit.gameObject.tag == "HealthBullet" && curHealth <= GameModel.GetInstance().GetHealthBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+			MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
+			Instantiate(Laser, transform.position, Quaternion.identity);
+		}
+	}
+	
+	/// <summary>
+	/// Once health is at or below zero, every later blast call spawns another laser, since nothing
+	/// here records a drop.
+	/// </summary>
+	public virtual void OnDetonatorForceHitRange(int damage){
+
+		curHealth =  curHealth -= damage;
+		if (curHealth <= 0) {
+			InstantiateLaser();
+		} 
+	}
+	
+	public virtual void OnMissileHitRange(int damage){
+
+		curHealth =  curHealth -= damage;
+		if (curHealth <= 0) {
+			InstantiateLaser();
+		} 
+	}
+	
+	public virtual void OnRaycastWeaponHit(int damage){
+		curHealth =  curHealth -= damage;
+		if (curHealth <= 0) {
+			InstantiateLaser();
+		} 
+	}
+	
+	/// <summary>
+	/// Spawns unconditionally; callers on the damage paths check only health, not whether the
+	/// player already has a laser.
+	/// </summary>
+	public virtual void InstantiateLaser () {
+		MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
+
+		Instantiate(Laser, transform.position, Quaternion.identity);
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Carries no fields or behaviour of its own.
+/// </summary>
+[Serializable]
+public class MusicOnOffRotatingMech : MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+public static class StoreCmAndroid
+{
+    /// <summary>
+    /// Always returns null. Callers must allow for having no store.
+    /// </summary>
+    public static AbstractStore CreateInstance(UnityEngine.GameObject parent)
+    {
+        return null;
+    }
+}
