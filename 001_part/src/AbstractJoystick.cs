@@ -11,6 +11,18 @@ public class AbstractJoystick : MonoBehaviour
 
 	protected tInput myInput;
 
+	public virtual void Awake()
+	{
+		myInput = tInput.Instance;
+	}
+	public virtual void Start(){}
+	public virtual void Update(){}
+	public virtual void CheckAccelometer(){}
+	public virtual void On_JoystickTouchStart(){}
+	public virtual void On_JoystickTouchUp(){}
+	public virtual void On_ButtonDown(string buttonName){}
+	public virtual void On_ButtonUp(string buttonName){}
+
 	public virtual void setPosition( Vector2 position, float strafe )
 	{
 		this.position = position;
@@ -92,7 +104,7 @@ public class AbstractJoystick : MonoBehaviour
 		return strafe;
 	}
 	
-	public bool AreJoysticksVisible()
+	public virtual bool AreJoysticksVisible()
 	{
 		return isVisible;
 	}

@@ -318,7 +318,7 @@ public class B0 : MonoBehaviour
 			                                   damage * innerMult, 
 			                                   SendMessageOptions.DontRequireReceiver );
 
-			if ( weapon.weaponType == Melrotor.WeaponType.CoreDecay )
+			if ( weapon.weaponType == Melrotor.WeaponType.CoreD )
 			{
 				hit.collider.gameObject.SendMessage( "OnDOTHit", 
 					                               damage * innerMult, 

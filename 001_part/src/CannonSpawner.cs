@@ -69,7 +69,7 @@ public class CannonSpawner: MonoBehaviour {
 	public virtual void OnDetonatorForceHitRange(int damage){
 
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0 && !GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.CANNON)) {
+		if (curHealth <= 0 && !GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.Detoc)) {
 			InstantiateCannon();
 		} 
 	}
@@ -77,7 +77,7 @@ public class CannonSpawner: MonoBehaviour {
 	public virtual void OnMissileHitRange(int damage){
 
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0 && !GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.CANNON)) {
+		if (curHealth <= 0 && !GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.Detoc)) {
 			InstantiateCannon();
 		} 
 	}
@@ -99,7 +99,7 @@ public class CannonSpawner: MonoBehaviour {
 	/// </summary>
 	public virtual void InstantiateCannon () {
 		
-		if(!cannonInstantiated && !GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.CANNON)){
+		if(!cannonInstantiated && !GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.Detoc)){
 			MusicManager.PlayOneShot(audio,CannonInstantiateSound);
 
 			Instantiate(Cannon, transform.position, Quaternion.identity);

@@ -68,6 +68,15 @@ public class EnemyBase : MonoBehaviour
 		DOTTimer = new float[10];
 	}
 
+	public virtual void Awake()
+	{
+	}
+
+	public virtual void OnTriggerEnter(Collider hit)
+	{
+		OnTriggerEnterBase(hit);
+	}
+
 	public virtual void Start()
 	{
 		// Difficulty levels start at 1, so level 2 reads multiplier index 1. A level of 0 would

@@ -28,7 +28,7 @@ public GameObject gunMaster;
 
 	public bool isBoss;
 	public bool isBossBonus;
-	public MaskValue bossMaskValue = MaskValue.NONE;
+	public MaskValue bossMaskValue = MaskValue.NO_MASK_VALUE;
 
 	public bool isDead;
 	
@@ -389,7 +389,7 @@ public GameObject gunMaster;
 				ScrapScoring.AddElectrical(levelElectrical);
 			}
 			
-			if(bossMaskValue != MaskValue.NONE)
+			if(bossMaskValue != MaskValue.NO_MASK_VALUE)
 				TGEventProxy.OpenSharing(bossMaskValue);
 		}
 		

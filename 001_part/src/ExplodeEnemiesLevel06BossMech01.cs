@@ -155,7 +155,7 @@ public class ExplodeEnemiesLevel06BossMech01 : MonoBehaviour {
                 LevelUpTexts.ShowPlayerLevelUpHudText(inGameNGUI, transform);
             EVDEFEN.MyGame.AchievementManager.AchievementValueInc("bosses", 1);
             if (inGameNGUI != null)
-                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)), null);
+                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)));
             BossLevel06Died = true;
             // Removes the projectile that dealt the killing hit.
             Destroy(hit.gameObject);
@@ -322,7 +322,7 @@ public class ExplodeEnemiesLevel06BossMech01 : MonoBehaviour {
                 LevelUpTexts.ShowPlayerLevelUpHudText(inGameNGUI, transform);
             EVDEFEN.MyGame.AchievementManager.AchievementValueInc("bosses", 1);
             if (inGameNGUI != null)
-                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)), null);
+                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)));
             BossLevel06Died = true;
             MusicManager.PlayClipAtPoint(deathSound, transform.position);
             Transform myInstance = (Transform)Instantiate(explosion, transform.gameObject.transform.position, Quaternion.identity);

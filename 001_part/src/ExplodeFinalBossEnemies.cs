@@ -21,7 +21,7 @@ public class ExplodeFinalBossEnemies : MonoBehaviour {
     /// <summary>
     /// NONE skips the sharing step on death.
     /// </summary>
-    public Melrotor.MaskValue bossMaskValue = Melrotor.MaskValue.NONE;
+    public Melrotor.MaskValue bossMaskValue = Melrotor.MaskValue.NO_MASK_VALUE;
     public bool isDead = false;
     /// <summary>
     /// Slots hold seconds left. An entry above 0 is active.
@@ -124,7 +124,7 @@ public class ExplodeFinalBossEnemies : MonoBehaviour {
 	        MusicManager.PlayClipAtPoint(deathSound, transform.position);
             GameModel.GetInstance().AddScore(deathScore);
             if (inGameNGUI != null)
-                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)), null);
+                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)));
             BossChild01Died = true;
             Destroy(hit.gameObject);
             Transform myInstance = (Transform)Instantiate(explosion, transform.gameObject.transform.position, Quaternion.identity);
@@ -223,7 +223,7 @@ public class ExplodeFinalBossEnemies : MonoBehaviour {
             isDead = true;
         GameModel.GetInstance().AddScore(deathScore);
             if (inGameNGUI != null)
-                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)), null);
+                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)));
             if(Melrotor.GameData.INSTANCE.IsLevelUp)
                 LevelUpTexts.ShowPlayerLevelUpHudText(inGameNGUI, transform);
             // Fixed scrap amounts: 5 mechanical and 5 electrical. The same pair is also shown in
@@ -231,11 +231,11 @@ public class ExplodeFinalBossEnemies : MonoBehaviour {
             var minGetScrap = 5;
             var maxGetScrap = 5;
         if (inGameNGUI != null)
-            inGameNGUI.ShowHudText(Localizer.Get("disp.bonus", minGetScrap, maxGetScrap), null);
+            inGameNGUI.ShowHudText(Localizer.Get("disp.bonus", minGetScrap, maxGetScrap));
         ScrapScoring.AddMechanical (minGetScrap);
         ScrapScoring.AddElectrical (maxGetScrap);
             // Opens sharing only when a mask is configured on this boss.
-            if (bossMaskValue != Melrotor.MaskValue.NONE)
+            if (bossMaskValue != Melrotor.MaskValue.NO_MASK_VALUE)
                 TGEventProxy.OpenSharing(bossMaskValue);
             BossChild01Died = true;
             MusicManager.PlayClipAtPoint(deathSound, transform.position);

@@ -121,7 +121,7 @@ public class ExplodeFinalBossEnemies1 : MonoBehaviour {
             MusicManager.PlayClipAtPoint(deathSound, transform.position);
             GameModel.GetInstance().AddScore(deathScore);
             if (inGameNGUI != null)
-                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)), null);
+                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)));
             BossChild02Died = true;
             // The killing projectile is removed together with the boss.
             Destroy(hit.gameObject);
@@ -218,7 +218,7 @@ public class ExplodeFinalBossEnemies1 : MonoBehaviour {
             isDead = true;
             GameModel.GetInstance().AddScore(deathScore);
             if (inGameNGUI != null)
-                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)), null);
+                inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber(deathScore)));
             if(Melrotor.GameData.INSTANCE.IsLevelUp)
                 LevelUpTexts.ShowPlayerLevelUpHudText(inGameNGUI, transform);
             BossChild02Died = true;

@@ -36,7 +36,7 @@ public class ExplodeSpiderMech : EnemyBase
 
 	public GameObject Player;
 
-	private MaskValue bossMaskValue = MaskValue.BossSpider2;
+	private MaskValue bossMaskValue = MaskValue.FB_SPIDER_BOSS_KILLED;
 
 	public override void Awake()
 	{
@@ -93,7 +93,7 @@ public class ExplodeSpiderMech : EnemyBase
 		int num2 = 5;
 		if (EnemyBase.inGameNGUI != null)
 		{
-			EnemyBase.inGameNGUI.ShowHudText(EVDEFEN.Localizer.Get("disp.bonus", num, num2));
+			EnemyBase.inGameNGUI.ShowHudText(Localizer.Get("disp.bonus", num, num2));
 		}
 		ScrapScoring.AddMechanical(num);
 		ScrapScoring.AddElectrical(num2);

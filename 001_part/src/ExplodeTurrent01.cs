@@ -277,7 +277,7 @@ public class ExplodeTurrent01 : MonoBehaviour
 		GameModel.GetInstance().AddScore((int)deathScore);
 		if (inGameNGUI != null)
 		{
-			inGameNGUI.ShowHudText(EVDEFEN.Localizer.Get("disp.points2", InGameNGUI.plusNumber((int)deathScore)));
+			inGameNGUI.ShowHudText(Localizer.Get("disp.points2", InGameNGUI.plusNumber((int)deathScore)));
 		}
 		if (GameData.INSTANCE.IsLevelUp)
 		{

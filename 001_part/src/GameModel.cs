@@ -259,43 +259,43 @@ public class GameModel
 		int level = 0;
 		int fixx = 0;
 		
-		if( this.Inventory.HasWeaponType(WeaponType.WEAPON_EVIS_3000_TYPE) ) {
-			weapon = this.Inventory.GetWeaponByType(WeaponType.WEAPON_EVIS_3000_TYPE);
+		if( this.Inventory.HasWeaponType(WeaponType.Detoc) ) {
+			weapon = this.Inventory.GetWeaponByType(WeaponType.Detoc);
 			level = weapon.GetUpgradeLevel();
 			fixx += level;
 			stats["detoc"] = level;
         }
 		
-		if( this.Inventory.HasWeaponType(WeaponType.WEAPON_MINIGUN_TYPE) ) {
-			weapon = this.Inventory.GetWeaponByType(WeaponType.WEAPON_MINIGUN_TYPE);
+		if( this.Inventory.HasWeaponType(WeaponType.RO88) ) {
+			weapon = this.Inventory.GetWeaponByType(WeaponType.RO88);
 			level = weapon.GetUpgradeLevel();
 			fixx += level;
 			stats["minigun"] = level;
 		}
 		
-		if( this.Inventory.HasWeaponType(WeaponType.WEAPON_MPX3_TYPE) ) {
-			weapon = this.Inventory.GetWeaponByType(WeaponType.WEAPON_MPX3_TYPE);
+		if( this.Inventory.HasWeaponType(WeaponType.MPx3) ) {
+			weapon = this.Inventory.GetWeaponByType(WeaponType.MPx3);
 			level = weapon.GetUpgradeLevel();
 			fixx += level;
 			stats["mpx3"] = level;
 		}
 		
-		if( this.Inventory.HasWeaponType(WeaponType.WEAPON_PLASMA_TYPE) ) {
-			weapon = this.Inventory.GetWeaponByType(WeaponType.WEAPON_PLASMA_TYPE);
+		if( this.Inventory.HasWeaponType(WeaponType.Plasma01) ) {
+			weapon = this.Inventory.GetWeaponByType(WeaponType.Plasma01);
 			level = weapon.GetUpgradeLevel();
 			fixx += level;
 			stats["plasma"] = level;
         }
 		
-		if( this.Inventory.HasWeaponType(WeaponType.WEAPON_SINGLESHOT_TYPE) ) {
-			weapon = this.Inventory.GetWeaponByType(WeaponType.WEAPON_SINGLESHOT_TYPE);
+		if( this.Inventory.HasWeaponType(WeaponType.MK108G) ) {
+			weapon = this.Inventory.GetWeaponByType(WeaponType.MK108G);
 			level = weapon.GetUpgradeLevel();
 			fixx += level;
 			stats["mk108"] = level;
         }
 		
-		if( this.Inventory.HasWeaponType(WeaponType.WEAPON_CORE_DRIVE_TYPE) ) {
-			weapon = this.Inventory.GetWeaponByType(WeaponType.WEAPON_CORE_DRIVE_TYPE);
+		if( this.Inventory.HasWeaponType(WeaponType.CoreD) ) {
+			weapon = this.Inventory.GetWeaponByType(WeaponType.CoreD);
 			level = weapon.GetUpgradeLevel();
 			fixx += level;
 			stats["cored"] = level;
@@ -341,7 +341,7 @@ public class GameModel
 				ScrapScoring.SetMechanical(10);
 				ScrapScoring.SetElectrical(10);
 				
-        this.leftWeapon = this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE);
+        this.leftWeapon = this.Inventory.GetWeaponByType(Melrotor.WeaponType.MK108G);
         this.rightWeapon = this.leftWeapon;
     }
 
@@ -411,7 +411,7 @@ public class GameModel
         foreach (Item itm in this.Inventory.GetAll()) {
             var itmType = itm.itemType;
             switch (itmType) {
-                case ItemType.ITEM_WEAPON_TYPE: {
+                case ItemType.Weapon: {
                         // A weapon with extra attributes stores (attributes << 16) | level, which
                         // matches the unpacking in NewLoadGame. For example, attributes 2 and
                         // level 3 give 131075. A plain level is stored unshifted so that old
@@ -425,12 +425,12 @@ public class GameModel
                             sd.InventoryItemLevel[isd] = (onemoreweap << 16) | level;
                     }
                     break;
-                case ItemType.ITEM_ARMOR_TYPE: {
+                case ItemType.Armor: {
                         sd.InventoryItemType[isd] = (int)Inventory.GetArmorType(itm.armor.armorType);
                         sd.InventoryItemLevel[isd] = 0;
                     }
                     break;
-                case ItemType.ITEM_MISC_TYPE: {
+                case ItemType.Misc: {
                         sd.InventoryItemType[isd] = (int)Inventory.GetMiscType(itm.misc.miscType);
                         sd.InventoryItemLevel[isd] = itm.misc.upgradeLevel;
                     }
@@ -553,10 +553,10 @@ public class GameModel
 
         if (leftWeapon == null)
             this.leftWeapon =
-                this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE);
+                this.Inventory.GetWeaponByType(Melrotor.WeaponType.MK108G);
         if (rightWeapon == null)
             this.rightWeapon =
-                this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE);
+                this.Inventory.GetWeaponByType(Melrotor.WeaponType.MK108G);
 
         // copy scores table
         for (i = 0; i < GameData.INSTANCE.scores.Length; i++)
@@ -659,10 +659,10 @@ public class GameModel
 
         if (leftWeapon == null)
             this.leftWeapon =
-                this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE);
+                this.Inventory.GetWeaponByType(Melrotor.WeaponType.MK108G);
         if (rightWeapon == null)
             this.rightWeapon =
-                this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE);
+                this.Inventory.GetWeaponByType(Melrotor.WeaponType.MK108G);
 
         if (A.Log)
             UnityEngine.Debug.Log(("new leftWeapon:" + this.leftWeapon));
@@ -846,7 +846,7 @@ public class GameModel
         if (this.Score > GameModel.MAX_SCORE)
             this.Score = GameModel.MAX_SCORE;
 
-        EVDEFEN.MyGame.Leaderboard.LeaderboardInc(ScoreValueType.SCORE, ScoreToAdd);
+        EVDEFEN.MyGame.Leaderboard.LeaderboardInc(ScoreValueType.PlayerScore, ScoreToAdd);
 
         // Once PlayerLevel reaches MAX_LEVEL, no further level recalculation is triggered from
         // here.
@@ -1113,7 +1113,7 @@ public class GameModel
         if (A.Log)
             UnityEngine.Debug.Log((string.Format("SetLeftGun {0}, inventory has {1}", weaponType, weapon)));
         if (weapon == null) {
-            this.leftWeapon = this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE);
+            this.leftWeapon = this.Inventory.GetWeaponByType(Melrotor.WeaponType.MK108G);
             return;
         }
 
@@ -1123,7 +1123,7 @@ public class GameModel
 		// single-shot weapon.
 		if (this.rightWeapon.weaponType == this.leftWeapon.weaponType) {
 			if (weapon.isSingleWield) {
-				this.rightWeapon = this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE);
+				this.rightWeapon = this.Inventory.GetWeaponByType(Melrotor.WeaponType.MK108G);
 			}
 		}
     }
@@ -1134,7 +1134,7 @@ public class GameModel
             UnityEngine.Debug.Log((string.Format("SetRightGun {0}, inventory has {1}", weaponType, weapon)));
         if (weapon == null) {
             this.rightWeapon =
-            this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE);
+            this.Inventory.GetWeaponByType(Melrotor.WeaponType.MK108G);
             return;
         }
 
@@ -1142,7 +1142,7 @@ public class GameModel
 
 		if (this.leftWeapon.weaponType == this.rightWeapon.weaponType) {
 			if (weapon.isSingleWield) {
-				this.leftWeapon = this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE);
+				this.leftWeapon = this.Inventory.GetWeaponByType(Melrotor.WeaponType.MK108G);
 			}
 		}
     }
@@ -1175,7 +1175,7 @@ public class GameModel
     /// The MPX3 uses 25 ammo per shot and every other weapon uses 1. Ammo never drops below 0.
     /// </summary>
     public virtual void WeaponFired(Melrotor.WeaponType weaponType) {
-        if (weaponType == Melrotor.WeaponType.WEAPON_MPX3_TYPE) {
+        if (weaponType == Melrotor.WeaponType.MPx3) {
             if (this.CurrentAmmo >= 25)
                 this.CurrentAmmo -= 25;
             else
@@ -1186,15 +1186,15 @@ public class GameModel
     }
     
     public virtual float GetBulletDamage() {
-        return ((!Inventory.HasWeaponType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE)) ? 0 : (this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_SINGLESHOT_TYPE).damage * this.AIBoostMultiplier));
+        return ((!Inventory.HasWeaponType(Melrotor.WeaponType.MK108G)) ? 0 : (this.Inventory.GetWeaponByType(Melrotor.WeaponType.MK108G).damage * this.AIBoostMultiplier));
     }
     
     public virtual float GetMiniGunBulletDamage() {
-        return ((!Inventory.HasWeaponType(Melrotor.WeaponType.WEAPON_MINIGUN_TYPE)) ? 0 : (this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_MINIGUN_TYPE).damage * AIBoostMultiplier));
+        return ((!Inventory.HasWeaponType(Melrotor.WeaponType.RO88)) ? 0 : (this.Inventory.GetWeaponByType(Melrotor.WeaponType.RO88).damage * AIBoostMultiplier));
     }
     
     public virtual float GetStickyBulletDamage() {
-        return ((!Inventory.HasWeaponType(Melrotor.WeaponType.WEAPON_EVIS_3000_TYPE)) ? 0 : (this.Inventory.GetWeaponByType(Melrotor.WeaponType.WEAPON_EVIS_3000_TYPE).damage * this.AIBoostMultiplier));
+        return ((!Inventory.HasWeaponType(Melrotor.WeaponType.Detoc)) ? 0 : (this.Inventory.GetWeaponByType(Melrotor.WeaponType.Detoc).damage * this.AIBoostMultiplier));
     }
     
     public virtual float GetHealthBulletDamage() {
@@ -1208,7 +1208,7 @@ public class GameModel
     }
     
     public virtual bool HasArmor() {
-        return this.Inventory.HasArmorType(ArmorType.KEVLAR_VEST_TYPE);
+        return this.Inventory.HasArmorType(ArmorType.Plate);
     }
     
     public virtual void EquipArmor(bool val) {
@@ -1226,7 +1226,7 @@ public class GameModel
     }
     
     public virtual bool HasLaser() {
-        return this.Inventory.HasMiscType(MiscType.LASER_TYPE);
+        return this.Inventory.HasMiscType(MiscType.Laser);
     }
     
     public virtual void EquipLaser(bool val) {
@@ -1244,7 +1244,7 @@ public class GameModel
     }
     
     public virtual bool HasRadar() {
-        return this.Inventory.HasMiscType(MiscType.RADAR_TYPE);
+        return this.Inventory.HasMiscType(MiscType.Radar);
     }
     
     public virtual void EquipRadar(bool val) {
@@ -1262,7 +1262,7 @@ public class GameModel
     }
     
     public virtual bool HasScrapeX() {
-        return this.Inventory.HasMiscType(MiscType.X_TYPE);
+        return this.Inventory.HasMiscType(MiscType.ScrapeX);
     }
     
     /// <summary>
@@ -1272,7 +1272,7 @@ public class GameModel
     public virtual void EquipScrapeX(bool val) {
         this.ScrapeXEquipped = val;
         if (ScrapeXEquipped) {
-            MiscBase scrapeX = this.Inventory.GetMiscByType(MiscType.X_TYPE);
+            MiscBase scrapeX = this.Inventory.GetMiscByType(MiscType.ScrapeX);
             this.ScrapeXBoost = ((scrapeX.upgradeLevel == 1) ? 2f : 1f);
         } else {
             this.ScrapeXBoost = 1f;
@@ -1294,7 +1294,7 @@ public class GameModel
     }
     
     public virtual bool HasFrame() {
-        return this.Inventory.HasMiscType(MiscType.FRAME_TYPE);
+        return this.Inventory.HasMiscType(MiscType.Frame);
     }
     
     /// <summary>
@@ -1304,7 +1304,7 @@ public class GameModel
     public virtual void EquipFrame(bool val) {
         this.FrameEquipped = val;
         if (FrameEquipped) {
-            MiscBase laser = this.Inventory.GetMiscByType(MiscType.FRAME_TYPE);
+            MiscBase laser = this.Inventory.GetMiscByType(MiscType.Frame);
             this.FrameBoost = ((laser.upgradeLevel == 1) ? 1.5f : 1f);
         } else {
             this.FrameBoost = 1f;
@@ -1326,7 +1326,7 @@ public class GameModel
     }
     
     public virtual bool HasStorage() {
-        return this.Inventory.HasMiscType(MiscType.STORAGE_TYPE);
+        return this.Inventory.HasMiscType(MiscType.Storage);
     }
     
     /// <summary>
@@ -1336,7 +1336,7 @@ public class GameModel
     public virtual void EquipStorage(bool val) {
         this.StorageEquipped = val;
         if (StorageEquipped) {
-            MiscBase laser = this.Inventory.GetMiscByType(MiscType.STORAGE_TYPE);
+            MiscBase laser = this.Inventory.GetMiscByType(MiscType.Storage);
             this.StorageBoost = ((laser.upgradeLevel == 1) ? 1.5f : 1f);
         } else {
             this.StorageBoost = 1f;

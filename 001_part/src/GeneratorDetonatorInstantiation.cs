@@ -176,7 +176,7 @@ public class GeneratorDetonatorInstantiation : MonoBehaviour
 			// The quest target is 3 reactors on difficulty 1 or lower, and 5 otherwise.
 			num = ((GameModel.GetInstance().GetDifficultyLevel() <= 1) ? 3 : 5);
 			int generatorBlastAmount = GameModel.GetInstance().GeneratorBlastAmount;
-			string text = EVDEFEN.Localizer.Get("disp.reactors.destroyed", generatorBlastAmount, num);
+			string text = Localizer.Get("disp.reactors.destroyed", generatorBlastAmount, num);
 			inGameNGUI.UpdateQuestInfo(text);
 			// The HUD popup is skipped at zero, so the Start refresh updates only the quest panel.
 			if (generatorBlastAmount > 0)

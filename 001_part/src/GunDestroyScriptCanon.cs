@@ -7,7 +7,7 @@ public class GunDestroyScriptCanon : MonoBehaviour
     public virtual void Update()
     {
         // Checked every frame; vanishes once the inventory holds a Cannon.
-        if (GameModel.GetInstance().Inventory.GetWeaponByType(WeaponType.Cannon) != null)
+        if (GameModel.GetInstance().Inventory.GetWeaponByType(WeaponType.Detoc) != null)
         {
             Destroy(gameObject);
         }

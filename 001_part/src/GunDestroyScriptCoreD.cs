@@ -7,7 +7,7 @@ public class GunDestroyScriptCoreD : MonoBehaviour
     public virtual void Update()
     {
         // Checked every frame; vanishes once the inventory holds a MiniGun.
-        if (GameModel.GetInstance().Inventory.GetWeaponByType(WeaponType.MiniGun) != null)
+        if (GameModel.GetInstance().Inventory.GetWeaponByType(WeaponType.RO88) != null)
         {
             Destroy(gameObject);
         }

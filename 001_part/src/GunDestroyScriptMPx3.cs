@@ -7,7 +7,7 @@ public class GunDestroyScriptMPx3 : MonoBehaviour
     public virtual void Update()
     {
         // Checked every frame; vanishes once the inventory holds an SMG.
-        if (GameModel.GetInstance().Inventory.GetWeaponByType(WeaponType.SMG) != null)
+        if (GameModel.GetInstance().Inventory.GetWeaponByType(WeaponType.MPx3) != null)
         {
             Destroy(gameObject);
         }

@@ -75,7 +75,7 @@ public class GunMenuGUI : MonoBehaviour
 		GameObject[] cams = GameObject.FindGameObjectsWithTag("Camera");
 		if (cams.Length == 0) cams = GameObject.FindGameObjectsWithTag("MainCamera");
 		if (cams.Length == 1) store = ((Component)cams[0].GetComponent("ExampleMKStore"));
-		if (store != null) store.SendMessage("SetBackMenu", BackMenu.GUN_MENU, SendMessageOptions.DontRequireReceiver);
+		if (store != null) store.SendMessage("SetBackMenu", BackMenu.PlayingLevel, SendMessageOptions.DontRequireReceiver);
 		else if (A.Log) Debug.LogWarning("STORE not found, unable to set SetBackMenu");
 		// itemSaveButtonIdx remembers which item to return to when leaving the menu or back
 		// button; starting it at the back index marks "no item remembered yet".
@@ -352,9 +352,9 @@ public class GunMenuGUI : MonoBehaviour
 						{
 							newTutorial = false;
 							openUpgradeTutorial = false;
-							ShowUpgradeScreenInGame(Melrotor.SubItemType.DEFAULT);
+							ShowUpgradeScreenInGame(Melrotor.SubItemType.MK108G);
 						}
-						else ShowUpgradeFromGunMenu(Melrotor.SubItemType.DEFAULT, true);
+						else ShowUpgradeFromGunMenu(Melrotor.SubItemType.MK108G, true);
 					}
 				}
 
@@ -365,11 +365,11 @@ public class GunMenuGUI : MonoBehaviour
 					GUI.Button(this.buttonPos, GetTextureOff(GunGuiButtons.idxMini));
 				else
 				{
-					hasItem = GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.CANNON);
+					hasItem = GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.RO88);
 					if (this.GUI_Button(buttonPos, GunGuiButtons.idxMini, hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.MK108L, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.RO88, hasItem);
 					}
 				}
 				buttonPos = new Rect(580, 507, 128, 128);
@@ -377,11 +377,11 @@ public class GunMenuGUI : MonoBehaviour
 					GUI.Button(buttonPos, GetTextureOff(GunGuiButtons.idxCanon));
 				else
 				{
-					hasItem = GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.ION_CANNON);
+					hasItem = GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.Detoc);
 					if (this.GUI_Button(buttonPos, GunGuiButtons.idxCanon, hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.ARES_CANNON, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.Detoc, hasItem);
 					}
 				}
 				// Mouse users switch pages with this button; controller users switch pages by
@@ -404,11 +404,11 @@ public class GunMenuGUI : MonoBehaviour
 					GUI.Button(this.buttonPos, GetTextureOff(GunGuiButtons.idxMPx3));
 				else
 				{
-					hasItem = GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.SULFUR);
+					hasItem = GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.MPx3);
 					if (this.GUI_Button(new Rect(215, 507, 128, 128), GunGuiButtons.idxMPx3, hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.GENERIC_SULFUR_KEG, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.MPx3, hasItem);
 					}
 				}
 				// Plasma0
@@ -417,11 +417,11 @@ public class GunMenuGUI : MonoBehaviour
 					GUI.Button(this.buttonPos, GetTextureOff(GunGuiButtons.idxPlasma));
 				else
 				{
-					hasItem = GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.NAPALM);
+					hasItem = GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.Plasma01);
 					if (this.GUI_Button(buttonPos, GunGuiButtons.idxPlasma, hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.FURY_KEG, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.Plasma, hasItem);
 					}
 				}
 				//CoreD
@@ -431,11 +431,11 @@ public class GunMenuGUI : MonoBehaviour
 					GUI.Button(this.buttonPos, GetTextureOff(GunGuiButtons.idxCoreD));
 				else
 				{
-					hasItem = GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.HELLFIRE);
+					hasItem = GameModel.GetInstance().Inventory.HasWeaponType(Melrotor.WeaponType.CoreD);
 					if (this.GUI_Button(buttonPos, GunGuiButtons.idxCoreD, hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.HELLFIRE_KEG, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.CoreD, hasItem);
 					}
 				}
 				if (!tInput.hasController)
@@ -458,7 +458,7 @@ public class GunMenuGUI : MonoBehaviour
 					if (this.GUI_Button(buttonPos, GunGuiButtons.idxLaser, hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.LASER1, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.Laser, hasItem);
 					}
 				}
 				buttonPos = new Rect(398, 507, 128, 128);
@@ -470,7 +470,7 @@ public class GunMenuGUI : MonoBehaviour
 					if (this.GUI_Button(buttonPos, GunGuiButtons.idxRadar, hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.RADAR, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.Radar, hasItem);
 					}
 				}
 				buttonPos = new Rect(580, 507, 128, 128);
@@ -482,7 +482,7 @@ public class GunMenuGUI : MonoBehaviour
 					if (this.GUI_Button(buttonPos, GunGuiButtons.idxArmour, hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.DEFENSE, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.Plate, hasItem);
 					}
 				}
 				if (!tInput.hasController)
@@ -505,7 +505,7 @@ public class GunMenuGUI : MonoBehaviour
 					if (this.GUI_Button(this.buttonPos, GunGuiButtons.idxScrapeX, this.hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.SCRAPEX, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.ScrapeX, hasItem);
 					}
 				}
 				buttonPos = new Rect(580, 507, 128, 128);
@@ -517,7 +517,7 @@ public class GunMenuGUI : MonoBehaviour
 					if (this.GUI_Button(buttonPos, GunGuiButtons.idxFrame, hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.MECH_FRAME, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.Frame, hasItem);
 					}
 				}
 				buttonPos = new Rect(398, 507, 128, 128);
@@ -529,7 +529,7 @@ public class GunMenuGUI : MonoBehaviour
 					if (this.GUI_Button(buttonPos, GunGuiButtons.idxStorage, hasItem))
 					{
 						PlayBeep();
-						ShowUpgradeFromGunMenu(Melrotor.SubItemType.STORAGE, hasItem);
+						ShowUpgradeFromGunMenu(Melrotor.SubItemType.Storage, hasItem);
 					}
 				}
 				if (!tInput.hasController)

@@ -68,7 +68,7 @@ public class InstantiateMinigun: MonoBehaviour {
 	public virtual void OnDetonatorForceHitRange(int damage){
 
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0 && !GameModel.GetInstance().Inventory.HasWeaponType(WeaponType.MINIGUN)) {
+		if (curHealth <= 0 && !GameModel.GetInstance().Inventory.HasWeaponType(WeaponType.RO88)) {
 			InstantiateMiniGun();
 		} 
 	}
@@ -76,7 +76,7 @@ public class InstantiateMinigun: MonoBehaviour {
 	public virtual void OnMissileHitRange(int damage){
 
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0 && !GameModel.GetInstance().Inventory.HasWeaponType(WeaponType.MINIGUN)) {
+		if (curHealth <= 0 && !GameModel.GetInstance().Inventory.HasWeaponType(WeaponType.RO88)) {
 			InstantiateMiniGun();
 		} 
 	}
@@ -93,7 +93,7 @@ public class InstantiateMinigun: MonoBehaviour {
 	/// </summary>
 	public virtual void InstantiateMiniGun () {
 		
-			if(!miniGunInstantiated && !GameModel.GetInstance().Inventory.HasWeaponType(WeaponType.MINIGUN)){
+			if(!miniGunInstantiated && !GameModel.GetInstance().Inventory.HasWeaponType(WeaponType.RO88)){
 			Instantiate(MiniGun, transform.position, Quaternion.identity);
 			miniGunInstantiated = true;
 		}

@@ -1,5 +1,5 @@
 using System.Collections;
-using TG.MyGame;
+using static EVDEFEN.MyGame;
 using UnityEngine;
 
 [RequireComponent(typeof(AudioSource))]

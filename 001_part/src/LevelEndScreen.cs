@@ -135,13 +135,13 @@ public class LevelEndScreen : MonoBehaviour
 
         var model = GameModel.GetInstance();
         var inventory = model.Inventory;
-        var miniGun = inventory.GetWeaponByType(WeaponType.MiniGun);
+        var miniGun = inventory.GetWeaponByType(WeaponType.RO88);
 
         // A mini gun that already has dual wield gets no promotion. A threshold of 0 turns it off
         // for this screen. If the inventory has no mini gun, the clamped Inspector value stays.
         if (miniGun != null)
         {
-            if (miniGun.HasAttribute(WeaponAttribute.DualWield))
+            if (miniGun.HasAttribute(WeaponAttribute.DUAL_WIELD))
             {
                 MiniGunPromoProbabilityThreshold = 0;
                 if (A.Log)

@@ -26,6 +26,7 @@ public class MainMenuGiftCode : MonoBehaviour
 	public Texture launcherUpgrade1;
 	public GUISkin menuSkin;
 
+	public enum State { Initialize, Initializing1, Initializing2, ServerUnavailable, Ready, CodeFilled, CheckingCode, CodeOk, CodeNotOk, RedeemingCode, UpdatingGameModel }
 	public State state = State.Initialize;
 
 	public string codeText = string.Empty;

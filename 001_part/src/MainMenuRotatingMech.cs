@@ -133,7 +133,7 @@ public class MainMenuRotatingMech : MonoBehaviour
         if (store != null)
         {
             store.SendMessage("show", show, SendMessageOptions.DontRequireReceiver);
-            store.SendMessage("SetBackMenu", BackMenu.MainMech, SendMessageOptions.DontRequireReceiver);
+            store.SendMessage("SetBackMenu", BackMenu.RotatingMech, SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -401,10 +401,10 @@ public class MainMenuRotatingMech : MonoBehaviour
         hasFrame = model.HasFrame();
 		hasStorage = model.HasStorage();
 
-        hasMiniGun = (inventory.HasWeaponType(WeaponType.MiniGun) == true);
-        hasCanon = (inventory.HasWeaponType(WeaponType.Canon) == true);
+        hasMiniGun = (inventory.HasWeaponType(WeaponType.RO88) == true);
+        hasCanon = (inventory.HasWeaponType(WeaponType.Detoc) == true);
         hasMPx3 = (inventory.HasWeaponType(WeaponType.MPx3) == true);
-        hasPlasma01 = (inventory.HasWeaponType(WeaponType.Plasma) == true);
+        hasPlasma01 = (inventory.HasWeaponType(WeaponType.Plasma01) == true);
         hasCoreD = (inventory.HasWeaponType(WeaponType.CoreD) == true);
 	}
 
@@ -679,7 +679,7 @@ public class MainMenuRotatingMech : MonoBehaviour
                 TGEventProxy.HideNGUI(this);
             }
 			// The user guide label is shown only for this Chinese build and locale.
-			if (BootLoader.IsWelsaNoLoaded && Localizer.currentLanguage == "Chinese.zh-CN")
+			if (BootLoader.IsMyGamezLoaded && Localizer.currentLanguage == "Chinese.zh-CN")
 				centeredLabel(r1, Localizer.Get("button.user.guide"));
 
 			// A2]! BEGIN LEADERBOARD SUPPORT
@@ -907,21 +907,21 @@ public class MainMenuRotatingMech : MonoBehaviour
                         GunGuiButtons.idxDefault, true))
                     {
                         PlayBeep();
-                        ShowUpgradeFromMainMenu(SubItemType.DefaultWeapon, true);
+                        ShowUpgradeFromMainMenu(SubItemType.MK108G, true);
                     }
                     if (GEAR_Button(
                         new Rect(404, 502, 128, 128),
                         GunGuiButtons.idxMini, hasMiniGun))
                     {
                         PlayBeep();
-						ShowUpgradeFromMainMenu(SubItemType.MiniGunWeapon, hasMiniGun);
+						ShowUpgradeFromMainMenu(SubItemType.RO88, hasMiniGun);
                     }
                     if (GEAR_Button(
                         new Rect(586, 502, 128, 128),
                         GunGuiButtons.idxCanon, hasCanon))
                     {
                         PlayBeep();
-						ShowUpgradeFromMainMenu(SubItemType.CanonWeapon, hasCanon);
+						ShowUpgradeFromMainMenu(SubItemType.Detoc, hasCanon);
                     }
                     // A] Have a next pool arrow ?
                     if (!tInput.hasController &&
@@ -939,21 +939,21 @@ public class MainMenuRotatingMech : MonoBehaviour
                         GunGuiButtons.idxMPx3, hasMPx3))
                     {
                         PlayBeep();
-                        ShowUpgradeFromMainMenu(SubItemType.MpxWeapon, hasMPx3);
+                        ShowUpgradeFromMainMenu(SubItemType.MPx3, hasMPx3);
                     }
                     if (GEAR_Button(
                         new Rect(404, 502, 128, 128),
                         GunGuiButtons.idxPlasma, hasPlasma01))
                     {
                         PlayBeep();
-						ShowUpgradeFromMainMenu(SubItemType.PlasmaWeapon, hasPlasma01);
+						ShowUpgradeFromMainMenu(SubItemType.Plasma, hasPlasma01);
                     }
                     if (GEAR_Button(
                         new Rect(586, 502, 128, 128),
                         GunGuiButtons.idxCoreD, hasCoreD))
                     {
                         PlayBeep();
-						ShowUpgradeFromMainMenu(SubItemType.CoreDWeapon, hasCoreD);
+						ShowUpgradeFromMainMenu(SubItemType.CoreD, hasCoreD);
                     }
                     // A] Have a next pool arrow ?
                     if (!tInput.hasController &&
@@ -971,21 +971,21 @@ public class MainMenuRotatingMech : MonoBehaviour
                         GunGuiButtons.idxLaser, hasLaser))
                     {
                         PlayBeep();
-                        ShowUpgradeFromMainMenu(SubItemType.LaserTargeting, hasLaser);
+                        ShowUpgradeFromMainMenu(SubItemType.Laser, hasLaser);
                     }
                     if (GEAR_Button(
                         new Rect(404, 502, 128, 128),
                         GunGuiButtons.idxRadar, hasRadar))
                     {
                         PlayBeep();
-                        ShowUpgradeFromMainMenu(SubItemType.RadarDevice, hasRadar);
+                        ShowUpgradeFromMainMenu(SubItemType.Radar, hasRadar);
                     }
                     if (GEAR_Button(
                         new Rect(586, 502, 128, 128),
                         GunGuiButtons.idxArmour, hasArmor))
                     {
                         PlayBeep();
-                        ShowUpgradeFromMainMenu(SubItemType.ArmorDevice, hasArmor);
+                        ShowUpgradeFromMainMenu(SubItemType.Plate, hasArmor);
                     }
                     // A] Have a next pool arrow ?
                     if (!tInput.hasController &&
@@ -1004,21 +1004,21 @@ public class MainMenuRotatingMech : MonoBehaviour
                         GunGuiButtons.idxScrapeX, hasScrapeX))
                     {
                         PlayBeep();
-                        ShowUpgradeFromMainMenu(SubItemType.ScrapeXDevice, hasScrapeX);
+                        ShowUpgradeFromMainMenu(SubItemType.ScrapeX, hasScrapeX);
                     }
                     if (GEAR_Button(
                         new Rect(404, 502, 128, 128),
                         GunGuiButtons.idxStorage, hasStorage))
                     {
                         PlayBeep();
-                        ShowUpgradeFromMainMenu(SubItemType.StorageDevice, hasStorage);
+                        ShowUpgradeFromMainMenu(SubItemType.Storage, hasStorage);
                     }
                     if (GEAR_Button(
                         new Rect(586, 502, 128, 128),
                         GunGuiButtons.idxFrame, hasFrame))
                     {
                         PlayBeep();
-                        ShowUpgradeFromMainMenu(SubItemType.FrameDevice, hasFrame);
+                        ShowUpgradeFromMainMenu(SubItemType.Frame, hasFrame);
                     }
                     // A] Have a next pool arrow ?
                     if (!tInput.hasController &&

@@ -152,7 +152,7 @@ public class NavMeshWaypoints : MonoBehaviour
 		// Only a patrolling bot reacts to bullets, matched by exact object name, so renamed or
 		// cloned projectiles ("Bullet(Clone)") do not trigger a chase.
 		if (state == AIState.Patrol)
-			if (theObject.gameObject.name == "Bullet" || theObject.gameObject.name == "Bullet2" || theObject.gameObject.name == "MiniGunBullet" || theObject.gameObject.name == "StickyBullet" || theObject.gameObject.name == "RailGunBullet" || theObject.gameObject.name == "HealthBullet")
+			if (theObject.gameObject.name == "Bullet" || theObject.gameObject.name == "Bullet2" || theObject.gameObject.name == "MinigunBullet" || theObject.gameObject.name == "StickyBullet" || theObject.gameObject.name == "RailGunBullet" || theObject.gameObject.name == "HealthBullet")
 				state = AIState.Chase;
 	}
 

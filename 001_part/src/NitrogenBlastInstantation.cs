@@ -1,4 +1,4 @@
-using TG.MyGame;
+using static EVDEFEN.MyGame;
 using UnityEngine;
 
 /*

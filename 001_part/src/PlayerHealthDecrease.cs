@@ -1,6 +1,5 @@
 using UnityEngine;
 using EVDEFEN;
-using TG.MyGame;
 
 /// <summary>
 /// This script is attached to the player will decrease the player's health when he got hit by a bullet.
@@ -76,7 +75,7 @@ public class PlayerHealthDecrease : MonoBehaviour
 		if(newHealth <=0)
 		{
 
-			AchievementManager.AchievementValueSet("com.melrotor.tg.expert.1", 1 );
+			EVDEFEN.MyGame.AchievementManager.AchievementValueSet("com.melrotor.tg.expert.1", 1 );
 
 		}
 
@@ -91,7 +90,7 @@ public class PlayerHealthDecrease : MonoBehaviour
 		if(newHealth <=0)
 		{
 
-			AchievementManager.AchievementValueSet("com.melrotor.tg.expert.3", 1 );
+			EVDEFEN.MyGame.AchievementManager.AchievementValueSet("com.melrotor.tg.expert.3", 1 );
 
 		}
 	}

@@ -75,7 +75,7 @@ public class Player_Collisions :Player_Collisions_Base
 	private RaycastHit hit;
 	private float timer=0; 
 
-	public virtual void Update()
+	public override void Update()
 	{
         bool falseVariable = true;
 		Player_Collisions x = this;
@@ -167,7 +167,7 @@ public class Player_Collisions :Player_Collisions_Base
 		
 	}
 	
-	public virtual void OnTriggerEnter(Collider collisionInfo)
+	public override void OnTriggerEnter(Collider collisionInfo)
 	{
 		// Shared pickups and level end are handled first; a true result means the collider was
 		// consumed here.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Melrotor;
 using EVDEFEN;
-using TG.MyGame;
 
 /// <summary>
 /// Player collisions base.
@@ -32,6 +31,24 @@ public class Player_Collisions_Base : MonoBehaviour
     }
 	
 	public virtual void Start(){}
+	public virtual void Update(){}
+
+	/// <summary>
+	/// Shared pickups and level end first; the level subclasses add their own tags.
+	/// </summary>
+	public virtual void OnTriggerEnter(Collider collisionInfo)
+	{
+		if (OnTriggerEnterBase(collisionInfo)) return;
+		TriggerNotHandled(collisionInfo);
+	}
+	public virtual void OnTriggerStay(Collider other){}
+	public virtual void OnTriggerExit(Collider other){}
+	public virtual void ShowHudTextSleep(){}
+	public virtual void MarkChallengeLevelEnd(float delay){}
+	public virtual void SetLevelEndInfo(){}
+	public virtual void PlayBossSound(){}
+	public virtual IEnumerator DestroyLevelEndDoorSlide(){ yield break; }
+	public virtual IEnumerator ActivateBossMech(string colliderNumber, GameObject mechPrefab){ yield break; }
 	
 	/// <summary>
 	/// Returns true when the tag was handled so derived classes stop processing; LevelEnd returns
@@ -160,47 +177,47 @@ public class Player_Collisions_Base : MonoBehaviour
 		if(tag == "MPx3")
 		{
 			itemType = SubItemType.MPx3; 
-			GameModel.GetInstance().AddGun(WeaponType.MPC);
-			AchievementManager.AchievementValueSet("mpx3", 1 );
+			GameModel.GetInstance().AddGun(WeaponType.MPx3);
+			EVDEFEN.MyGame.AchievementManager.AchievementValueSet("mpx3", 1 );
 		}
 		else if(tag == "CoreD")
 		{
 			itemType = SubItemType.CoreD;
 			GameModel.GetInstance().AddGun(WeaponType.CoreD);
-			AchievementManager.AchievementValueSet("cored", 1 );
+			EVDEFEN.MyGame.AchievementManager.AchievementValueSet("cored", 1 );
 		}
 		else if(tag == "Plasma01")
 		{
 			itemType = SubItemType.Plasma;
-			GameModel.GetInstance().AddGun(WeaponType.Plasma);
-			AchievementManager.AchievementValueSet("plasma", 1 );
+			GameModel.GetInstance().AddGun(WeaponType.Plasma01);
+			EVDEFEN.MyGame.AchievementManager.AchievementValueSet("plasma", 1 );
 		}
 		else if(tag == "MiniGun")
 		{
-			itemType = SubItemType.Minigun;
-			GameModel.GetInstance().AddGun(WeaponType.Minigun);
-			AchievementManager.AchievementValueSet("minigun", 1 );
+			itemType = SubItemType.RO88;
+			GameModel.GetInstance().AddGun(WeaponType.RO88);
+			EVDEFEN.MyGame.AchievementManager.AchievementValueSet("minigun", 1 );
 			LevelEndScreen.MiniGunFound = true;
 			
 		}
 		else if(tag == "Canon")
 		{
-			itemType = SubItemType.Cannon;
-			GameModel.GetInstance().AddGun(WeaponType.Cannon);
-			AchievementManager.AchievementValueSet("detoc", 1 );
+			itemType = SubItemType.Detoc;
+			GameModel.GetInstance().AddGun(WeaponType.Detoc);
+			EVDEFEN.MyGame.AchievementManager.AchievementValueSet("detoc", 1 );
 		}
 		else if(tag == "LaserBeamer")
 		{
-			itemType = SubItemType.PortableLaserBeam;
+			itemType = SubItemType.Laser;
 			GameModel.GetInstance().AddLaser();
-			AchievementManager.AchievementValueSet("com.melrotor.tg.gear.1", 1 );
+			EVDEFEN.MyGame.AchievementManager.AchievementValueSet("com.melrotor.tg.gear.1", 1 );
 		    
 		}
 		else if(tag == "RadarItem")
 		{
-			itemType = SubItemType.PortableRadarItem;
+			itemType = SubItemType.Radar;
 			GameModel.GetInstance().AddRadar();
-			AchievementManager.AchievementValueSet("com.melrotor.tg.gear.2", 1 );
+			EVDEFEN.MyGame.AchievementManager.AchievementValueSet("com.melrotor.tg.gear.2", 1 );
 			// Only radar and armour pickups destroy their object here.
 			Destroy (collisionInfo.gameObject);
 		
@@ -208,9 +225,9 @@ public class Player_Collisions_Base : MonoBehaviour
 		}
 		else if(tag == "Armour01")
 		{
-			itemType = SubItemType.Armor;
+			itemType = SubItemType.Plate;
 			GameModel.GetInstance().AddArmor();
-			AchievementManager.AchievementValueSet("com.melrotor.tg.gear.3", 1 );
+			EVDEFEN.MyGame.AchievementManager.AchievementValueSet("com.melrotor.tg.gear.3", 1 );
 			Destroy (collisionInfo.gameObject);
 		}
 

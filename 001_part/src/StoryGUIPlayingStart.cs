@@ -1,5 +1,4 @@
 using UnityEngine;
-using TGExtensionMethods;
 
 /// <summary>
 /// Briefing screen shown before the first level; the Done button branches into the strafing

@@ -106,7 +106,7 @@ public class StoryGUIlvlControlGuide : MonoBehaviour {
 
 			
 			// Back, A, B, escape or select all close the guide and return to the options menu.
-			if(OG.BACK_BUTTON_SOLO(new Rect(796,  507, 128, 128)) || myInput.GetFaceButtonA1(this) || myInput.GetFaceButtonB2(this) || myInput.GetEscapeOrSelectButton(this))
+			if(OG.BACK_BUTTON_SOLO(new Rect(796,  507, 128, 128), null) || myInput.GetFaceButtonA1(this) || myInput.GetFaceButtonB2(this) || myInput.GetEscapeOrSelectButton(this))
 			{
 				
                 MenuBeep.PlayMenuBeep();

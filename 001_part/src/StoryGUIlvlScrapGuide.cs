@@ -55,7 +55,7 @@ public class StoryGUIlvlScrapGuide : MonoBehaviour
 		if(cam==null) cam = GameObject.FindWithTag("MainCamera");
 		Component store = cam.GetComponent("ExampleMKStore");
 		store.SendMessage("show", true, SendMessageOptions.DontRequireReceiver);
-		store.SendMessage("SetBackMenu", BackMenu.ScrapGuide, SendMessageOptions.DontRequireReceiver);
+		store.SendMessage("SetBackMenu", BackMenu.Launcher, SendMessageOptions.DontRequireReceiver);
 		MainMenuOptions.showGUI = false;
 		StoryGUIlvlGamePadGuide.showGUI = false;
 		showGUI = false;

@@ -62,7 +62,7 @@ public class StoryGUIlvlUpgradeGuide : MonoBehaviour
 		// has no ExampleMKStore component.
 		Component script = camObj.GetComponent( "ExampleMKStore"  );
 		script.SendMessage( "show", true,  SendMessageOptions.DontRequireReceiver  );
-		script.SendMessage( "SetBackMenu", BackMenu.LevelGuide,  SendMessageOptions.DontRequireReceiver  );
+		script.SendMessage( "SetBackMenu", BackMenu.WeaponGuide,  SendMessageOptions.DontRequireReceiver  );
 
 		showGUI = false;
 		MainMenuOptions.showGUI = false;

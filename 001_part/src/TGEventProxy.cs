@@ -293,12 +293,12 @@ public class TGEventProxy : MonoBehaviour {
 			if (giftCode == "dl.wld.mngn") {
 				// Redeeming again does not add a second gun; it sets the attribute again and
 				// counts as another success.
-				if (!inventory.HasWeaponType(WeaponType.NEURAL_HAYWIRE_DEVICE)) {
+				if (!inventory.HasWeaponType(WeaponType.RO88)) {
 					if (A.Log) Debug.Log("Redeem: "+giftCode+" add gun");
-					gameModel.AddGun(WeaponType.NEURAL_HAYWIRE_DEVICE);
+					gameModel.AddGun(WeaponType.RO88);
 				}
 				
-				WeaponBase gun = inventory.GetWeaponByType(WeaponType.NEURAL_HAYWIRE_DEVICE);
+				WeaponBase gun = inventory.GetWeaponByType(WeaponType.RO88);
 				if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(gun, null)) {
 					if (A.Log) Debug.Log("Redeem: "+giftCode+" set attribute DUAL_WIELD");
 					gun.SetAttribute(WeaponAttribute.DUAL_WIELD);

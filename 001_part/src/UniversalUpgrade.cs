@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Boo.Lang.Runtime;
 using Melrotor;
 using UnityEngine;
-using TG.MyGame;
+using static EVDEFEN.MyGame;
 
 /// <summary>
 /// One component drives the whole screen. Each Show* entry point records which menu to return to,
@@ -184,80 +184,80 @@ public class UniversalUpgrade : MonoBehaviour {
 		armor = null;
 		gear = null;
 		switch(itemType) {
-			case SubItemType.MK108:
-				ItemClass = Melrotor.ItemType.WEAPON;
+			case SubItemType.MK108G:
+				ItemClass = Melrotor.ItemType.Weapon;
 				// When unlocked, the weapon comes from the inventory. When locked, a preview
 				// instance is built so its unlock cost and text can be shown.
-				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.MK108, IsUnlocked);
+				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.MK108G, IsUnlocked);
 				WeaponImageIndex = 0;
 				// GetWeaponInfoHeader reads weapon.isSingleWield, so weapon must be assigned
 				// before this call.
 				WeaponInfoHeader = GetWeaponInfoHeader(Localizer.Get("disp.weapon.mk108g"));
 				WeaponInfoText = Localizer.Get("menu.weapon.mk108g");
 				break;
-			case SubItemType.MINIGUN:
-				ItemClass = Melrotor.ItemType.WEAPON;
-				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.MINIGUN, IsUnlocked);
+			case SubItemType.RO88:
+				ItemClass = Melrotor.ItemType.Weapon;
+				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.RO88, IsUnlocked);
 				WeaponImageIndex = 1;
 				WeaponInfoHeader = GetWeaponInfoHeader(Localizer.Get("disp.weapon.ro88"));
 				WeaponInfoText = Localizer.Get("menu.weapon.ro88");
 				break;
-			case SubItemType.DETOC:
-				ItemClass = Melrotor.ItemType.WEAPON;
-				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.DETOC, IsUnlocked);
+			case SubItemType.Detoc:
+				ItemClass = Melrotor.ItemType.Weapon;
+				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.Detoc, IsUnlocked);
 				WeaponImageIndex = 2;
 				WeaponInfoHeader = GetWeaponInfoHeader(Localizer.Get("disp.weapon.detoc"));
 				WeaponInfoText = Localizer.Get("menu.weapon.detoc");
 				break;
-			case SubItemType.MPX3:
-				ItemClass = Melrotor.ItemType.WEAPON;
-				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.MPX3, IsUnlocked);
+			case SubItemType.MPx3:
+				ItemClass = Melrotor.ItemType.Weapon;
+				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.MPx3, IsUnlocked);
 				WeaponImageIndex = 3;
 				WeaponInfoHeader = GetWeaponInfoHeader(Localizer.Get("disp.weapon.mpx3"));
 				WeaponInfoText = Localizer.Get("menu.weapon.mpx3");
 				break;
-			case SubItemType.PLASMA:
-				ItemClass = Melrotor.ItemType.WEAPON;
-				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.PLASMA, IsUnlocked);
+			case SubItemType.Plasma:
+				ItemClass = Melrotor.ItemType.Weapon;
+				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.Plasma01, IsUnlocked);
 				WeaponImageIndex = 4;
 				WeaponInfoHeader = GetWeaponInfoHeader(Localizer.Get("disp.weapon.plasma"));
 				WeaponInfoText = Localizer.Get("menu.weapon.plasma");
 				break;
-			case SubItemType.CORED:
-				ItemClass = Melrotor.ItemType.WEAPON;
-				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.CORED, IsUnlocked);
+			case SubItemType.CoreD:
+				ItemClass = Melrotor.ItemType.Weapon;
+				weapon = GetWeaponByType(instance.GetInventory(), WeaponType.CoreD, IsUnlocked);
 				WeaponImageIndex = 5;
 				WeaponInfoHeader = GetWeaponInfoHeader(Localizer.Get("disp.weapon.cored"));
 				WeaponInfoText = Localizer.Get("menu.weapon.cored");
 				break;
-			case SubItemType.ARMOR:
-				ItemClass = Melrotor.ItemType.ARMOR;
-				armor = GetArmorByType(instance.GetInventory(), ArmorType.ARMOR, IsUnlocked);
+			case SubItemType.Plate:
+				ItemClass = Melrotor.ItemType.Armor;
+				armor = GetArmorByType(instance.GetInventory(), ArmorType.Plate, IsUnlocked);
 				IsEquipped = instance.HasArmorEquipped();
 				WeaponImageIndex = 6;
 				WeaponInfoHeader = Localizer.Get("menu.plate");
 				// The damage text is formatted with 50 as its argument.
 				WeaponInfoText = Localizer.Get("menu.damage", 50);
 				break;
-			case SubItemType.LASER:
-				ItemClass = Melrotor.ItemType.GEAR;
-				gear = GetMiscByType(instance.GetInventory(), MiscType.LASER, IsUnlocked);
+			case SubItemType.Laser:
+				ItemClass = Melrotor.ItemType.Misc;
+				gear = GetMiscByType(instance.GetInventory(), MiscType.Laser, IsUnlocked);
 				IsEquipped = instance.HasLaserEquipped();
 				WeaponImageIndex = 7;
 				WeaponInfoHeader = Localizer.Get("menu.laser");
 				WeaponInfoText = Localizer.Get("menu.aim");
 				break;
-			case SubItemType.RADAR:
-				ItemClass = Melrotor.ItemType.GEAR;
-				gear = GetMiscByType(instance.GetInventory(), MiscType.RADAR, IsUnlocked);
+			case SubItemType.Radar:
+				ItemClass = Melrotor.ItemType.Misc;
+				gear = GetMiscByType(instance.GetInventory(), MiscType.Radar, IsUnlocked);
 				IsEquipped = instance.HasRadarEquipped();
 				WeaponImageIndex = 8;
 				WeaponInfoHeader = Localizer.Get("menu.sensor");
 				WeaponInfoText = Localizer.Get("menu.detects");
 				break;
-			case SubItemType.SCRAPEX:
-				ItemClass = Melrotor.ItemType.GEAR;
-				gear = GetMiscByType(instance.GetInventory(), MiscType.SCRAPEX, IsUnlocked);
+			case SubItemType.ScrapeX:
+				ItemClass = Melrotor.ItemType.Misc;
+				gear = GetMiscByType(instance.GetInventory(), MiscType.ScrapeX, IsUnlocked);
 				IsEquipped = instance.HasScrapeXEquipped();
 				// SCRAPEX, FRAME and STORAGE cannot be equipped or removed by hand. They are
 				// equipped when they are unlocked or upgraded.
@@ -269,9 +269,9 @@ public class UniversalUpgrade : MonoBehaviour {
 				// the same index: 1 is SCRAPEX, 3 is STORAGE and 5 is FRAME.
 				GameData.INSTANCE.IsLevelUpUnlockSeen[1] = true;
 				break;
-			case SubItemType.FRAME:
-				ItemClass = Melrotor.ItemType.GEAR;
-				gear = GetMiscByType(instance.GetInventory(), MiscType.FRAME, IsUnlocked);
+			case SubItemType.Frame:
+				ItemClass = Melrotor.ItemType.Misc;
+				gear = GetMiscByType(instance.GetInventory(), MiscType.Frame, IsUnlocked);
 				IsEquipped = instance.HasFrameEquipped();
 				IsRemoveable = false;
 				WeaponImageIndex = 10;
@@ -279,9 +279,9 @@ public class UniversalUpgrade : MonoBehaviour {
 				WeaponInfoText = Localizer.Get("menu.one");
 				GameData.INSTANCE.IsLevelUpUnlockSeen[5] = true;
 				break;
-			case SubItemType.STORAGE:
-				ItemClass = Melrotor.ItemType.GEAR;
-				gear = GetMiscByType(instance.GetInventory(), MiscType.STORAGE, IsUnlocked);
+			case SubItemType.Storage:
+				ItemClass = Melrotor.ItemType.Misc;
+				gear = GetMiscByType(instance.GetInventory(), MiscType.Storage, IsUnlocked);
 				IsEquipped = instance.HasStorageEquipped();
 				IsRemoveable = false;
 				WeaponImageIndex = 11;
@@ -290,19 +290,19 @@ public class UniversalUpgrade : MonoBehaviour {
 				GameData.INSTANCE.IsLevelUpUnlockSeen[3] = true;
 				break;
 			default:
-				ItemClass = Melrotor.ItemType.UNSPECIFIED;
+				ItemClass = (Melrotor.ItemType)(-1);
 				WeaponImageIndex = -1;
 				gearTypeHeader = null;
 				WeaponInfoText = null;
 				break;
 		}
-		if(ItemClass == Melrotor.ItemType.WEAPON) {
+		if(ItemClass == Melrotor.ItemType.Weapon) {
 			// A locked weapon is never shown as equipped. This reads weapon.weaponType, so weapon
 			// must be non-null on the weapon path.
 			this.IsEquipped = this.IsUnlocked && instance.IsWeaponEquipped(weapon.weaponType);
 			gearTypeHeader = Localizer.Get("menu.weapons");
 		}
-		else if(ItemClass == Melrotor.ItemType.GEAR) {
+		else if(ItemClass == Melrotor.ItemType.Misc) {
 			gearTypeHeader = Localizer.Get("button.gear");
 			WeaponLabelText = WeaponInfoHeader;
 		}
@@ -540,7 +540,7 @@ public class UniversalUpgrade : MonoBehaviour {
 	}
 
 	public virtual void OnGUIItem() {
-		if(ItemClass == Melrotor.ItemType.WEAPON) {
+		if(ItemClass == Melrotor.ItemType.Weapon) {
 			if(IsUnlocked) {
 				var gameModel = GameModel.GetInstance();
 				// Shows "add" only when this weapon is not already in that arm. Otherwise it shows
@@ -572,7 +572,7 @@ public class UniversalUpgrade : MonoBehaviour {
 				if(!RuntimeServices.EqualityOperator(weapon, null)) {
 					// Tutorial hint, shown only for the starting weapon while it is still at
 					// upgrade level 0.
-					if(GameData.INSTANCE.ShowNewTutorial && weapon.weaponType == WeaponType.MK108 && weapon.upgradeLevel == 0) {
+					if(GameData.INSTANCE.ShowNewTutorial && weapon.weaponType == WeaponType.MK108G && weapon.upgradeLevel == 0) {
 						GUI.Label(new Rect(52, 330, 560, 525), Localizer.Get("menu.upgrade"));
 						GUI.Box(new Rect(50, 360, 80, 80), new GUIContent(TutorialArrowTexture));
 					}
@@ -830,7 +830,7 @@ public class UniversalUpgrade : MonoBehaviour {
 		   var component = camera.GetComponent("ExampleMKStore");
 		   // RequireReceiver makes Unity log an error if the store component has no matching
 		   // method.
-		   component.SendMessage("SetBackMenu", BackMenu.HOTLAVA, SendMessageOptions.RequireReceiver);
+		   component.SendMessage("SetBackMenu", BackMenu.WeaponScreen, SendMessageOptions.RequireReceiver);
 		   component.SendMessage("show", true, SendMessageOptions.RequireReceiver);
 		}
 	}
@@ -917,22 +917,22 @@ public class UniversalUpgrade : MonoBehaviour {
 			// Each achievement receives the new level, 1 to 10.
 			if(upgradeLevel < 10) {
 				WeaponType weaponType = weapon.weaponType;
-				if(weaponType == WeaponType.MK108) {
+				if(weaponType == WeaponType.MK108G) {
 					AchievementManager.AchievementValueSet("mk108", upgradeLevel + 1);
 				}
-				else if(weaponType == WeaponType.MINIGUN) {
+				else if(weaponType == WeaponType.RO88) {
 					AchievementManager.AchievementValueSet("minigun", upgradeLevel + 1);
 				}
-				else if(weaponType == WeaponType.DETOC) {
+				else if(weaponType == WeaponType.Detoc) {
 					AchievementManager.AchievementValueSet("detoc", upgradeLevel + 1);
 				}
-				else if(weaponType == WeaponType.MPX3) {
+				else if(weaponType == WeaponType.MPx3) {
 					AchievementManager.AchievementValueSet("mpx3", upgradeLevel + 1);
 				}
-				else if(weaponType == WeaponType.PLASMA) {
+				else if(weaponType == WeaponType.Plasma01) {
 					AchievementManager.AchievementValueSet("plasma", upgradeLevel + 1);
 				}
-				else if(weaponType == WeaponType.CORED) {
+				else if(weaponType == WeaponType.CoreD) {
 					AchievementManager.AchievementValueSet("cored", upgradeLevel + 1);
 				}
 				AchievementManager.AchievementValueInc("fix", 1);
@@ -957,13 +957,13 @@ public class UniversalUpgrade : MonoBehaviour {
 				ScrapScoring.AddMechanical(-gear.getUpgradeCostMechanical(upgradeLevel));
 				ScrapScoring.AddElectrical(-gear.getUpgradeCostElectrical(upgradeLevel));
 				gear.SetUpgradeLevel(1);
-				if(gear.miscType == MiscType.FRAME) {
+				if(gear.miscType == MiscType.Frame) {
 					GameModel.GetInstance().EquipFrame(true);
 				}
-				else if(gear.miscType == MiscType.STORAGE) {
+				else if(gear.miscType == MiscType.Storage) {
 					GameModel.GetInstance().EquipStorage(true);
 				}
-				else if(gear.miscType == MiscType.SCRAPEX) {
+				else if(gear.miscType == MiscType.ScrapeX) {
 					GameModel.GetInstance().EquipScrapeX(true);
 				}
 				PlayerTracker.GearUpgraded(Inventory.GetMiscType(gear.miscType).ToString(), 1);
@@ -982,7 +982,7 @@ public class UniversalUpgrade : MonoBehaviour {
 				ScrapScoring.AddMechanical(-weapon.GetUnlockCostMechanical());
 				ScrapScoring.AddElectrical(-weapon.GetUnlockCostElectrical());
 				gameModel.AddGun(weapon.weaponType);
-				if(weapon.weaponType == WeaponType.MINIGUN) {
+				if(weapon.weaponType == WeaponType.RO88) {
 					LevelEndScreen.MiniGunUnlocked = true;
 				}
 				return true;
@@ -999,19 +999,19 @@ public class UniversalUpgrade : MonoBehaviour {
 				// Scrap is deducted only when a known gear type was added. An unhandled type
 				// returns false and costs nothing.
 				bool flag = false;
-				if(gear.miscType == MiscType.LASER) {
+				if(gear.miscType == MiscType.Laser) {
 					gameModel.AddLaser();
 					gameModel.EquipLaser(true);
 					GameController.EquipLaser();
 					flag = true;
 				}
-				else if(gear.miscType == MiscType.RADAR) {
+				else if(gear.miscType == MiscType.Radar) {
 					gameModel.AddRadar();
 					gameModel.EquipRadar(true);
 					GameController.EquipRadar();
 					flag = true;
 				}
-				else if(gear.miscType == MiscType.FRAME) {
+				else if(gear.miscType == MiscType.Frame) {
 					gameModel.AddFrame();
 					gameModel.EquipFrame(true);
 					GameController.EquipFrame();
@@ -1020,14 +1020,14 @@ public class UniversalUpgrade : MonoBehaviour {
 					// Viewing the item sets it back.
 					GameData.INSTANCE.IsLevelUpUnlockSeen[5] = false;
 				}
-				else if(gear.miscType == MiscType.STORAGE) {
+				else if(gear.miscType == MiscType.Storage) {
 					gameModel.AddStorage();
 					gameModel.EquipStorage(true);
 					GameController.EquipStorage();
 					flag = true;
 					GameData.INSTANCE.IsLevelUpUnlockSeen[3] = false;
 				}
-				else if(gear.miscType == MiscType.SCRAPEX) {
+				else if(gear.miscType == MiscType.ScrapeX) {
 					gameModel.AddScrapeX();
 					gameModel.EquipScrapeX(true);
 					GameController.EquipScrapeX();
@@ -1084,14 +1084,14 @@ public class UniversalUpgrade : MonoBehaviour {
 		if(!RuntimeServices.EqualityOperator(gear, null)) {
 			GameModel gameModel = GameModel.GetInstance();
 			// Only the laser and radar are handled. Other gear returns false without any change.
-			if(gear.miscType == MiscType.LASER) {
+			if(gear.miscType == MiscType.Laser) {
 				if(gameModel.HasLaser()) {
 					GameController.EquipLaser();
 					this._ShowUpgradeScreen(ItemType, true);
 					return true;
 				}
 			}
-			else if(gear.miscType == MiscType.RADAR && gameModel.HasRadar()) {
+			else if(gear.miscType == MiscType.Radar && gameModel.HasRadar()) {
 				GameController.EquipRadar();
 				this._ShowUpgradeScreen(ItemType, true);
 				return true;
@@ -1103,14 +1103,14 @@ public class UniversalUpgrade : MonoBehaviour {
 	public virtual bool RemoveGear() {
 		if(!RuntimeServices.EqualityOperator(gear, null)) {
 			GameModel gameModel = GameModel.GetInstance();
-			if(gear.miscType == MiscType.LASER) {
+			if(gear.miscType == MiscType.Laser) {
 				if(gameModel.HasLaser()) {
 					GameController.UnequipLaser();
 					this._ShowUpgradeScreen(ItemType, true);
 					return true;
 				}
 			}
-			else if(gear.miscType == MiscType.RADAR && gameModel.HasRadar()) {
+			else if(gear.miscType == MiscType.Radar && gameModel.HasRadar()) {
 				GameController.UnequipRadar();
 				this._ShowUpgradeScreen(ItemType, true);
 				return true;

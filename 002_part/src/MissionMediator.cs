@@ -1,5 +1,6 @@
 using UnityEngine;
 using EVDEFEN;
+using Melrotor;
 
 
 public class MissionMediator : MonoBehaviour

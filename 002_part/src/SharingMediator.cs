@@ -88,7 +88,7 @@ public class SharingMediator : MonoBehaviour
 			// special rule if the share is for the humanoid boss, because melrotor is falling
 			// and we cannot show a sharing dialog
 			//
-			if (maskValue == MaskValue.BossHumanoid) {
+			if (maskValue == MaskValue.FB_HUMANOID_BOSS_KILLED) {
 				if (GameData.INSTANCE.dispatcherComponent != null) {
 					TGEventDispatcher dispatcher = (TGEventDispatcher) GameData.INSTANCE.dispatcherComponent;
 					dispatcher.showSharingDialog();
@@ -250,33 +250,33 @@ public class SharingMediator : MonoBehaviour
 	{
 		// With nothing tracked the labels keep their previous text; values outside the cases below
 		// are ignored the same way.
-		if (maskValueToTrack == MaskValue.None) {
+		if (maskValueToTrack == MaskValue.NO_MASK_VALUE) {
 			return;
 		}
 		switch (maskValueToTrack) {
-		case MaskValue.Spider:
+		case MaskValue.FB_SPIDER_BOSS_KILLED:
 			facebookText.text = Localizer.Get("disp.facebooktext1");
 			notificationInfo.text = Localizer.Get("disp.notification1");
 			// The sprite name comes from localization, so each language can supply its own image
 			// for the boss.
 			spriteFbImage.spriteName = Localizer.Get("spritename.boss.spider");
 			break;
-		case MaskValue.Overseer:
+		case MaskValue.FB_OVERSEER_BOSS_KILLED:
 			facebookText.text = Localizer.Get("disp.facebooktext2");
 			notificationInfo.text = Localizer.Get("disp.notification2");
 			spriteFbImage.spriteName = Localizer.Get("spritename.boss.overseer");
 			break;
-		case MaskValue.BossHumanoid:
+		case MaskValue.FB_HUMANOID_BOSS_KILLED:
 			facebookText.text = Localizer.Get("disp.facebooktext3");
 			notificationInfo.text = Localizer.Get("disp.notification3");
 			spriteFbImage.spriteName = Localizer.Get("spritename.boss.humanoid");
 			break;
-		case MaskValue.BossElevator:
+		case MaskValue.FB_MK5_SENTRY_BOSS_KILLED:
 			facebookText.text = Localizer.Get("disp.facebooktext4");
 			notificationInfo.text = Localizer.Get("disp.notification4");
 			spriteFbImage.spriteName = Localizer.Get("spritename.boss.elevator");
 			break;
-		case MaskValue.BossTacTail:
+		case MaskValue.FB_AI_FRAGMENT_BOSS_KILLED:
 			facebookText.text = Localizer.Get("disp.facebooktext5");
 			notificationInfo.text = Localizer.Get("disp.notification5");
 			spriteFbImage.spriteName = Localizer.Get("spritename.boss.tactail");

@@ -311,14 +311,14 @@ public class TGEventDispatcher : MonoBehaviour
                                 if (A.Log) Debug.LogWarning("********* HideBanner in TGEventDispatcher (Main menu) *********");
                                 AdsManager.HideBanner();
                             }
-                            store.SetBackMenu(BackMenu.MenuMain);
+                            store.SetBackMenu(BackMenu.RotatingMech);
                             HideRotatingMech();
                         }
                         else
                         {
                             StopTime();
                             HideJoysticks();
-                            store.SetBackMenu(BackMenu.MenuInGame);
+                            store.SetBackMenu(BackMenu.PlayingLevel);
                         }
 
                     }
@@ -987,7 +987,7 @@ public class TGEventDispatcher : MonoBehaviour
             // 59, and the next tick reports and resets it.
             if (playTime >= 59)
             {
-                Wappier.Track(WappierAction.C);
+                Wappier.Track(WappierAction.GAMEPLAY_TIME);
                 playTime = 0;
                 prevPlayTime = 0;
             }

@@ -1,5 +1,4 @@
 using Facebook;
-using PlayGame;
 using System;
 using EVDEFEN;
 using EVDEFEN.Service;
@@ -245,7 +244,7 @@ public class BootLoader : MonoBehaviour
 					EVDEFEN.MyGame.StartGameCenter(EVDEFEN.GameCenterOp.ServiceReady);
                 };
 
-                client.onServiceError = delegate(string err) {
+                client.onServiceError = delegate(object err) {
                     if (A.Log) Debug.Log("TG.Service Achievements ServiceError: " + err);
 					EVDEFEN.MyGame.StartGameCenter(EVDEFEN.GameCenterOp.ServiceError);
                 };
@@ -255,7 +254,7 @@ public class BootLoader : MonoBehaviour
 
             };
 
-            tgService.onProviderSignInError = delegate(string err) {
+            tgService.onProviderSignInError = delegate(object err) {
                 if (A.Log) Debug.Log("TG.Service Signin Error: " + err);
 				EVDEFEN.MyGame.StartGameCenter(EVDEFEN.GameCenterOp.SignInError);
             };

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Facebook;
-using PlayGame;
 using Melrotor;
 using UnityEngine;
 
@@ -158,7 +157,7 @@ public class FacebookWrapper
 			// Records the shared event; the scrap bonus below is given only for mask values in the
 			// range from TELEMETRY_RESOURCE_COLLECTED to FB_SHARED.
 			Melrotor.GameData.INSTANCE.SetValue(lastMaskValue);
-			if(lastMaskValue >= MaskValue.TELEMETRY_RESOURCE_COLLECTED && lastMaskValue <= MaskValue.FB_SHARED &&
+			if(lastMaskValue >= MaskValue.FB_SPIDER_BOSS_KILLED && lastMaskValue <= MaskValue.FB_AI_FRAGMENT_BOSS_KILLED &&
 			Melrotor.GameData.INSTANCE.proxyComponent != null) {
                 // Each qualifying share adds 5 mechanical and 5 electrical scrap, with no check
                 // for a repeat share.

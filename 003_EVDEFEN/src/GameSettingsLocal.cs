@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Former2D;
 using Serialization;
 using UnityEngine;
 

@@ -186,7 +186,7 @@ namespace EVDEFEN
             serviceReady = false;
         }
 
-        void onServiceError(string error)
+        void onServiceError(object error)
         {
             if (A.Log)
                 Debug.Log("LeaderboardHelper.onServiceError error: " + error);

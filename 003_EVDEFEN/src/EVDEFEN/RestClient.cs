@@ -140,7 +140,7 @@ namespace EVDEFEN
         
             // Everything inside this delegate runs off the Unity main thread, including the
             // callback.
-            Thread thread = new Thread(delegate
+            Thread thread = new Thread(delegate()
             {
                 initRequest();
                 restRequest.Send(method, command, data, contentType);

@@ -87,7 +87,7 @@ namespace Melrotor
 			int attr = 0;
 			if (isDualWield)
 			{
-				attr = attr | (int)WeaponAttribute.DualWield; // bit value = 1
+				attr = attr | (int)WeaponAttribute.DUAL_WIELD; // bit value = 1
 			}
 			return attr;
 		}
@@ -98,7 +98,7 @@ namespace Melrotor
 		/// </summary>
 		public void SetAttributes(int attributes)
 		{
-			dualWield = (attributes & (int)WeaponAttribute.DualWield) == (int)WeaponAttribute.DualWield;
+			dualWield = (attributes & (int)WeaponAttribute.DUAL_WIELD) == (int)WeaponAttribute.DUAL_WIELD;
 		}
 		
 		public bool HasAttribute(WeaponAttribute attribute)

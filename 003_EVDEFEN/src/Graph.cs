@@ -1,0 +1,6 @@
+/// <summary>
+/// The waypoint graph the patrolling and turret scripts create; its links are Edges.
+/// </summary>
+public class Graph
+{
+}

@@ -1,0 +1,127 @@
+// Stand-in for the Unity engine (UnityEngine): audio (AudioClip, AudioSource, AudioListener), Animation
+// (AnimationState, AnimationClip, WrapMode) and NavMeshAgent. State only: what plays, where an agent is sent.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+		public float length { get; set; }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		/// <summary>Every sound started: "object: clip" (PlayClipAtPoint: "@(x, y, z): clip").</summary>
+		public static readonly List<string> PlayLog = new List<string>();
+		public AudioClip clip;
+		public float volume = 1f, pitch = 1f;
+		public bool loop, mute, playOnAwake = true;
+		bool playing, paused;
+		float startedAt;
+
+		/// <summary>Playing until stopped, or until a clip of known length has run out (not looping).</summary>
+		public bool isPlaying => playing && !paused && (loop || clip == null || clip.length <= 0f ||
+			Time.realtimeSinceStartup - startedAt < clip.length / Math.Max(Math.Abs(pitch), 0.01f));
+		public float time => playing ? Time.realtimeSinceStartup - startedAt : 0f;
+
+		public void Play()
+		{
+			if (clip == null) return;
+			if (paused && playing) { paused = false; return; }
+			playing = true; paused = false; startedAt = Time.realtimeSinceStartup;
+			PlayLog.Add(name + ": " + clip.name);
+		}
+		public void Play(ulong delay) => Play();
+		public void PlayDelayed(float delay) => Play();
+		public void Stop() { playing = false; paused = false; }
+		public void Pause() { if (playing) paused = true; }
+		public void PlayOneShot(AudioClip oneShot) => PlayOneShot(oneShot, 1f);
+		public void PlayOneShot(AudioClip oneShot, float volumeScale) { if (oneShot != null) PlayLog.Add(name + ": " + oneShot.name); }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => PlayClipAtPoint(clip, position, 1f);
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { if (clip != null) PlayLog.Add("@" + position + ": " + clip.name); }
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1f;
+		public static bool pause;
+	}
+
+	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+
+	public class AnimationClip : Object
+	{
+		public float length { get; set; }
+		public WrapMode wrapMode;
+	}
+
+	public class AnimationState
+	{
+		public string name;
+		public AnimationClip clip;
+		public bool enabled;
+		public float speed = 1f, time, weight;
+		public WrapMode wrapMode;
+		public float length => clip != null ? clip.length : 0f;
+		public float normalizedTime { get => length > 0f ? time / length : 0f; set => time = value * length; }
+	}
+
+	public class Animation : Behaviour
+	{
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		/// <summary>Every Play/CrossFade by name, in order.</summary>
+		public readonly List<string> PlayLog = new List<string>();
+		public AnimationClip clip;
+		public WrapMode wrapMode;
+		public bool playAutomatically = true;
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				if (!states.TryGetValue(name, out AnimationState s))
+					states[name] = s = new AnimationState { name = name, wrapMode = wrapMode, clip = clip != null && clip.name == name ? clip : null };
+				return s;
+			}
+		}
+		public void AddClip(AnimationClip c, string name) { this[name].clip = c; }
+		public int GetClipCount() => states.Count;
+
+		public bool isPlaying { get { foreach (var s in states.Values) if (s.enabled) return true; return false; } }
+		public bool IsPlaying(string name) => states.TryGetValue(name, out AnimationState s) && s.enabled;
+
+		public bool Play() => clip != null ? Play(clip.name) : Play(states.Count > 0 ? new List<string>(states.Keys)[0] : "");
+		public bool Play(string name)
+		{
+			foreach (var s in states.Values) s.enabled = false;
+			AnimationState st = this[name];
+			st.enabled = true; st.time = 0f; st.weight = 1f;
+			PlayLog.Add(name);
+			return true;
+		}
+		public void CrossFade(string name) => Play(name);
+		public void CrossFade(string name, float fadeLength) => Play(name);
+		public void Stop() { foreach (var s in states.Values) { s.enabled = false; s.time = 0f; } }
+		public void Stop(string name) { if (states.TryGetValue(name, out AnimationState s)) { s.enabled = false; s.time = 0f; } }
+	}
+
+	public class NavMeshAgent : Behaviour
+	{
+		Vector3 dest;
+		public float speed = 3.5f, acceleration = 8f, angularSpeed = 120f, stoppingDistance;
+		public Vector3 velocity;
+		public bool hasPath { get; private set; }
+		public bool isStopped { get; private set; }
+		/// <summary>Every destination the agent was sent to, in order.</summary>
+		public readonly List<Vector3> Destinations = new List<Vector3>();
+		public Vector3 destination { get => hasPath ? dest : transform.position; set => SetDestination(value); }
+		public bool SetDestination(Vector3 target) { dest = target; hasPath = true; Destinations.Add(target); return true; }
+		public float remainingDistance => hasPath ? Vector3.Distance(transform.position, dest) : 0f;
+		public void Stop() { isStopped = true; }
+		public void Stop(bool stopUpdates) { isStopped = true; }
+		public void Resume() { isStopped = false; }
+		public void ResetPath() { hasPath = false; }
+		public bool Warp(Vector3 position) { transform.position = position; return true; }
+	}
+}

@@ -1,0 +1,90 @@
+// Stand-in for the Unity engine (UnityEngine): Time (advanced by the Engine loop, scaled by timeScale) and
+// Input (answers a scripted input state set through Input.SetKey/SetButton/SetAxis/SetTouches/...).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		static float now, dt, realNow, fixedNow, fixedStep = 0.02f, scale = 1f;
+		static int frames;
+		internal static float levelStart;
+		internal static bool inFixed;
+
+		public static float time => now;
+		public static float deltaTime => inFixed ? fixedStep : dt;
+		public static float smoothDeltaTime => dt;
+		public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
+		public static float realtimeSinceStartup => realNow;
+		public static int frameCount => frames;
+		public static float fixedDeltaTime { get => fixedStep; set => fixedStep = value; }
+		public static float fixedTime => fixedNow;
+		public static float timeSinceLevelLoad => now - levelStart;
+
+		internal static void Reset() { now = dt = realNow = fixedNow = levelStart = 0f; frames = 0; scale = 1f; fixedStep = 0.02f; inFixed = false; }
+		internal static void BeginFrame(float step) { frames++; dt = step * scale; now += dt; realNow += step; }
+		internal static void BeginFixed() { inFixed = true; fixedNow += fixedStep; }
+	}
+
+	public static class Input
+	{
+		static readonly HashSet<string> held = new HashSet<string>();
+		static readonly Dictionary<string, int> downAt = new Dictionary<string, int>(), upAt = new Dictionary<string, int>();
+		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		static readonly List<Touch> touchList = new List<Touch>();
+		static Vector3 accel;
+		static string[] joysticks = new string[0];
+		static int resetFrame = -1;
+
+		internal static void Reset()
+		{
+			held.Clear(); downAt.Clear(); upAt.Clear(); axes.Clear(); touchList.Clear();
+			accel = new Vector3(0, 0, 0); joysticks = new string[0]; resetFrame = -1;
+		}
+
+		static string Key(KeyCode k) => "key:" + k.ToString().ToLowerInvariant();
+		static string Key(string name)
+		{
+			string n = name.Replace(" ", "").ToLowerInvariant();
+			if (n.Length == 1 && char.IsDigit(n[0])) n = "alpha" + n;
+			else if (n == "up" || n == "down" || n == "left" || n == "right") n += "arrow";
+			else if (n == "enter") n = "return";
+			return "key:" + n;
+		}
+		static void Set(string id, bool down)
+		{
+			if (down == held.Contains(id)) return;
+			if (down) { held.Add(id); downAt[id] = Time.frameCount + 1; }
+			else { held.Remove(id); upAt[id] = Time.frameCount + 1; }
+		}
+		static bool Live => resetFrame != Time.frameCount;
+		static bool Held(string id) => Live && held.Contains(id);
+		static bool Down(string id) => Live && downAt.TryGetValue(id, out int f) && f == Time.frameCount;
+		static bool Up(string id) => Live && upAt.TryGetValue(id, out int f) && f == Time.frameCount;
+
+		// scripted state (host side)
+		public static void SetKey(KeyCode key, bool down) => Set(Key(key), down);
+		public static void SetKey(string key, bool down) => Set(Key(key), down);
+		public static void SetButton(string buttonName, bool down) => Set("button:" + buttonName, down);
+		public static void SetAxis(string axisName, float value) => axes[axisName] = value;
+		public static void SetTouches(params Touch[] touches) { touchList.Clear(); touchList.AddRange(touches); }
+		public static void SetAcceleration(Vector3 value) => accel = value;
+		public static void SetJoystickNames(params string[] names) => joysticks = names ?? new string[0];
+
+		// the engine side the scripts call
+		public static bool GetKey(KeyCode key) => Held(Key(key));
+		public static bool GetKey(string name) => Held(Key(name));
+		public static bool GetKeyDown(KeyCode key) => Down(Key(key));
+		public static bool GetKeyUp(KeyCode key) => Up(Key(key));
+		public static bool GetButton(string buttonName) => Held("button:" + buttonName);
+		public static bool GetButtonDown(string buttonName) => Down("button:" + buttonName);
+		public static float GetAxis(string axisName) => Live && axes.TryGetValue(axisName, out float v) ? v : 0f;
+		public static void ResetInputAxes() => resetFrame = Time.frameCount;
+		public static int touchCount => touchList.Count;
+		public static Touch[] touches => touchList.ToArray();
+		public static Touch GetTouch(int index) => touchList[index];
+		public static Vector3 acceleration => accel;
+		public static string[] GetJoystickNames() => (string[])joysticks.Clone();
+	}
+}

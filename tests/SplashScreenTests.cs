@@ -1,0 +1,28 @@
+using UnityEngine;
+using Xunit;
+
+public class SplashScreenTests : TestBase
+{
+	[Fact]
+	public void PlayThenSkipLoadsTheMenuLevel()
+	{
+		Make("BootLoader", typeof(BootLoader));
+		Make("GunGuiButtons", typeof(GunGuiButtons));
+		var splash = Make("SplashScreen", typeof(SplashScreen)).GetComponent<SplashScreen>();
+		splash.StartScreen = new GameObject("StartScreen");
+		splash.PanelToHide = new GameObject("PanelToHide");
+		splash.PanelToShow = new GameObject("PanelToShow");
+		splash.Ralvirel = new GameObject("Ralvirel");
+		splash.PanelToShow.SetActive(false);
+		Engine.Run(2);
+
+		Press(KeyCode.Alpha1);
+		Assert.True(splash.PanelToShow.activeSelf);
+		Assert.False(splash.StartScreen.activeSelf);
+		Assert.Empty(Engine.LoadedLevels);
+		Engine.Run(5); // tInput takes one key release per 0.1 s
+
+		Press(KeyCode.Alpha1);
+		Assert.Equal(new[] { "RotatingMech" }, Engine.LoadedLevels);
+	}
+}
