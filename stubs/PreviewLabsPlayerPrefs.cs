@@ -1,5 +1,5 @@
 // Stand-in for PreviewLabs.PlayerPrefs (outside Unity library): the file-backed prefs of older game
-// versions, read from their own file. The file is plain text, one "key:type:value" line each, with
+// versions, read from their own file (FilePlayerPrefs.txt, apart from the engine's PlayerPrefs.txt). The file is plain text, one "key:type:value" line each, with
 // type int, float, bool (true/false) or string; a key of another type or a line not in this form
 // reads as absent.
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ namespace PreviewLabs
 {
 	public static class PlayerPrefs
 	{
-		public static string fileName { get { return Path.Combine(UnityEngine.Application.persistentDataPath, "PlayerPrefs.txt"); } }
+		public static string fileName { get { return Path.Combine(UnityEngine.Application.persistentDataPath, "FilePlayerPrefs.txt"); } }
 
 		public static int GetInt(string key, int defaultValue)
 		{

@@ -7,11 +7,11 @@ public class ElevatorColliderParent : MonoBehaviour
 	public GameObject parent;
 
 	/// <summary>
-	/// The parent field is not read here. The reparent uses this object's transform.
+	/// Reparents this collider under the parent object.
 	/// </summary>
 	public virtual void Start()
 	{
-		transform.parent = transform;
+		transform.parent = parent.transform;
 	}
 
 	public virtual void Main()

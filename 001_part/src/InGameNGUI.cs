@@ -36,6 +36,7 @@ public class InGameNGUI : MonoBehaviour {
 	 /// index for index.
 	 /// </summary>
 	 static UnityScript.Lang.Array nguiInjectArray = new UnityScript.Lang.Array(new object[] {
+		typeof(EnemyBase),
 		typeof(ExplodeEnemiesGenerator),
 		typeof(ExplodeEnemiesLevel06BossMech01),
 		typeof(ExplodeFinalBossEnemies),

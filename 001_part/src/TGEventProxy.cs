@@ -313,7 +313,7 @@ public class TGEventProxy : MonoBehaviour {
 		
 		// One successful code is enough for overall success, even when others fail; with an empty
 		// array it is false. executing is always cleared at the end.
-		if (successCount > 0) EVDEFEN.RedeemGiftCode.success = true;
+		if (successCount > 0) { EVDEFEN.RedeemGiftCode.success = true; SaveGame.SetDirty(); }
 		else EVDEFEN.RedeemGiftCode.success = false;
 		
 		if (A.Log) Debug.Log("RedeemGiftCodes: successCount="+successCount+" errorCount="+errorCount+" success="+EVDEFEN.RedeemGiftCode.success);

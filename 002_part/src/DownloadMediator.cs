@@ -172,8 +172,8 @@ public class DownloadMediator : MonoBehaviour
     private void updateProgressbar()
     {
         progressbarCurTime = Time.time;
-        // After the end time passes, one tick zeroes the end time and the next tick cancels the
-        // repeat, so the final partial step is never drawn.
+        // After the end time passes, one tick draws the bar at its end and zeroes the end time,
+        // and the next tick cancels the repeat.
         if (progressbarCurTime > progressbarEndTime)
         {
             if (progressbarEndTime == 0)
@@ -182,6 +182,7 @@ public class DownloadMediator : MonoBehaviour
                 return;
             }
             progressbarEndTime = 0;
+            progressbar.value = progressbarDirection /*DIRECTION_UPLOAD*/ ? 0.0f : 1.0f;
         }
         else
         {

@@ -166,6 +166,7 @@ public class BootLoader : MonoBehaviour
     }
     private void LoadGameAnalytics()
     {
+        _ = PlayerTracker.Instance; // the analytics tracker: found in the scene or created, kept across levels
     }
     private void SetScreenCapture()
     {

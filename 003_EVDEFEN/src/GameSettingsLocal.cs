@@ -13,13 +13,13 @@ public class GameSettingsLocal : IGameSettings
     }
 
     /// <summary>
-    /// Writes only when at least one position exists and the file is present. Load creates the
-    /// file, so a missing file means it was removed after loading.
+    /// Writes only when the file is present. Load creates the file, so a missing file means it
+    /// was removed after loading.
     /// </summary>
     public void Save()
     {
         string fileName = BootLoader.LocalSaveFileName;
-        if(pKeep.positions.Count > 0 && File.Exists(fileName))
+        if(File.Exists(fileName))
         {
             string json = UnitySerializer.JSONSerialize(pKeep);
             File.WriteAllText(fileName, json);

@@ -79,7 +79,14 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) => Up(Key(key));
 		public static bool GetButton(string buttonName) => Held("button:" + buttonName);
 		public static bool GetButtonDown(string buttonName) => Down("button:" + buttonName);
-		public static float GetAxis(string axisName) => Live && axes.TryGetValue(axisName, out float v) ? v : 0f;
+		public static float GetAxis(string axisName) => !Live ? 0f : axes.TryGetValue(axisName, out float v) ? v : KeyAxis(axisName);
+		// As Unity's default input settings: the arrow keys and WASD also drive Horizontal and Vertical.
+		static float KeyAxis(string axisName)
+		{
+			if (axisName == "Horizontal") return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
+			if (axisName == "Vertical") return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1f : 0f);
+			return 0f;
+		}
 		public static void ResetInputAxes() => resetFrame = Time.frameCount;
 		public static int touchCount => touchList.Count;
 		public static Touch[] touches => touchList.ToArray();

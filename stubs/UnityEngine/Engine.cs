@@ -414,6 +414,9 @@ namespace UnityEngine
 			{
 				Type pt = ps[0].ParameterType;
 				args = new[] { hasArg ? arg : pt.IsValueType ? Activator.CreateInstance(pt) : null };
+				// a number is converted to the receiver's number type (a float sent to an int parameter is truncated)
+				if (hasArg && arg != null && pt.IsPrimitive && arg.GetType().IsPrimitive && arg.GetType() != pt && !(arg is bool) && pt != typeof(bool))
+					args[0] = pt == typeof(int) ? (int)Convert.ToDouble(arg) : Convert.ChangeType(arg, pt);
 			}
 			try
 			{

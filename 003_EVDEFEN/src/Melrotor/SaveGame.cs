@@ -53,16 +53,26 @@ namespace Melrotor
             int v;
             if (File.Exists(fileName))
             {
-                int[] arr = ReadArray(fileName, out v);
-                // Older files without a Guid leave it empty, so one is assigned here; it is
-                // written only on the next Save.
-                SetArray(ref data, arr, v);
+                // A truncated or foreign file leaves LoadedSuccessfully false, so the caller
+                // starts a fresh game.
+                try
+                {
+                    int[] arr = ReadArray(fileName, out v);
+                    // Older files without a Guid leave it empty, so one is assigned here; it is
+                    // written only on the next Save.
+                    SetArray(ref data, arr, v);
+                }
+                catch (Exception e)
+                {
+                    data.LoadedSuccessfully = false;
+                    if (A.Log) Debug.LogWarning("SaveGame not readable: " + e.Message);
+                }
 
                 // we have loaded it and if we didn't get a guid back
                 // we need to assign a guid before the game continues
                 // and save so we do not need to massage a new guid all the time
 
-                if (!data.HasGuid())
+                if (data.GetGuid() == Guid.Empty)
                     data.SetGuid(Guid.NewGuid());
 
             }

@@ -1,0 +1,185 @@
+// The start: plays the engine's part as Unity would. It creates the BootLoader object (as the first scene
+// does), then the objects named on the command line (Name[#Tag]:Comp1,Comp2; a child as Parent/Child:Comp),
+// fills their scripts' empty scene references with placeholder objects, runs the engine loop
+// with scripted input, and prints the log, what the GUI drew and the levels asked for. See README, "Start".
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+int frames = 60;
+bool guiEach = false;
+string data = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+string backend = Environment.GetEnvironmentVariable("GAME_BACKEND_URL") ?? "http://127.0.0.1:25278";
+var specs = new List<string>();
+var acts = new List<(int frame, string act)>();
+var wires = new List<string>();
+var off = new List<string>();
+var refs = new Dictionary<string, string>(); // Object.field -> object path, or "null" to leave it empty
+var made = new List<GameObject>(); // objects from the command line
+for (int i = 0; i < args.Length; i++)
+	switch (args[i])
+	{
+		case "--frames": frames = int.Parse(args[++i]); break;
+		case "--data": data = args[++i]; break;
+		case "--backend": backend = args[++i]; break;
+		case "--gui-each": guiEach = true; break;
+		case "--on": wires.Add(args[++i]); break;
+		case "--off": off.Add(args[++i]); break;
+		case "--ref": string[] rv = args[++i].Split('=', 2); refs[rv[0]] = rv[1]; break;
+		case "--at": acts.Add((int.Parse(args[++i]), args[++i])); break;
+		default: specs.Add(args[i]); break;
+	}
+if (specs.Count == 0) // the first screen: the splash screen and what it looks up
+{
+	specs.AddRange(new[] { "UIRoot:NavigationHelper", "GunGuiButtons:GunGuiButtons", "SplashScreen:SplashScreen,AudioSource" });
+	off.AddRange(new[] { "SplashScreen/PanelToShow", "SplashScreen/Ralvirel", "SplashScreen/PanelLoading" });
+	wires.AddRange(new[] { "PlayButton=SplashScreen.PlayClick", "PanelToShow=SplashScreen.SkipClick" });
+}
+if (data != null) { Directory.CreateDirectory(data); Engine.DataDir = data; }
+BootLoader.RestApiServer = backend.TrimEnd('/');
+
+Assembly game = typeof(BootLoader).Assembly;
+Type TypeNamed(string n) => game.GetTypes().FirstOrDefault(t => (t.Name == n || t.FullName == n) && typeof(Component).IsAssignableFrom(t))
+	?? throw new ArgumentException("no component type " + n);
+GameObject Path(string path, bool create)
+{
+	Transform at = null;
+	foreach (string part in path.Split('/'))
+	{
+		Transform next = at != null ? at.Find(part) : Engine.Objects.FirstOrDefault(g => g.name == part && g.transform.parent == null)?.transform;
+		if (next == null && !create) return null;
+		if (next == null) { var go = new GameObject(part); go.SetActive(false); go.transform.parent = at; made.Add(go); next = go.transform; }
+		at = next;
+	}
+	return at.gameObject;
+}
+
+new GameObject("BootLoader", typeof(BootLoader));
+Engine.Step(); // the first scene's frame: BootLoader sets paths, language and signs in
+Console.WriteLine("BootLoader: data " + BootLoader.PersistentDataPath + ", language " + Localizer.currentLanguage + ", backend " + BootLoader.RestApiServer);
+foreach (string spec in specs.Concat(off))
+{
+	string[] p = spec.Split(':', 2), nt = p[0].Split('#');
+	GameObject go = Path(nt[0], true);
+	if (nt.Length > 1) go.tag = nt[1];
+	if (p.Length > 1) foreach (string c in p[1].Split(',', StringSplitOptions.RemoveEmptyEntries)) go.AddComponent(TypeNamed(c));
+}
+// As a scene would: each empty GameObject/Component reference an inspector shows gets the command line's object
+// with that script, or an object named after the field; each empty asset reference (texture, skin, clip, ...) an
+// asset named after the field. Arrays stay as they are unless --ref gives their length.
+object Placeholder(GameObject owner, Type ft, string name)
+{
+	if (ft.IsAbstract && ft != typeof(Texture) || !typeof(UnityEngine.Object).IsAssignableFrom(ft)) return null;
+	if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft))
+	{
+		if (ft == typeof(Texture)) ft = typeof(Texture2D); // a texture asset is a 2D one
+		if (ft.GetConstructor(Type.EmptyTypes) == null) return null;
+		var asset = (UnityEngine.Object)Activator.CreateInstance(ft);
+		asset.name = name;
+		return asset;
+	}
+	Component given = ft == typeof(GameObject) ? null : made.Select(g => g.GetComponent(ft)).FirstOrDefault(c => c != null);
+	if (given != null) return given;
+	GameObject named = made.FirstOrDefault(g => g.name == name && g.transform.parent == null) ?? owner.transform.Find(name)?.gameObject;
+	if (named == null) { named = new GameObject(name); named.transform.parent = owner.transform; }
+	return ft == typeof(GameObject) ? named : named.GetComponent(ft) ?? named.AddComponent(ft);
+}
+foreach (GameObject go in made.ToArray())
+	foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+		for (Type t = mb.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				Type ft = f.FieldType;
+				if (refs.TryGetValue(Name(go) + "." + f.Name, out string to)) // --ref Object.field=PATH|null|LENGTH
+				{
+					if (ft.IsArray && int.TryParse(to, out int n))
+					{
+						Array a = Array.CreateInstance(ft.GetElementType(), n);
+						for (int i = 0; i < n; i++) a.SetValue(Placeholder(go, ft.GetElementType(), f.Name + i), i);
+						f.SetValue(mb, a);
+						continue;
+					}
+					GameObject o = to == "null" ? null : Path(to, false);
+					f.SetValue(mb, o == null || ft == typeof(GameObject) ? o : o.GetComponent(ft));
+					continue;
+				}
+				if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && f.GetValue(mb) == null)
+					f.SetValue(mb, Placeholder(go, ft, f.Name));
+			}
+foreach (string w in wires) // --on BUTTON=Object.Method: a button's onClick as set in the scene
+{
+	string[] p = w.Split('=', 2); int dot = p[1].LastIndexOf('.');
+	GameObject target = Path(p[1].Substring(0, dot), false), button = Engine.Objects.FirstOrDefault(g => g.name == p[0] || Name(g) == p[0]);
+	string method = p[1].Substring(dot + 1);
+	MonoBehaviour mb = target?.GetComponents<MonoBehaviour>().FirstOrDefault(m => m.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
+	if (mb == null || button == null) throw new ArgumentException("--on " + w + ": no such button or method");
+	(button.GetComponent<UIButton>() ?? button.AddComponent<UIButton>()).onClick.Add(new EventDelegate(mb, method));
+}
+foreach (GameObject go in made.ToArray()) go.SetActive(!off.Contains(Name(go)));
+
+var release = new List<Action>();
+for (int frame = 0; frame < frames; frame++)
+{
+	foreach (Action a in release) a();
+	release.Clear();
+	foreach (var (at, act) in acts.Where(a => a.frame == frame))
+	{
+		Console.WriteLine("-- frame " + frame + ": " + act);
+		string[] p = act.Split(':', 2);
+		string arg = p.Length > 1 ? p[1] : "";
+		switch (p[0])
+		{
+			case "click":
+				UIButton b = Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<UIButton>())
+					.FirstOrDefault(u => u != null && (u.name == arg || Name(u.gameObject) == arg || u.GetComponentsInChildren<UILabel>().Any(l => l.text == arg)));
+				if (b != null) b.Click();
+				else if (arg.StartsWith('@')) { string[] xy = arg.Substring(1).Split(','); GUI.ScriptedClickAt = new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture)); }
+				else GUI.ScriptedClick = arg;
+				break;
+			case "key":
+				if (Enum.TryParse(arg, out KeyCode k)) { Input.SetKey(k, true); release.Add(() => Input.SetKey(k, false)); }
+				else { Input.SetKey(arg, true); release.Add(() => Input.SetKey(arg, false)); }
+				break;
+			case "button": Input.SetButton(arg, true); release.Add(() => Input.SetButton(arg, false)); break;
+			case "axis": string[] kv = arg.Split('='); Input.SetAxis(kv[0], float.Parse(kv[1], CultureInfo.InvariantCulture)); break;
+			case "type": GUI.ScriptedText = arg; break;
+			case "set": // a static field or property of a game type, e.g. set:MainMenuGiftCode.showGUI=true
+				string[] mv = arg.Split('=', 2); int md = mv[0].LastIndexOf('.');
+				Type st = game.GetType(mv[0].Substring(0, md)) ?? game.GetTypes().First(t => t.Name == mv[0].Substring(0, md));
+				MemberInfo m = st.GetMember(mv[0].Substring(md + 1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)[0];
+				Type mt = m is FieldInfo fi ? fi.FieldType : ((PropertyInfo)m).PropertyType;
+				object val = mt.IsEnum ? Enum.Parse(mt, mv[1]) : Convert.ChangeType(mv[1], mt, CultureInfo.InvariantCulture);
+				if (m is FieldInfo sf) sf.SetValue(null, val); else ((PropertyInfo)m).SetValue(null, val);
+				break;
+			case "send": int d = arg.LastIndexOf('.'); Path(arg.Substring(0, d), false)?.SendMessage(arg.Substring(d + 1)); break;
+			case "trigger":
+				string[] ab = arg.Split('>', ':');
+				Engine.SendTrigger(GameObject.Find(ab[0]), GameObject.Find(ab[1]), ab.Length > 2 ? ab[2] : "Enter");
+				break;
+			default: throw new ArgumentException("unknown input " + act);
+		}
+	}
+	Engine.Step();
+	if (guiEach || frame == frames - 1) Show(frame);
+}
+Console.WriteLine("levels asked for: " + string.Join(", ", Engine.LoadedLevels));
+foreach (Exception e in Engine.Exceptions) Console.WriteLine("EXCEPTION " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
+return Engine.Exceptions.Count == 0 ? 0 : 1;
+
+static string Name(GameObject g) => g.transform.parent == null ? g.name : Name(g.transform.parent.gameObject) + "/" + g.name;
+
+static void Show(int frame)
+{
+	Console.WriteLine("== frame " + frame + " GUI:");
+	foreach (string line in GUI.FrameLines) Console.WriteLine("  " + line);
+	foreach (GameObject g in Engine.Objects.Where(g => g.activeInHierarchy))
+	{
+		UILabel l = g.GetComponent<UILabel>();
+		if (l != null && l.enabled && l.text != "") Console.WriteLine("  UILabel " + Name(g) + ": " + l.text);
+	}
+	Console.WriteLine("  shown: " + string.Join(", ", Engine.Objects.Where(g => g.activeInHierarchy).Select(Name)));
+}

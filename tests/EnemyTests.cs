@@ -1,0 +1,62 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests : TestBase
+{
+	[Fact]
+	public void RaycastHitsMakeAPatrollingEnemyChaseThenExplodeDropAndScore()
+	{
+		Make("BootLoader", typeof(BootLoader));
+		var proxy = Make("Joysticks", typeof(JoystickProxy)).GetComponent<JoystickProxy>();
+		proxy.JoystickImpl = proxy.gameObject.AddComponent<AbstractJoystick>();
+		var hud = Make("Hud", typeof(HUDText)).GetComponent<HUDText>();
+		Make("NGUI", typeof(InGameNGUI));
+		HUDProxy.hud = hud;
+		var model = GameModel.GetInstance();
+		model.AddGun(Melrotor.WeaponType.Plasma01);
+		model.SetRightGun(Melrotor.WeaponType.Plasma01);
+		model.SetAmmo(100);
+		var mech = Make("Player", typeof(BoxCollider));
+		mech.tag = "Player";
+		var gun = Make("GunRight", typeof(AudioSource), typeof(B2)).GetComponent<B2>();
+		gun.transform.parent = mech.transform;
+		gun.MuzzleFlash01 = Make("Flash1", typeof(Renderer));
+		gun.MuzzleFlash02 = Make("Flash2", typeof(Renderer));
+		gun.plasmaHit = Engine.NewPrefab("PlasmaHit");
+
+		var enemy = Make("EnemyMech", typeof(BoxCollider), typeof(Rigidbody), typeof(Animation), typeof(AudioSource), typeof(EnemyBase), typeof(NavMeshWaypoints));
+		enemy.tag = "Enemy";
+		enemy.transform.position = new Vector3(0, 0, 200); // facing away, beyond its sight distance
+		enemy.transform.localScale = new Vector3(100, 100, 10);
+		var body = enemy.GetComponent<EnemyBase>();
+		body.HealthBarBG = Make("HealthBG");
+		body.HealthBarEmpty = Make("HealthBar");
+		body.explosion = Engine.NewPrefab("Explosion").transform;
+		body.DropItem = Engine.NewPrefab("ScrapDrop");
+		var ai = enemy.GetComponent<NavMeshWaypoints>();
+		ai.waypoints = new[] { Make("Waypoint") };
+		ai.waypoints[0].transform.position = new Vector3(0, 0, 400);
+		Engine.Run(2);
+		Assert.Equal(AIState.Patrol, ai.state);
+		int score = model.GetScore();
+
+		Input.SetKey(KeyCode.Space, true);
+		Engine.Step();
+		Input.SetKey(KeyCode.Space, false);
+		Engine.Step();
+		Assert.Equal(AIState.Chase, ai.state);
+		Assert.Equal(mech.transform, ai.target);
+		Assert.False(body.isDead);
+
+		Input.SetKey(KeyCode.Space, true);
+		for (int i = 0; i < 60 && !body.isDead; i++) Engine.Step();
+		Engine.Step();
+		Assert.True(body.isDead);
+		Assert.False(enemy);
+		Assert.Single(Object.FindObjectsOfType(typeof(GameObject)).Where(o => o.name == "ScrapDrop(Clone)"));
+		int gained = (int)(100 * EVDEFEN.GameConstants.EnemyScoreDifficultyMultipliers[model.GetDifficultyLevel() - 1]);
+		Assert.Equal(score + gained, model.GetScore());
+		Assert.Contains(hud.entries, e => e.text.Contains("+" + gained));
+	}
+}
