@@ -17,6 +17,7 @@ string backend = Environment.GetEnvironmentVariable("GAME_BACKEND_URL") ?? "http
 var specs = new List<string>();
 var acts = new List<(int frame, string act)>();
 var wires = new List<string>();
+var watch = new List<string>();
 var off = new List<string>();
 var refs = new Dictionary<string, string>(); // Object.field -> object path, or "null" to leave it empty
 var made = new List<GameObject>(); // objects from the command line
@@ -27,6 +28,7 @@ for (int i = 0; i < args.Length; i++)
 		case "--data": data = args[++i]; break;
 		case "--backend": backend = args[++i]; break;
 		case "--gui-each": guiEach = true; break;
+		case "--watch": watch.Add(args[++i]); break;
 		case "--on": wires.Add(args[++i]); break;
 		case "--off": off.Add(args[++i]); break;
 		case "--ref": string[] rv = args[++i].Split('=', 2); refs[rv[0]] = rv[1]; break;
@@ -126,7 +128,7 @@ for (int frame = 0; frame < frames; frame++)
 {
 	foreach (Action a in release) a();
 	release.Clear();
-	foreach (var (at, act) in acts.Where(a => a.frame == frame))
+	foreach (var (at, act) in acts.Where(a => a.frame == frame).ToList())
 	{
 		Console.WriteLine("-- frame " + frame + ": " + act);
 		string[] p = act.Split(':', 2);
@@ -144,6 +146,11 @@ for (int frame = 0; frame < frames; frame++)
 				if (Enum.TryParse(arg, out KeyCode k)) { Input.SetKey(k, true); release.Add(() => Input.SetKey(k, false)); }
 				else { Input.SetKey(arg, true); release.Add(() => Input.SetKey(arg, false)); }
 				break;
+			case "hold": // hold:KEY=FRAMES, a key held down for that many frames
+				string[] hk = arg.Split('='); KeyCode h = Enum.Parse<KeyCode>(hk[0]); int until = frame + int.Parse(hk[1]);
+				Input.SetKey(h, true); acts.Add((until, "release:" + hk[0]));
+				break;
+			case "release": Input.SetKey(Enum.Parse<KeyCode>(arg), false); break;
 			case "button": Input.SetButton(arg, true); release.Add(() => Input.SetButton(arg, false)); break;
 			case "axis": string[] kv = arg.Split('='); Input.SetAxis(kv[0], float.Parse(kv[1], CultureInfo.InvariantCulture)); break;
 			case "type": GUI.ScriptedText = arg; break;
@@ -166,6 +173,8 @@ for (int frame = 0; frame < frames; frame++)
 	Engine.Step();
 	if (guiEach || frame == frames - 1) Show(frame);
 }
+Engine.Quit(); // the player closes the game: OnApplicationQuit, as Unity sends it
+foreach (string w in watch) { GameObject g = Path(w, false); if (g != null) Console.WriteLine("watch " + w + ": position " + g.transform.position + " rotation " + g.transform.eulerAngles); }
 Console.WriteLine("levels asked for: " + string.Join(", ", Engine.LoadedLevels));
 foreach (Exception e in Engine.Exceptions) Console.WriteLine("EXCEPTION " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
 return Engine.Exceptions.Count == 0 ? 0 : 1;

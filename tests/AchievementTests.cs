@@ -5,7 +5,6 @@ using Xunit;
 
 public class AchievementTests : TestBase
 {
-	public AchievementTests() { Restart.Now(); }
 
 	static EVDEFEN.AchievementManager Manager { get { return (EVDEFEN.AchievementManager)MyGame.AchievementManager; } }
 

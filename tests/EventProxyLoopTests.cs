@@ -5,7 +5,6 @@ using Xunit;
 /// <summary>The game's TGEventProxy through the engine loop: Awake, Start (its save watch), Update and a coroutine.</summary>
 public class EventProxyLoopTests : TestBase
 {
-	public EventProxyLoopTests() { Restart.Now(); }
 
 	/// <summary>Stands for the NGUI dispatcher that the proxy messages.</summary>
 	public class Dispatcher : MonoBehaviour

@@ -25,7 +25,6 @@ public class GunMenuTests : TestBase
 	[Fact]
 	public void UnlockChargesTheTablePriceAndTooLittleScrapIsRefused()
 	{
-		Restart.Now();
 		GameModel model = Restart.Boot();
 		Screen.SetResolution(960, 640, false);
 		Scene("GunGuiButtons", typeof(GunGuiButtons));

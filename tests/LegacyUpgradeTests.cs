@@ -8,7 +8,6 @@ using Xunit;
 
 public class LegacyUpgradeTests : TestBase
 {
-	public LegacyUpgradeTests() { Restart.Now(); }
 
 	[Fact]
 	public void KeycodesAndPromotionParse()

@@ -6,7 +6,6 @@ public class LevelEndTests : TestBase
 	[Fact]
 	public void TrainingEndShowsTheScoreLoadsTheNextLinkLevelAndSavesTheStoryLevel()
 	{
-		Restart.Now(); // (SaveGameTests.cs) a new start of the game
 		var model = Restart.Boot();
 		model.StartLevel();
 		int story = model.GetStoryLevelReached();

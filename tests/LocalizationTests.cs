@@ -3,7 +3,6 @@ using Xunit;
 
 public class LocalizationTests : TestBase
 {
-	public LocalizationTests() { Restart.Now(); }
 
 	static Texture Tex(string name) { return new Texture2D(1, 1) { name = name }; }
 

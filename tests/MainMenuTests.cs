@@ -7,10 +7,6 @@ public class MainMenuTests : TestBase
 	[Fact]
 	public void LockedLevelSlotDoesNothingAndAnOpenOneLoadsItsLinkLevel()
 	{
-		const BindingFlags s = BindingFlags.NonPublic | BindingFlags.Static; // a new start: paths and save of this test's folder
-		foreach (FieldInfo f in typeof(BootLoader).GetFields(s))
-			if (f.Name.EndsWith("FileName") || f.Name == "initialized") f.SetValue(null, f.FieldType == typeof(bool) ? false : null);
-		typeof(GameModel).GetField("GameModelInstance", s).SetValue(null, null);
 		Make("BootLoader", typeof(BootLoader));
 		Make("GunGuiButtons", typeof(GunGuiButtons));
 		var menu = Make("Camera", typeof(MainMenuRotatingMech)).GetComponent<MainMenuRotatingMech>();

@@ -9,11 +9,16 @@ public class MenuTests : TestBase
 	/// <summary>A new start (Restart in SaveGameTests.cs), then the menus' button textures.</summary>
 	internal static GameModel Menu()
 	{
-		Restart.Now();
 		GameModel model = Restart.Boot();
 		Make("GunGuiButtons", typeof(GunGuiButtons));
 		OG.OkButtonTexture = new Texture2D(128, 128) { name = "ok" };
 		return model;
+	}
+
+	public override void Dispose()
+	{
+		MainMenuDifficulty.showGUI = MainMenuLanguage.showGUI = MainMenuOptions.showGUI = tInput.hasController = false;
+		base.Dispose();
 	}
 
 	static Texture[] Textures(string prefix, int n) =>
@@ -47,11 +52,9 @@ public class MenuTests : TestBase
 		Input.SetAxis("Horizontal", -1f);               // controller left twice (0.2 s apart): to the level, 2 -> 1
 		Engine.Run(8);
 		Input.SetAxis("Horizontal", 0f);
-		tInput.hasController = false;
 		Assert.Equal(1, model.GetDifficultyLevel());
 		model.SetDifficultyLevel(2);
 		GameModel.SaveGameModel();
-		Restart.Now();
 		Assert.Equal(2, Restart.Boot().GetDifficultyLevel());
 	}
 
@@ -87,7 +90,7 @@ public class MenuTests : TestBase
 			popup.value = "English.en";
 			Assert.Equal("Back", Localizer.Get("button.back"));
 		}
-		finally { Localizer.currentLanguage = "English.en"; MainMenuDifficulty.showGUI = false; }
+		finally { Localizer.currentLanguage = "English.en"; }
 	}
 
 	[Fact]
@@ -147,6 +150,6 @@ public class MenuTests : TestBase
 			Assert.False(Restart.Boot().UseFpsMode());
 			Assert.False(MusicManager.IsPlayingAllowed);
 		}
-		finally { server.Stop(); MusicManager.IsPlayingAllowed = MainMenuOptions.QualityHigh = true; MainMenuOptions.showGUI = false; }
+		finally { server.Stop(); MusicManager.IsPlayingAllowed = MainMenuOptions.QualityHigh = true; }
 	}
 }

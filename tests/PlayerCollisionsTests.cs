@@ -23,7 +23,6 @@ public class PlayerCollisionsTests : TestBase
 	[Fact]
 	public void Level2PlayerPicksUpThroughTheBaseAndTheMiniGunBecomesOwned()
 	{
-		Restart.Now(); // (SaveGameTests.cs) a new start of the game
 		var model = Restart.Boot();
 		model.StartLevel();
 		var gunButtons = new GameObject("GunGuiButtons");

@@ -9,7 +9,6 @@ public class ShareTests : TestBase
 	[Fact]
 	public void ABossKillIsSharedOnceForTheScrapBonus()
 	{
-		Restart.Now();
 		FB.TestReset();
 		Restart.Boot();
 		Make("Proxy", typeof(TGEventProxy));

@@ -9,7 +9,6 @@ public class StoreTests : TestBase
 	[Fact]
 	public void UnpaidPurchaseIsRefusedAndAPaidPackAddsItsScrap()
 	{
-		Restart.Now();
 		Restart.Boot();
 		Screen.SetResolution(960, 640, false);
 		GunMenuTests.Scene("GunGuiButtons", typeof(GunGuiButtons));

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using EVDEFEN;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +20,7 @@ public abstract class TestBase : IDisposable
 		Directory.CreateDirectory(DataDir);
 		Engine.EchoLog = false;
 		Engine.DataDir = DataDir;
-		Engine.Reset();
+		Restart.Now();
 	}
 
 	protected static GameObject Make(string name, params Type[] components)
@@ -40,7 +42,47 @@ public abstract class TestBase : IDisposable
 
 	public virtual void Dispose()
 	{
-		Engine.Reset();
+		Restart.Now();
 		try { Directory.Delete(DataDir, true); } catch (IOException) { }
+	}
+}
+
+/// <summary>
+/// A new start of the game in the same process. The game has no reset of its own: its start-up state
+/// lives in statics (BootLoader's init flag and cached file names, the GameModel singleton, MyGame's
+/// achievement manager and leaderboard, the language, the proxy), so they are cleared by reflection
+/// and the engine is reset; the play-games account of the stand-in is a new one too (a new process),
+/// unless keepAccount: then it keeps what it was told, as the service does, but is signed out.
+/// </summary>
+static class Restart
+{
+	public static void Now(bool keepAccount = false)
+	{
+		Engine.Reset();
+		Set(typeof(BootLoader), "initialized", false);
+		foreach (string f in new[] { "_SaveGameFileName", "_GameModelFileName", "_InventoryFileName", "_AchievementsFileName", "_LocalSaveFileName" })
+			Set(typeof(BootLoader), f, null);
+		BootLoader.tgService = null;
+		Set(typeof(GameModel), "GameModelInstance", null);
+		Set(typeof(MyGame), "_AchievementManager", null);
+		Set(typeof(MyGame), "_Leaderboard", new ScoreManager());
+		Set(typeof(MyGame), "scoresLoaded", false);
+		Set(typeof(LocalizationOld), "mInstance", null);
+		Set(typeof(TGEventProxy), "Instance", null);
+		if (keepAccount) GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
+		else { Set(typeof(GooglePlayGames.PlayGamesPlatform), "sInstance", null); Social.Active = null; }
+	}
+
+	/// <summary>A start: the BootLoader object, one frame, then the game model as the first scene loads it.</summary>
+	public static GameModel Boot()
+	{
+		new GameObject("BootLoader").AddComponent<BootLoader>();
+		Engine.Step();
+		return GameModel.GetInstance();
+	}
+
+	static void Set(Type t, string field, object value)
+	{
+		t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
 	}
 }
