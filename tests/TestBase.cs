@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using EVDEFEN;
 using UnityEngine;
 using Xunit;
@@ -49,28 +52,45 @@ public abstract class TestBase : IDisposable
 
 /// <summary>
 /// A new start of the game in the same process. The game has no reset of its own: its start-up state
-/// lives in statics (BootLoader's init flag and cached file names, the GameModel singleton, MyGame's
-/// achievement manager and leaderboard, the language, the proxy), so they are cleared by reflection
-/// and the engine is reset; the play-games account of the stand-in is a new one too (a new process),
-/// unless keepAccount: then it keeps what it was told, as the service does, but is signed out.
+/// lives in statics, so they are set back by reflection and the engine is reset; the play-games
+/// account of the stand-in is a new one too, unless keepAccount: then it keeps what it was told, as
+/// the service does, but is signed out.
 /// </summary>
 static class Restart
 {
+	const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+	static Dictionary<FieldInfo, object> firstValues;
+
+	/// <summary>
+	/// The statics of every type outside the engine (which Engine.Reset starts afresh) go back to
+	/// their values at the start of a process: a type's static initializer runs again, unless it also
+	/// sets a readonly object, whose fields then take the values they had before any test ran.
+	/// </summary>
 	public static void Now(bool keepAccount = false)
 	{
 		Engine.Reset();
-		Set(typeof(BootLoader), "initialized", false);
-		foreach (string f in new[] { "_SaveGameFileName", "_GameModelFileName", "_InventoryFileName", "_AchievementsFileName", "_LocalSaveFileName" })
-			Set(typeof(BootLoader), f, null);
-		BootLoader.tgService = null;
-		Set(typeof(GameModel), "GameModelInstance", null);
-		Set(typeof(MyGame), "_AchievementManager", null);
-		Set(typeof(MyGame), "_Leaderboard", new ScoreManager());
-		Set(typeof(MyGame), "scoresLoaded", false);
-		Set(typeof(LocalizationOld), "mInstance", null);
-		Set(typeof(TGEventProxy), "Instance", null);
 		if (keepAccount) GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
-		else { Set(typeof(GooglePlayGames.PlayGamesPlatform), "sInstance", null); Social.Active = null; }
+		else Social.Active = null;
+		bool first = firstValues == null;
+		if (first) firstValues = new Dictionary<FieldInfo, object>();
+		foreach (Type t in typeof(BootLoader).Assembly.GetTypes())
+		{
+			if (t.ContainsGenericParameters || (t.Namespace ?? "").StartsWith("UnityEngine")
+				|| (keepAccount && t.Namespace == "GooglePlayGames"))
+				continue;
+			FieldInfo[] fields = t.GetFields(Statics).Where(f => !f.IsLiteral).ToArray();
+			bool rerun = t.TypeInitializer != null && !fields.Any(f => f.IsInitOnly && !f.FieldType.IsPrimitive && f.FieldType != typeof(string));
+			if (first && t.TypeInitializer != null && !rerun)
+			{
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in fields.Where(f => !f.IsInitOnly))
+					firstValues[f] = f.GetValue(null);
+			}
+			foreach (FieldInfo f in fields.Where(f => !f.IsInitOnly))
+				f.SetValue(null, firstValues.TryGetValue(f, out object v) ? v : null);
+			if (rerun) // its initializers run again (reflection's Invoke would not run them twice)
+				unsafe { ((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())(); }
+		}
 	}
 
 	/// <summary>A start: the BootLoader object, one frame, then the game model as the first scene loads it.</summary>
@@ -79,10 +99,5 @@ static class Restart
 		new GameObject("BootLoader").AddComponent<BootLoader>();
 		Engine.Step();
 		return GameModel.GetInstance();
-	}
-
-	static void Set(Type t, string field, object value)
-	{
-		t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
 	}
 }
