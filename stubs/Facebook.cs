@@ -83,13 +83,5 @@ namespace Facebook
 			}
 			if (callback != null) callback(result);
 		}
-
-		/// <summary>For tests: forget the login and the recorded requests.</summary>
-		public static void TestReset()
-		{
-			Logout();
-			Requests.Clear();
-			initialized = false;
-		}
 	}
 }

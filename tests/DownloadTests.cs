@@ -6,7 +6,6 @@ public class DownloadTests : TestBase
 	[Fact]
 	public void MissingExpansionIsFetchedThenSplashScreenLoadsOnce()
 	{
-		GooglePlayDownloader.FetchCount = 0;
 		Make("DownloadObb", typeof(DownloadObb));
 		Engine.Run(3);
 		Assert.Equal(1, GooglePlayDownloader.FetchCount);

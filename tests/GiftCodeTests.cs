@@ -45,7 +45,6 @@ public class GiftCodeTests : TestBase
 	public override void Dispose()
 	{
 		server.Stop();
-		MainMenuGiftCode.showGUI = false;
 		base.Dispose();
 	}
 

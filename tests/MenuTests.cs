@@ -15,11 +15,6 @@ public class MenuTests : TestBase
 		return model;
 	}
 
-	public override void Dispose()
-	{
-		MainMenuDifficulty.showGUI = MainMenuLanguage.showGUI = MainMenuOptions.showGUI = tInput.hasController = false;
-		base.Dispose();
-	}
 
 	static Texture[] Textures(string prefix, int n) =>
 		Enumerable.Range(0, n).Select(i => (Texture)new Texture2D(128, 128) { name = prefix + i }).ToArray();

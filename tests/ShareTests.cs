@@ -9,7 +9,6 @@ public class ShareTests : TestBase
 	[Fact]
 	public void ABossKillIsSharedOnceForTheScrapBonus()
 	{
-		FB.TestReset();
 		Restart.Boot();
 		Make("Proxy", typeof(TGEventProxy));
 		var ngui = new GameObject("NGUI");
