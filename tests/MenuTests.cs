@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>The difficulty, language and options screens of the main menu.</summary>
 public class MenuTests : TestBase
 {
-	/// <summary>A new start (Restart in SaveGameTests.cs), then the menus' button textures.</summary>
+	/// <summary>A new start, then the menus' button textures.</summary>
 	internal static GameModel Menu()
 	{
 		GameModel model = Restart.Boot();
@@ -58,6 +58,8 @@ public class MenuTests : TestBase
 	{
 		Menu();
 		Assert.Equal("English.en", Localizer.currentLanguage);
+		Assert.Equal("Mech Defense", Localizer.Get("game.name"));
+		Assert.Equal("Achievement reached: Hero", Localizer.Get("achievement.reached", "Hero"));
 		var screen = Make("Language", typeof(MainMenuLanguage)).GetComponent<MainMenuLanguage>();
 		screen.ButtonTextures = Textures("lang", 2);
 		screen.ButtonTexturesHigh = Textures("high", 2);

@@ -155,7 +155,7 @@ public class FacebookWrapper
 			                                            , Time.time
 			                                            , response.Text));
 			// Records the shared event; the scrap bonus below is given only for mask values in the
-			// range from TELEMETRY_RESOURCE_COLLECTED to FB_SHARED.
+			// range of the five boss kills.
 			Melrotor.GameData.INSTANCE.SetValue(lastMaskValue);
 			if(lastMaskValue >= MaskValue.FB_SPIDER_BOSS_KILLED && lastMaskValue <= MaskValue.FB_AI_FRAGMENT_BOSS_KILLED &&
 			Melrotor.GameData.INSTANCE.proxyComponent != null) {
