@@ -181,7 +181,8 @@ for (int frame = 0; frame < frames; frame++)
 				else GUI.ScriptedClick = arg;
 				break;
 			case "key":
-				if (Enum.TryParse(arg, out KeyCode k)) { Input.SetKey(k, true); release.Add(() => Input.SetKey(k, false)); }
+				if (Enum.TryParse(arg, out KeyCode k)) // the release is also the GUI's KeyUp event of that frame
+				{ Input.SetKey(k, true); release.Add(() => { Input.SetKey(k, false); GUI.ScriptedEvent = new Event { type = EventType.KeyUp, keyCode = k }; }); }
 				else { Input.SetKey(arg, true); release.Add(() => Input.SetKey(arg, false)); }
 				break;
 			case "hold": // hold:KEY=FRAMES, a key held down for that many frames
@@ -216,12 +217,28 @@ for (int frame = 0; frame < frames; frame++)
 	if (guiEach || frame == frames - 1) Show(frame);
 }
 Engine.Quit(); // the player closes the game: OnApplicationQuit, as Unity sends it
-foreach (string w in watch) { GameObject g = Path(w, false); if (g != null) Console.WriteLine("watch " + w + ": position " + g.transform.position + " rotation " + g.transform.eulerAngles); }
+foreach (string w in watch) // --watch PATH (where it is, what it animated) or PATH.Component.member
+{
+	GameObject g = Path(w, false);
+	if (g != null) Console.WriteLine("watch " + w + ": position " + g.transform.position + " rotation " + g.transform.eulerAngles
+		+ (g.GetComponent<Animation>() is Animation an ? ", animations " + string.Join(" ", an.PlayLog.TakeLast(5)) : ""));
+	else
+	{
+		string[] p = w.Split('.'); Component c = Path(string.Join(".", p.SkipLast(2)), false)?.GetComponent(p[^2]);
+		MemberInfo m = c?.GetType().GetMember(p[^1], BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault();
+		Console.WriteLine("watch " + w + ": " + (m is FieldInfo fw ? fw.GetValue(c) : m is PropertyInfo pw ? pw.GetValue(c) : "(not found)"));
+	}
+}
+Console.WriteLine("sounds played: " + string.Join(", ", AudioSource.PlayLog.TakeLast(10)));
+Console.WriteLine("services: analytics [" + string.Join("; ", GA.API.Events) + "] replays " + Everyplay.Recordings.Count + " ads [" + string.Join("; ", EasyAmazonAdsManager.Log)
+	+ "] facebook " + Facebook.FB.Requests.Count + " purchases [" + string.Join("; ", OnePF.OpenIAB.PurchaseLog) + "]");
 Console.WriteLine("levels asked for: " + string.Join(", ", Engine.LoadedLevels));
 if (typeof(GameModel).GetField("GameModelInstance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) is GameModel gm) // what the player sees of the model
 	Console.WriteLine("game: scrap " + ScrapScoring.GetMechanical() + " mechanical " + ScrapScoring.GetElectrical() + " electrical, left " + gm.GetLeftWeapon()?.weaponType
 		+ " right " + gm.GetRightWeapon()?.weaponType + ", ammo " + gm.GetAmmoInt() + "/" + gm.GetMaxAmmoInt() + ", health " + gm.GetHealth() + "/" + gm.GetMaxHealthInt()
-		+ ", difficulty " + gm.GetDifficultyLevel() + ", story level reached " + gm.GetStoryLevelReached() + ", active level " + gm.GetActiveLevel() + ", score " + gm.GetScore());
+		+ ", difficulty " + gm.GetDifficultyLevel() + ", story level reached " + gm.GetStoryLevelReached() + ", active level " + gm.GetActiveLevel() + ", score " + gm.GetScore()
+		+ ", generators blasted " + gm.GeneratorBlastAmount + "; owned: " + string.Join(", ", gm.Inventory.GetAll().Select(i => i.weapon != null ? i.weapon.weaponType + " " + i.weapon.upgradeLevel
+		: i.armor != null ? i.armor.armorType.ToString() : i.misc.miscType + " " + i.misc.upgradeLevel)));
 foreach (Exception e in Engine.Exceptions) Console.WriteLine("EXCEPTION " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
 return Engine.Exceptions.Count == 0 ? 0 : 1;
 
@@ -237,6 +254,8 @@ static void Show(int frame)
 	{
 		UILabel l = g.GetComponent<UILabel>();
 		if (l != null && l.enabled && l.text != "") Console.WriteLine("  UILabel " + Name(g) + ": " + l.text);
+		if (g.GetComponent<UISlider>() is UISlider sl) Console.WriteLine("  UISlider " + Name(g) + ": " + sl.value.ToString("0.00", CultureInfo.InvariantCulture));
+		if (g.GetComponent<HUDText>() is HUDText hud) foreach (HUDText.Entry e in hud.entries) Console.WriteLine("  HUDText " + Name(g) + ": " + e.text);
 	}
 	Console.WriteLine("  shown: " + string.Join(", ", Engine.Objects.Where(g => g.activeInHierarchy).Select(Name)));
 }

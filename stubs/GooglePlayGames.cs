@@ -1,9 +1,11 @@
 // Stand-in for the Google Play games plugin (GooglePlayGames, GooglePlayGames.BasicApi): a local
 // play-games account kept in memory. Sign-in succeeds through the callback the caller gives;
 // achievements (reveal, unlock, progress, increment), best leaderboard scores and cloud-save slots
-// (load, update, conflict) are kept per process. No network.
+// (load, update, conflict) are kept; achievements and scores outlive the process as the service's
+// account does (a file in the data folder), slots are per process. No network.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -42,6 +44,25 @@ namespace GooglePlayGames.BasicApi
 		/// <summary>Version of each slot on the "server", and the version this device last saw.</summary>
 		public readonly Dictionary<int, int> ServerVersion = new Dictionary<int, int>();
 		public readonly Dictionary<int, int> SeenVersion = new Dictionary<int, int>();
+		readonly string file = Path.Combine(Engine.DataDir, "playgames-account.txt");
+
+		public LocalPlayGamesClient()
+		{
+			if (File.Exists(file))
+				foreach (string[] f in Array.ConvertAll(File.ReadAllLines(file), l => l.Split('\t')))
+					if (f[0] == "A" && f.Length == 7) Achievements[f[1]] = new Achievement { Id = f[1], IsIncremental = f[2] == "1", IsRevealed = f[3] == "1", IsUnlocked = f[4] == "1", CurrentSteps = int.Parse(f[5]), TotalSteps = int.Parse(f[6]) };
+					else if (f[0] == "S" && f.Length == 3) BestScores[f[1]] = long.Parse(f[2]);
+		}
+
+		/// <summary>Writes the achievements and best scores to the account file.</summary>
+		public void Keep()
+		{
+			var lines = new List<string>();
+			foreach (Achievement a in Achievements.Values)
+				lines.Add(string.Join("\t", "A", a.Id, a.IsIncremental ? 1 : 0, a.IsRevealed ? 1 : 0, a.IsUnlocked ? 1 : 0, a.CurrentSteps, a.TotalSteps));
+			foreach (KeyValuePair<string, long> s in BestScores) lines.Add("S\t" + s.Key + "\t" + s.Value);
+			File.WriteAllLines(file, lines);
+		}
 
 		public bool IsAuthenticated() { return Authenticated; }
 
@@ -157,6 +178,7 @@ namespace GooglePlayGames
 				a.CurrentSteps = Math.Max(a.CurrentSteps, (int)Math.Round(progress * a.TotalSteps));
 			}
 			Log("progress " + a.Id + " " + progress);
+			Client.Keep();
 			if (callback != null) callback(true);
 		}
 
@@ -169,6 +191,7 @@ namespace GooglePlayGames
 			a.IsRevealed = true;
 			a.CurrentSteps += steps;
 			if (a.TotalSteps > 0 && a.CurrentSteps >= a.TotalSteps) { a.CurrentSteps = a.TotalSteps; a.IsUnlocked = true; }
+			Client.Keep();
 			if (callback != null) callback(true);
 		}
 
@@ -178,6 +201,7 @@ namespace GooglePlayGames
 			string id = MapId(board);
 			long best;
 			if (!Client.BestScores.TryGetValue(id, out best) || score > best) Client.BestScores[id] = score;
+			Client.Keep();
 			if (callback != null) callback(true);
 		}
 

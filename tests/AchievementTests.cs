@@ -22,7 +22,7 @@ public class AchievementTests : TestBase
 		Assert.Equal(40, OnService(GCA.BOTS_L1).CurrentSteps * 100 / OnService(GCA.BOTS_L1).TotalSteps);
 		GameModel.SaveGameModel();
 
-		Restart.Now(true); // the service account keeps its progress
+		Restart.Now(); // the service account keeps its progress
 		Restart.Boot();
 		Assert.Equal(4, Manager.SubAchievements[GCA.BOTS_L1].currentValue);
 		MyGame.AchievementManager.AchievementValueInc("bots", 6);

@@ -39,8 +39,10 @@ public class MenuTests : TestBase
 		Engine.Run(2);
 		Click("d7");                                    // level 3 is drawn locked: refused
 		Assert.Equal(1, model.GetDifficultyLevel());
-		Click("d3");                                    // level 2
+		Melrotor.SaveGame.UnsetDirty();
+		Click("d3");                                    // level 2, kept by the next save
 		Assert.Equal(2, model.GetDifficultyLevel());
+		Assert.True(Melrotor.SaveGame.IsDirty);
 		typeof(tInput).GetField("mNextJoyEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0f);
 		Input.SetJoystickNames("pad");
 		tInput.CheckController();

@@ -52,9 +52,8 @@ public abstract class TestBase : IDisposable
 
 /// <summary>
 /// A new start of the game in the same process. The game has no reset of its own: its start-up state
-/// lives in statics, so they are set back by reflection and the engine is reset; the play-games
-/// account of the stand-in is a new one too, unless keepAccount: then it keeps what it was told, as
-/// the service does, but is signed out.
+/// lives in statics, so they are set back by reflection and the engine is reset. What the game and the
+/// play-games account keep in the data folder stays, as on a device.
 /// </summary>
 static class Restart
 {
@@ -66,17 +65,15 @@ static class Restart
 	/// their values at the start of a process: a type's static initializer runs again, unless it also
 	/// sets a readonly object, whose fields then take the values they had before any test ran.
 	/// </summary>
-	public static void Now(bool keepAccount = false)
+	public static void Now()
 	{
 		Engine.Reset();
-		if (keepAccount) GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
-		else Social.Active = null;
+		Social.Active = null;
 		bool first = firstValues == null;
 		if (first) firstValues = new Dictionary<FieldInfo, object>();
 		foreach (Type t in typeof(BootLoader).Assembly.GetTypes())
 		{
-			if (t.ContainsGenericParameters || (t.Namespace ?? "").StartsWith("UnityEngine")
-				|| (keepAccount && t.Namespace == "GooglePlayGames"))
+			if (t.ContainsGenericParameters || (t.Namespace ?? "").StartsWith("UnityEngine"))
 				continue;
 			FieldInfo[] fields = t.GetFields(Statics).Where(f => !f.IsLiteral).ToArray();
 			bool rerun = t.TypeInitializer != null && !fields.Any(f => f.IsInitOnly && !f.FieldType.IsPrimitive && f.FieldType != typeof(string));

@@ -1059,7 +1059,8 @@ public class GameModel
     }
     
     /// <summary>
-    /// The requested difficulty is clamped to DifficultyLevelReached.
+    /// The requested difficulty is clamped to DifficultyLevelReached, and the save is marked dirty
+    /// so that the choice is persisted.
     /// </summary>
     public virtual void SetDifficultyLevel(int newDifficultyLevel) {
         if (newDifficultyLevel <= this.DifficultyLevelReached)
@@ -1068,6 +1069,7 @@ public class GameModel
             this.DifficultyLevel = this.DifficultyLevelReached;
         this.ElectricalScrapFoundAmount = EVDEFEN.GameConstants.ElectricalScrapFoundAmountTable[this.DifficultyLevel - 1];
 			  this.MechanicalScrapFoundAmount = EVDEFEN.GameConstants.MechanicalScrapFoundAmountTable[this.DifficultyLevel - 1];
+        SaveGame.SetDirty();
     }
     
     public virtual int IsUsingEnergyCanon() {

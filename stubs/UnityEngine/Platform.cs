@@ -63,7 +63,14 @@ namespace UnityEngine
 	/// <summary>No Java here: static fields answer from Fields ("class.field"), calls are recorded in Calls.</summary>
 	public class AndroidJavaObject : IDisposable
 	{
-		public static readonly Dictionary<string, object> Fields = new Dictionary<string, object>();
+		/// <summary>Answers by "class.field"; the device's API level (android.os.Build$VERSION.SDK_INT) is a setting, GAME_ANDROID_SDK, else 0.</summary>
+		public static readonly Dictionary<string, object> Fields = Device();
+		static Dictionary<string, object> Device()
+		{
+			var d = new Dictionary<string, object>();
+			if (int.TryParse(Environment.GetEnvironmentVariable("GAME_ANDROID_SDK"), out int sdk)) d["android.os.Build$VERSION.SDK_INT"] = sdk;
+			return d;
+		}
 		public static readonly List<string> Calls = new List<string>();
 		protected readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
