@@ -30,7 +30,6 @@ namespace GooglePlayGames.BasicApi
 
 	public interface IPlayGamesClient
 	{
-		bool IsAuthenticated();
 		Achievement GetAchievement(string achId);
 	}
 
@@ -64,8 +63,6 @@ namespace GooglePlayGames.BasicApi
 			File.WriteAllLines(file, lines);
 		}
 
-		public bool IsAuthenticated() { return Authenticated; }
-
 		/// <summary>Every id of the game's console entry is known; it starts revealed with no progress.</summary>
 		public Achievement GetAchievement(string achId)
 		{
@@ -96,7 +93,6 @@ namespace GooglePlayGames
 		internal PlayGamesPlatform platform;
 		public bool authenticated { get { return platform.Client.Authenticated; } }
 		public string id { get { return authenticated ? "local-player" : string.Empty; } }
-		public string userName { get { return authenticated ? Environment.UserName : string.Empty; } }
 		public void Authenticate(Action<bool> callback) { platform.Authenticate(callback); }
 	}
 
@@ -151,8 +147,6 @@ namespace GooglePlayGames
 			Log("signed in as " + mLocalUser.id);
 			if (callback != null) callback(true);
 		}
-
-		public void Authenticate(ILocalUser user, Action<bool> callback) { Authenticate(callback); }
 
 		public void SignOut()
 		{
@@ -209,8 +203,6 @@ namespace GooglePlayGames
 
 		public void ShowAchievementsUI() { if (Client.Authenticated) LastShownUI = "achievements"; }
 
-		public void ShowLeaderboardUI() { ShowLeaderboardUI(DefaultLeaderboardForUI); }
-
 		public void ShowLeaderboardUI(string lbId) { if (Client.Authenticated) LastShownUI = "leaderboard:" + MapId(lbId); }
 
 		public UnityEngine.SocialPlatforms.ILeaderboard CreateLeaderboard() { return Social.localPlatformLeaderboard(); }
@@ -236,13 +228,6 @@ namespace GooglePlayGames
 			Client.ServerVersion[slot] = Version(slot) + 1;
 			Client.SeenVersion[slot] = Version(slot);
 			if (listener != null) listener.OnStateSaved(true, slot);
-		}
-
-		/// <summary>For tests: another device writes the slot, so this device's next update meets a conflict.</summary>
-		public void TestWriteFromOtherDevice(int slot, byte[] data)
-		{
-			Client.Slots[slot] = (byte[])data.Clone();
-			Client.ServerVersion[slot] = Version(slot) + 1;
 		}
 
 		private int Version(int slot)

@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// A DetonatorInstantiation with its own flags: Detonator08Possible arms it.

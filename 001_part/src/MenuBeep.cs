@@ -35,7 +35,4 @@ public class MenuBeep : MonoBehaviour {
 		if (clips[i] == null) clips[i] = Resources.Load(effect.ToString(), typeof(AudioClip)) as AudioClip;
 		MusicManager.PlayOneShot(audio, clips[i]);
 	}
-	public virtual void OnDestroy() {
-		if (INSTANCE == this) INSTANCE = null;
-	}
 }

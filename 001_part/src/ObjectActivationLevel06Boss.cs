@@ -4,14 +4,14 @@ using UnityEngine;
 [Serializable]
 public class ObjectActivationLevel06Boss : MonoBehaviour
 {
-    [NonSerialized]
-    public static bool Boss01Active;
+	[NonSerialized]
+	public static bool Boss01Active;
 
-    // Level06 boss, with its parts as children
-    public GameObject Boss01;
+	// Level06 boss, with its parts as children
+	public GameObject Boss01;
 
-    public void Start()
-    {
-        if( Boss01Active == true ) Boss01.SetActive(true); else Destroy(Boss01);
-    }
+	public void Start()
+	{
+		if( Boss01Active == true ) Boss01.SetActive(true); else Destroy(Boss01);
+	}
 }

@@ -4,14 +4,14 @@ using UnityEngine;
 [Serializable]
 public class ObjectActivationLevel06EnvColliderWalls : MonoBehaviour
 {
-    [NonSerialized]
-    public static bool LoadColliderWallsEnviroLevel06;
+	[NonSerialized]
+	public static bool LoadColliderWallsEnviroLevel06;
 
-    // Level06 ColliderWalls Objects
-    public GameObject WallMaster;
+	// Level06 ColliderWalls Objects
+	public GameObject WallMaster;
 
-    public void Start()
-    {
-        if( LoadColliderWallsEnviroLevel06 == true ) WallMaster.SetActive(true); else Destroy(WallMaster);
-    }
+	public void Start()
+	{
+		if( LoadColliderWallsEnviroLevel06 == true ) WallMaster.SetActive(true); else Destroy(WallMaster);
+	}
 }

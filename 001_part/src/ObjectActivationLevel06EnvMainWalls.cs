@@ -4,17 +4,17 @@ using UnityEngine;
 [Serializable]
 public class ObjectActivationLevel06EnvMainWalls : MonoBehaviour
 {
-    /// <summary>
-    /// Also read by ObjectActivationLvl6Bots, which keeps the level 6 bots only while it is true.
-    /// </summary>
-    [NonSerialized]
-    public static bool LoadObjectsLevel06Enviro00;
+	/// <summary>
+	/// Also read by ObjectActivationLvl6Bots, which keeps the level 6 bots only while it is true.
+	/// </summary>
+	[NonSerialized]
+	public static bool LoadObjectsLevel06Enviro00;
 
-    // Level06 MainWalls Objects
-    public GameObject WallMaster;
+	// Level06 MainWalls Objects
+	public GameObject WallMaster;
 
-    public void Start()
-    {
-        if( LoadObjectsLevel06Enviro00 == true ) WallMaster.SetActive(true); else Destroy(WallMaster);
-    }
+	public void Start()
+	{
+		if( LoadObjectsLevel06Enviro00 == true ) WallMaster.SetActive(true); else Destroy(WallMaster);
+	}
 }

@@ -4,17 +4,17 @@ using UnityEngine;
 [Serializable]
 public class ObjectActivationLinkLevel01 : MonoBehaviour
 {
-    /// <summary>
-    /// Like ObjectActivationLinkLevel02, the flag defaults to true, so Kamat is kept unless some
-    /// other script clears it before this Start runs.
-    /// </summary>
-    [NonSerialized]
-    public static bool LoadLink01Objects = true;
+	/// <summary>
+	/// Like ObjectActivationLinkLevel02, the flag defaults to true, so Kamat is kept unless some
+	/// other script clears it before this Start runs.
+	/// </summary>
+	[NonSerialized]
+	public static bool LoadLink01Objects = true;
 
-    public GameObject Kamat;
+	public GameObject Kamat;
 
-    public void Start()
-    {
-        if( LoadLink01Objects == true ) Kamat.SetActive(true); else Destroy(Kamat);
-    }
+	public void Start()
+	{
+		if( LoadLink01Objects == true ) Kamat.SetActive(true); else Destroy(Kamat);
+	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Sits under TGEventDispatcher's PanelTutorial, which asks it before the menu opens and tells it
 /// when the menu button was used. The scene can keep the menu shut while a tutorial step needs the
-/// player elsewhere; going to the menu counts as the tutorial done.
+/// player elsewhere. The gun menu itself ends the tutorial (GunMenuGUI clears ShowNewTutorial).
 /// </summary>
 public class Tutorial2Dispatcher : MonoBehaviour
 {
@@ -16,7 +16,6 @@ public class Tutorial2Dispatcher : MonoBehaviour
 
 	public void OnMenuButtonCLicked()
 	{
-		if (A.Log) Debug.Log("Tutorial2Dispatcher.OnMenuButtonCLicked: tutorial done");
-		Melrotor.GameData.INSTANCE.ShowNewTutorial = false;
+		if (A.Log) Debug.Log("Tutorial2Dispatcher.OnMenuButtonCLicked");
 	}
 }

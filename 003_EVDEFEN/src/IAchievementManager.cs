@@ -25,5 +25,4 @@ public interface IAchievementManager
 	void ProcessLoadedAchievements(List<IAchievement> achievements);
 	void ResynchronizeAchievements();
 	void SaveAchievements();
-	void LoadAchievements();
 }

@@ -6,6 +6,5 @@ using System;
 /// </summary>
 public interface IBaseAchievements
 {
-	bool IsLocal { get; }
 	void ReportProgress(string achievementId, double progress, Action<bool> callback);
 }

@@ -15,15 +15,14 @@ namespace UnityEngine
 		/// <summary>Every sound started: "object: clip" (PlayClipAtPoint: "@(x, y, z): clip").</summary>
 		public static readonly List<string> PlayLog = new List<string>();
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake = true;
+		public float pitch = 1f;
+		public bool loop, mute;
 		bool playing, paused;
 		float startedAt;
 
 		/// <summary>Playing until stopped, or until a clip of known length has run out (not looping).</summary>
 		public bool isPlaying => playing && !paused && (loop || clip == null || clip.length <= 0f ||
 			Time.realtimeSinceStartup - startedAt < clip.length / Math.Max(Math.Abs(pitch), 0.01f));
-		public float time => playing ? Time.realtimeSinceStartup - startedAt : 0f;
 
 		public void Play()
 		{
@@ -33,27 +32,17 @@ namespace UnityEngine
 			PlayLog.Add(name + ": " + clip.name);
 		}
 		public void Play(ulong delay) => Play();
-		public void PlayDelayed(float delay) => Play();
 		public void Stop() { playing = false; paused = false; }
-		public void Pause() { if (playing) paused = true; }
 		public void PlayOneShot(AudioClip oneShot) => PlayOneShot(oneShot, 1f);
 		public void PlayOneShot(AudioClip oneShot, float volumeScale) { if (oneShot != null) PlayLog.Add(name + ": " + oneShot.name); }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => PlayClipAtPoint(clip, position, 1f);
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { if (clip != null) PlayLog.Add("@" + position + ": " + clip.name); }
 	}
 
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
-	}
-
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public class AudioListener : Behaviour { }
 
 	public class AnimationClip : Object
 	{
-		public float length { get; set; }
-		public WrapMode wrapMode;
 	}
 
 	public class AnimationState
@@ -61,10 +50,7 @@ namespace UnityEngine
 		public string name;
 		public AnimationClip clip;
 		public bool enabled;
-		public float speed = 1f, time, weight;
-		public WrapMode wrapMode;
-		public float length => clip != null ? clip.length : 0f;
-		public float normalizedTime { get => length > 0f ? time / length : 0f; set => time = value * length; }
+		public float time, weight;
 	}
 
 	public class Animation : Behaviour
@@ -73,23 +59,18 @@ namespace UnityEngine
 		/// <summary>Every Play/CrossFade by name, in order.</summary>
 		public readonly List<string> PlayLog = new List<string>();
 		public AnimationClip clip;
-		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 
 		public AnimationState this[string name]
 		{
 			get
 			{
 				if (!states.TryGetValue(name, out AnimationState s))
-					states[name] = s = new AnimationState { name = name, wrapMode = wrapMode, clip = clip != null && clip.name == name ? clip : null };
+					states[name] = s = new AnimationState { name = name, clip = clip != null && clip.name == name ? clip : null };
 				return s;
 			}
 		}
-		public void AddClip(AnimationClip c, string name) { this[name].clip = c; }
-		public int GetClipCount() => states.Count;
 
 		public bool isPlaying { get { foreach (var s in states.Values) if (s.enabled) return true; return false; } }
-		public bool IsPlaying(string name) => states.TryGetValue(name, out AnimationState s) && s.enabled;
 
 		public bool Play() => clip != null ? Play(clip.name) : Play(states.Count > 0 ? new List<string>(states.Keys)[0] : "");
 		public bool Play(string name)
@@ -101,15 +82,13 @@ namespace UnityEngine
 			return true;
 		}
 		public void CrossFade(string name) => Play(name);
-		public void CrossFade(string name, float fadeLength) => Play(name);
 		public void Stop() { foreach (var s in states.Values) { s.enabled = false; s.time = 0f; } }
-		public void Stop(string name) { if (states.TryGetValue(name, out AnimationState s)) { s.enabled = false; s.time = 0f; } }
 	}
 
 	public class NavMeshAgent : Behaviour
 	{
 		Vector3 dest;
-		public float speed = 3.5f, acceleration = 8f, angularSpeed = 120f, stoppingDistance;
+		public float acceleration = 8f, stoppingDistance;
 		public Vector3 velocity;
 		public bool hasPath { get; private set; }
 		public bool isStopped { get; private set; }
@@ -117,11 +96,7 @@ namespace UnityEngine
 		public readonly List<Vector3> Destinations = new List<Vector3>();
 		public Vector3 destination { get => hasPath ? dest : transform.position; set => SetDestination(value); }
 		public bool SetDestination(Vector3 target) { dest = target; hasPath = true; Destinations.Add(target); return true; }
-		public float remainingDistance => hasPath ? Vector3.Distance(transform.position, dest) : 0f;
 		public void Stop() { isStopped = true; }
-		public void Stop(bool stopUpdates) { isStopped = true; }
 		public void Resume() { isStopped = false; }
-		public void ResetPath() { hasPath = false; }
-		public bool Warp(Vector3 position) { transform.position = position; return true; }
 	}
 }

@@ -9,9 +9,9 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Italian = 21, Japanese = 22, Korean = 23, Portuguese = 28, Russian = 30, Spanish = 34, Unknown = 42 }
+	public enum RuntimePlatform { OSXWebPlayer = 3, WindowsWebPlayer = 5, IPhonePlayer = 8, Android = 11 }
+	public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
+	public enum SystemLanguage { English = 10 }
 
 	public static class Application
 	{
@@ -46,7 +46,6 @@ namespace UnityEngine
 		public static int loadedLevel => levelIndex;
 
 		public static void LoadLevel(string name) => Engine.RequestLevel(name);
-		public static void LoadLevel(int index) => Engine.RequestLevel(index >= 0 && index < Engine.LevelNames.Count ? Engine.LevelNames[index] : index.ToString());
 		public static void Quit() => Engine.RequestQuit();
 		public static void OpenURL(string url) => Engine.OpenedURLs.Add(url);
 
@@ -121,16 +120,8 @@ namespace UnityEngine
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) => Get(key, 'i') is string s ? int.Parse(s) : defaultValue;
 		public static void SetInt(string key, int value) => Put(key, 'i', value.ToString());
-		public static float GetFloat(string key) => GetFloat(key, 0f);
-		public static float GetFloat(string key, float defaultValue) =>
-			Get(key, 'f') is string s ? float.Parse(s, System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
-		public static void SetFloat(string key, float value) => Put(key, 'f', value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
-		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) => Get(key, 's') ?? defaultValue;
 		public static void SetString(string key, string value) => Put(key, 's', value ?? "");
-		public static bool HasKey(string key) => Prefs.ContainsKey(key);
-		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 		public static void Save()
 		{
 			var sb = new StringBuilder();
@@ -144,7 +135,6 @@ namespace UnityEngine
 		byte[] data = new byte[0];
 		public TextAsset() { }
 		internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
-		public byte[] bytes => data;
 		public string text => new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF');
 	}
 
@@ -182,7 +172,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static Object Load(string path) => Load(path, typeof(Object));
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			Type type = systemTypeInstance ?? typeof(Object);
@@ -217,18 +206,13 @@ namespace UnityEngine
 		public static void Log(object message) => Write("Log", message);
 		public static void Log(object message, Object context) => Write("Log", message);
 		public static void LogWarning(object message) => Write("Warning", message);
-		public static void LogWarning(object message, Object context) => Write("Warning", message);
 		public static void LogError(object message) => Write("Error", message);
-		public static void LogError(object message, Object context) => Write("Error", message);
 		public static void LogException(Exception exception)
 		{
 			Engine.Exceptions.Add(exception);
 			Write("Exception", exception);
 		}
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 }

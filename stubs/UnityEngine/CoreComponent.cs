@@ -13,7 +13,6 @@ namespace UnityEngine
 		public Transform transform => gameObject?.transform;
 		public override string name { get => gameObject != null ? gameObject.name : base.name; set { if (gameObject != null) gameObject.name = value; else base.name = value; } }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-		public bool CompareTag(string tag) => gameObject.CompareTag(tag);
 
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Animation animation => GetComponent<Animation>();
@@ -24,30 +23,14 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) => gameObject?.GetComponent(type);
 		public T GetComponent<T>() => gameObject == null ? default : gameObject.GetComponent<T>();
-		public Component GetComponent(string type) => gameObject?.GetComponent(type);
-		public Component[] GetComponents(Type type) => gameObject.GetComponents(type);
-		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-		public Component GetComponentInChildren(Type type) => gameObject.GetComponentInChildren(type);
-		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-		public Component[] GetComponentsInChildren(Type type) => gameObject.GetComponentsInChildren(type, false);
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) => gameObject.GetComponentsInChildren(type, includeInactive);
 		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>(false);
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
-		public Component GetComponentInParent(Type type) => gameObject.GetComponentInParent(type);
 		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
 
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
 		public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
-		public void BroadcastMessage(string methodName) => gameObject.BroadcastMessage(methodName);
-		public void BroadcastMessage(string methodName, object parameter) => gameObject.BroadcastMessage(methodName, parameter);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => gameObject.BroadcastMessage(methodName, options);
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => gameObject.BroadcastMessage(methodName, parameter, options);
-		public void SendMessageUpwards(string methodName) => gameObject.SendMessageUpwards(methodName);
-		public void SendMessageUpwards(string methodName, object value) => gameObject.SendMessageUpwards(methodName, value);
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => gameObject.SendMessageUpwards(methodName, options);
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => gameObject.SendMessageUpwards(methodName, value, options);
 	}
 
 	public class Behaviour : Component
@@ -69,30 +52,17 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		public bool useGUILayout = true;
 
 		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			var m = Engine.FindMethod(GetType(), methodName, value != null);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			object r = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-			return Engine.StartCoroutine(this, r as IEnumerator, methodName);
-		}
-		public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.methodName == methodName);
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.root == routine);
-		public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
 		public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 
 		public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-		public bool IsInvoking() => Engine.invokes.Exists(i => i.owner == this);
 		public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
 	}
 
@@ -106,7 +76,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get => localPos; set => localPos = value; }
 		public Quaternion localRotation { get => localRot; set => localRot = value; }
 		public Vector3 localScale { get => localScl; set => localScl = value; }
-		public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 		public Vector3 position
 		{
 			get => parentT == null ? localPos : parentT.TransformPoint(localPos);
@@ -120,15 +89,12 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl);
 		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		public Transform parent { get => parentT; set => SetParent(value, true); }
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
-		public void SetParent(Transform newParent) => SetParent(newParent, true);
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 pos = position, scl = lossyScale;
@@ -144,7 +110,6 @@ namespace UnityEngine
 			Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
 			localScl = new Vector3(Div(scl.x, ps.x), Div(scl.y, ps.y), Div(scl.z, ps.z));
 		}
-		public void DetachChildren() { foreach (Transform c in new List<Transform>(children)) c.SetParent(null, true); }
 		public Transform Find(string name)
 		{
 			Transform t = this;
@@ -170,8 +135,6 @@ namespace UnityEngine
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 		public void Rotate(Vector3 eulerAngles) => localRot = localRot * Quaternion.Euler(eulerAngles);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
 			Vector3 d = worldPosition - position;

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static int frameCount => frames;
 		public static float fixedDeltaTime { get => fixedStep; set => fixedStep = value; }
 		public static float fixedTime => fixedNow;
-		public static float timeSinceLevelLoad => now - levelStart;
 
 		internal static void Reset() { now = dt = realNow = fixedNow = levelStart = 0f; frames = 0; scale = 1f; fixedStep = 0.02f; inFixed = false; }
 		internal static void BeginFrame(float step) { frames++; dt = step * scale; now += dt; realNow += step; }
@@ -30,7 +29,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<string> held = new HashSet<string>();
-		static readonly Dictionary<string, int> downAt = new Dictionary<string, int>(), upAt = new Dictionary<string, int>();
+		static readonly Dictionary<string, int> upAt = new Dictionary<string, int>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly List<Touch> touchList = new List<Touch>();
 		static Vector3 accel;
@@ -39,7 +38,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			held.Clear(); downAt.Clear(); upAt.Clear(); axes.Clear(); touchList.Clear();
+			held.Clear(); upAt.Clear(); axes.Clear(); touchList.Clear();
 			accel = new Vector3(0, 0, 0); joysticks = new string[0]; resetFrame = -1;
 		}
 
@@ -55,12 +54,11 @@ namespace UnityEngine
 		static void Set(string id, bool down)
 		{
 			if (down == held.Contains(id)) return;
-			if (down) { held.Add(id); downAt[id] = Time.frameCount + 1; }
+			if (down) held.Add(id);
 			else { held.Remove(id); upAt[id] = Time.frameCount + 1; }
 		}
 		static bool Live => resetFrame != Time.frameCount;
 		static bool Held(string id) => Live && held.Contains(id);
-		static bool Down(string id) => Live && downAt.TryGetValue(id, out int f) && f == Time.frameCount;
 		static bool Up(string id) => Live && upAt.TryGetValue(id, out int f) && f == Time.frameCount;
 
 		// scripted state (host side)
@@ -68,17 +66,12 @@ namespace UnityEngine
 		public static void SetKey(string key, bool down) => Set(Key(key), down);
 		public static void SetButton(string buttonName, bool down) => Set("button:" + buttonName, down);
 		public static void SetAxis(string axisName, float value) => axes[axisName] = value;
-		public static void SetTouches(params Touch[] touches) { touchList.Clear(); touchList.AddRange(touches); }
-		public static void SetAcceleration(Vector3 value) => accel = value;
 		public static void SetJoystickNames(params string[] names) => joysticks = names ?? new string[0];
 
 		// the engine side the scripts call
 		public static bool GetKey(KeyCode key) => Held(Key(key));
-		public static bool GetKey(string name) => Held(Key(name));
-		public static bool GetKeyDown(KeyCode key) => Down(Key(key));
 		public static bool GetKeyUp(KeyCode key) => Up(Key(key));
 		public static bool GetButton(string buttonName) => Held("button:" + buttonName);
-		public static bool GetButtonDown(string buttonName) => Down("button:" + buttonName);
 		public static float GetAxis(string axisName) => !Live ? 0f : axes.TryGetValue(axisName, out float v) ? v : KeyAxis(axisName);
 		// As Unity's default input settings: the arrow keys and WASD also drive Horizontal and Vertical.
 		static float KeyAxis(string axisName)

@@ -13,19 +13,13 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type a, Type b) { m_Type0 = a; m_Type1 = b; }
-		public RequireComponent(Type a, Type b, Type c) { m_Type0 = a; m_Type1 = b; m_Type2 = c; }
 	}
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
 
 	public class Object
 	{
@@ -35,7 +29,6 @@ namespace UnityEngine
 		internal bool destroyed;
 
 		public virtual string name { get => objName ?? ""; set => objName = value; }
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override int GetHashCode() => id;
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
@@ -122,19 +115,10 @@ namespace UnityEngine
 				return p == null ? !isAsset : p.gameObject.activeInHierarchy;
 			}
 		}
-		public bool active { get => activeInHierarchy; set => SetActive(value); }
 		public void SetActive(bool value) => Engine.ChangeActive(this, () => selfActive = value);
-		public void SetActiveRecursively(bool state) => Engine.ChangeActive(this, () => SetAll(this, state));
-		static void SetAll(GameObject go, bool state)
-		{
-			go.selfActive = state;
-			foreach (Transform child in go.transform.children) SetAll(child.gameObject, state);
-		}
 
 		// Unity 4 shortcuts
-		public AudioSource audio => GetComponent<AudioSource>();
 		public Animation animation => GetComponent<Animation>();
-		public GUIText guiText => GetComponent<GUIText>();
 		public Collider collider => GetComponent<Collider>();
 		public Renderer renderer => GetComponent<Renderer>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
@@ -153,7 +137,6 @@ namespace UnityEngine
 				if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
 			return null;
 		}
-		public Component[] GetComponents(Type type) => (Component[])Engine.TypedArray(type, Collect(type, false, false));
 		public T[] GetComponents<T>() => (T[])Engine.TypedArray(typeof(T), Collect(typeof(T), false, false));
 		public Component GetComponentInChildren(Type type)
 		{
@@ -161,10 +144,8 @@ namespace UnityEngine
 			return l.Count > 0 ? (Component)l[0] : null;
 		}
 		public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T));
-		public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) =>
 			(Component[])Engine.TypedArray(type, Collect(type, true, includeInactive));
-		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive) =>
 			(T[])Engine.TypedArray(typeof(T), Collect(typeof(T), true, includeInactive));
 		public Component GetComponentInParent(Type type)
@@ -194,14 +175,9 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver, 0);
 		public void SendMessage(string methodName, SendMessageOptions options) => Engine.Send(this, methodName, null, false, options, 0);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => Engine.Send(this, methodName, value, true, options, 0);
-		public void BroadcastMessage(string methodName) => Engine.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, 1);
-		public void BroadcastMessage(string methodName, object parameter) => Engine.Send(this, methodName, parameter, true, SendMessageOptions.RequireReceiver, 1);
 		public void BroadcastMessage(string methodName, SendMessageOptions options) => Engine.Send(this, methodName, null, false, options, 1);
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => Engine.Send(this, methodName, parameter, true, options, 1);
-		public void SendMessageUpwards(string methodName) => Engine.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver, -1);
-		public void SendMessageUpwards(string methodName, object value) => Engine.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver, -1);
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) => Engine.Send(this, methodName, null, false, options, -1);
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Engine.Send(this, methodName, value, true, options, -1);
 
 		/// <summary>Finds an active object by name, or by a path like "Root/Child" ("/Root" = a root object).</summary>
 		public static GameObject Find(string name)

@@ -11,12 +11,12 @@
 //                                   coroutines, then due Destroys, a requested level load and quit.
 //   Engine.FrameTime                unscaled seconds per frame (1/30); Time.deltaTime = FrameTime * timeScale.
 //   Input.SetKey(KeyCode|string, down), Input.SetButton(name, down), Input.SetAxis(name, value),
-//   Input.SetTouches(...), Input.SetAcceleration(v), Input.SetJoystickNames(...): scripted input; a key or
-//                                   button set down counts as KeyDown/ButtonDown in the next frame only.
+//   Input.SetJoystickNames(...): scripted input; a key
+//                                   set up counts as KeyUp in the next frame only.
 //   GUI.ScriptedClick (engine-rest)  text of a GUI button to click during the next OnGUI pass.
 //   Engine.SendTrigger(a, b, "Enter"|"Stay"|"Exit")     OnTriggerXxx(Collider) to both objects' scripts.
 //   Engine.SendCollision(a, b, "Enter"|"Stay"|"Exit")   OnCollisionXxx(Collision) to both.
-//   Engine.SetFocus(bool) / SetPause(bool) / Quit()     OnApplicationFocus / OnApplicationPause / OnApplicationQuit.
+//   Engine.Quit()                   OnApplicationQuit.
 //   Engine.NewPrefab(name, types)   an object kept out of the scene (no Update, not found), for Instantiate.
 //   Engine.LoadedLevels             every level Application.LoadLevel was asked for, in order. The load itself
 //                                   happens at the end of the frame: objects not kept by DontDestroyOnLoad are
@@ -202,8 +202,7 @@ namespace UnityEngine
 			if (go == null || go.destroyed) return null;
 			if (type == typeof(Transform)) return go.transform;
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (need != null && !need.IsAbstract && go.GetComponent(need) == null) AddComponent(go, need);
+				if (rc.m_Type0 != null && !rc.m_Type0.IsAbstract && go.GetComponent(rc.m_Type0) == null) AddComponent(go, rc.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = go;
 			go.components.Add(c);
@@ -549,8 +548,6 @@ namespace UnityEngine
 
 		internal static void RequestQuit() { QuitRequested = true; quitPending = true; }
 		public static void Quit() { QuitRequested = true; SendToAll("OnApplicationQuit", null, false); }
-		public static void SetFocus(bool focus) => SendToAll("OnApplicationFocus", focus, true);
-		public static void SetPause(bool paused) => SendToAll("OnApplicationPause", paused, true);
 
 		public static void SendTrigger(GameObject a, GameObject b, string phase = "Enter")
 		{

@@ -104,7 +104,6 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask m) => m.value;
 		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
 		public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? Names[layer] : "";
-		public static int NameToLayer(string name) => string.IsNullOrEmpty(name) ? -1 : Array.IndexOf(Names, name);
 	}
 
 	public static class Physics
@@ -112,13 +111,11 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = ~(1 << 2);
 		public static readonly HashSet<(Collider, Collider)> Ignored = new HashSet<(Collider, Collider)>();
 
-		public static void IgnoreCollision(Collider a, Collider b) => IgnoreCollision(a, b, true);
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore)
 		{
 			if (ignore) { Ignored.Add((a, b)); Ignored.Add((b, a)); }
 			else { Ignored.Remove((a, b)); Ignored.Remove((b, a)); }
 		}
-		public static bool GetIgnoreCollision(Collider a, Collider b) => Ignored.Contains((a, b));
 
 		static IEnumerable<Collider> Live(int mask)
 		{
@@ -126,10 +123,7 @@ namespace UnityEngine
 				if (c.enabled && (mask & (1 << c.gameObject.layer)) != 0) yield return c;
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(origin, direction, out _, Mathf.Infinity, DefaultRaycastLayers);
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => Raycast(origin, direction, out _, maxDistance, DefaultRaycastLayers);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) => Raycast(origin, direction, out _, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) => Raycast(origin, direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) => Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers);
 		/// <summary>Nearest collider box the ray enters within maxDistance; boxes holding the origin are not hit.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -162,8 +156,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		public static bool Linecast(Vector3 start, Vector3 end) => Linecast(start, end, out _, DefaultRaycastLayers);
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) => Linecast(start, end, out hitInfo, DefaultRaycastLayers);
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask) =>
 			Raycast(start, end - start, out hitInfo, Vector3.Distance(start, end), layerMask);
 

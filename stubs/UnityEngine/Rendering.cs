@@ -75,7 +75,6 @@ namespace UnityEngine
 			pixels = new Color[width * height];
 		}
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-		public Color GetPixel(int x, int y) => pixels != null && x >= 0 && y >= 0 && x < width && y < height ? pixels[y * width + x] : Color.clear;
 		public void Apply() { }
 	}
 

@@ -9,7 +9,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		string id { get; }
-		string userName { get; }
 		bool authenticated { get; }
 		void Authenticate(Action<bool> callback);
 	}
@@ -26,27 +25,21 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface IScore
 	{
-		string leaderboardID { get; set; }
 		long value { get; set; }
-		string userID { get; }
 		int rank { get; }
-		void ReportScore(Action<bool> callback);
 	}
 
 	public interface ILeaderboard
 	{
-		string id { get; set; }
 		IScore localUserScore { get; }
 	}
 
 	public interface ISocialPlatform
 	{
 		ILocalUser localUser { get; }
-		void Authenticate(ILocalUser user, Action<bool> callback);
 		void ReportProgress(string achievementID, double progress, Action<bool> callback);
 		void ReportScore(long score, string board, Action<bool> callback);
 		void ShowAchievementsUI();
-		void ShowLeaderboardUI();
 		ILeaderboard CreateLeaderboard();
 	}
 
@@ -56,13 +49,11 @@ namespace UnityEngine.SocialPlatforms
 		public long value { get; set; }
 		public string userID { get; set; }
 		public int rank { get; set; }
-		public void ReportScore(Action<bool> callback) => Social.ReportScore(value, leaderboardID, callback);
 		public override string ToString() => "Score " + leaderboardID + " " + userID + " " + value;
 	}
 
 	public class Leaderboard : ILeaderboard
 	{
-		public string id { get; set; }
 		public IScore localUserScore { get; } = new Score();
 	}
 
@@ -74,10 +65,8 @@ namespace UnityEngine.SocialPlatforms
 		public readonly List<string> ShownUI = new List<string>();
 		public bool authenticated { get; private set; }
 		public string id => authenticated ? "0" : "";
-		public string userName => authenticated ? "Local user" : "";
 		public ILocalUser localUser => this;
 		public void Authenticate(Action<bool> callback) { authenticated = true; callback?.Invoke(true); }
-		public void Authenticate(ILocalUser user, Action<bool> callback) => Authenticate(callback);
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
 			if (authenticated) Progress[achievementID] = Math.Max(progress, Progress.TryGetValue(achievementID, out double p) ? p : 0);
@@ -89,7 +78,6 @@ namespace UnityEngine.SocialPlatforms
 			callback?.Invoke(authenticated);
 		}
 		public void ShowAchievementsUI() => ShownUI.Add("achievements");
-		public void ShowLeaderboardUI() => ShownUI.Add("leaderboard");
 		public ILeaderboard CreateLeaderboard() => Social.localPlatformLeaderboard();
 	}
 }
@@ -104,8 +92,6 @@ namespace UnityEngine
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) => Active.ReportProgress(achievementID, progress, callback);
 		public static void ReportScore(long score, string board, Action<bool> callback) => Active.ReportScore(score, board, callback);
 		public static void ShowAchievementsUI() => Active.ShowAchievementsUI();
-		public static void ShowLeaderboardUI() => Active.ShowLeaderboardUI();
-		public static ILeaderboard CreateLeaderboard() => Active.CreateLeaderboard();
 		/// <summary>A leaderboard whose local score belongs to the current user.</summary>
 		public static ILeaderboard localPlatformLeaderboard()
 		{

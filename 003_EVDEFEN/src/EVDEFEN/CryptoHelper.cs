@@ -7,8 +7,8 @@ namespace EVDEFEN
 {
     /// <summary>
     /// Key exchange with the backend (MainMenuGiftCode):
-    /// 1. /api/get_certificate answers the server's RSA public key in PEM ("-----BEGIN CERTIFICATE-----"
-    ///    or "-----BEGIN PUBLIC KEY-----"; a PEM inside a JSON string with escaped "\n" is accepted).
+    /// 1. /api/get_certificate answers the server's certificate in PEM (a PEM inside a JSON string
+    ///    with escaped "\n" is accepted); its RSA public key is used.
     /// 2. The game makes a random 32-byte AES-256 key and sends it to /api/set_aeskey as "message":
     ///    Base64 of the key encrypted with that RSA key, padding OAEP with SHA-1.
     /// 3. The server answers the "response_text" value encrypted with that key: Base64 of the 16-byte
@@ -33,16 +33,7 @@ namespace EVDEFEN
                     return false;
                 }
                 string pem = response.Substring(start, end + 5 - start).Replace("\\n", "\n").Replace("\\/", "/");
-                if (pem.StartsWith("-----BEGIN CERTIFICATE-----"))
-                {
-                    publicKey = X509Certificate2.CreateFromPem(pem).GetRSAPublicKey();
-                }
-                else
-                {
-                    RSA rsa = RSA.Create();
-                    rsa.ImportFromPem(pem);
-                    publicKey = rsa;
-                }
+                publicKey = X509Certificate2.CreateFromPem(pem).GetRSAPublicKey();
             }
             catch (Exception e)
             {

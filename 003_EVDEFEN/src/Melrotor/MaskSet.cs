@@ -1,12 +1,9 @@
-using System;
-
 namespace Melrotor
 {
 	/// <summary>
 	/// The MaskValue bits set so far (bosses beaten, shares done); bits are only added, with OR.
 	/// GameData keeps it in step with the model's int mask, which the save file holds.
 	/// </summary>
-	[Serializable]
 	public class MaskSet
 	{
 		private MaskValue mask;
