@@ -6,9 +6,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum AmazonBannerSize { Auto, Size320x50, Size300x250, Size600x90, Size728x90, Size1024x50 }
+public enum AmazonBannerSize { Auto, Size1024x50 = 5 }
 
-public enum AmazonBannerPlacement { TopLeft, TopCenter, TopRight, BottomLeft, BottomCenter, BottomRight }
+public enum AmazonBannerPlacement { TopCenter = 1 }
 
 public class AmazonAdProperties
 {

@@ -27,6 +27,5 @@ namespace Boo.Lang.Runtime
 
 		public static string op_Addition(string lhs, string rhs) => lhs + rhs;
 		public static string op_Addition(string lhs, object rhs) => lhs + rhs;
-		public static string op_Addition(object lhs, string rhs) => lhs + rhs;
 	}
 }

@@ -3,7 +3,6 @@
 // request. Every call is recorded in FB.Requests so a test can check what was shared.
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 namespace Facebook
 {
@@ -11,7 +10,7 @@ namespace Facebook
 	public delegate void HideUnityDelegate(bool isGameShown);
 	public delegate void FacebookDelegate(FBResult result);
 
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { POST = 1 }
 
 	public class FBResult
 	{
@@ -34,7 +33,6 @@ namespace Facebook
 		private static bool initialized;
 		private static int postCount;
 
-		public static bool IsInitialized { get { return initialized; } }
 		public static bool IsLoggedIn { get; private set; }
 		public static string UserId { get; private set; }
 		public static string AccessToken { get; private set; }
@@ -56,14 +54,6 @@ namespace Facebook
 			if (callback != null) callback(new FBResult("{\"user_id\":\"" + UserId + "\",\"permissions\":\"" + string.Join(",", permissions) + "\"}", null));
 		}
 
-		public static void Logout()
-		{
-			IsLoggedIn = false;
-			UserId = string.Empty;
-			AccessToken = string.Empty;
-			permissions.Clear();
-		}
-
 		/// <summary>Posting to "/me/feed" needs a login with publish_actions; the answer names the new post.</summary>
 		public static void API(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData)
 		{
@@ -73,14 +63,8 @@ namespace Facebook
 				result = new FBResult("{\"error\":{\"message\":\"An active access token must be used\"}}", "not logged in");
 			else if (method == HttpMethod.POST && query.EndsWith("/feed") && !permissions.Contains("publish_actions"))
 				result = new FBResult("{\"error\":{\"message\":\"publish_actions permission missing\"}}", "permission");
-			else if (method == HttpMethod.POST)
-				result = new FBResult("{\"id\":\"" + UserId + "_" + (++postCount) + "\"}", null);
 			else
-			{
-				var sb = new StringBuilder("{\"id\":\"").Append(UserId).Append('"');
-				if (query.StartsWith("/me")) sb.Append(",\"name\":\"").Append(Environment.UserName).Append('"');
-				result = new FBResult(sb.Append('}').ToString(), null);
-			}
+				result = new FBResult("{\"id\":\"" + UserId + "_" + (++postCount) + "\"}", null);
 			if (callback != null) callback(result);
 		}
 	}

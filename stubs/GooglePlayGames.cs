@@ -106,9 +106,6 @@ namespace GooglePlayGames
 		private readonly PlayGamesLocalUser mLocalUser;
 		private readonly Dictionary<string, string> mIdMap = new Dictionary<string, string>();
 
-		public string DefaultLeaderboardForUI;
-		/// <summary>The last native UI asked for ("achievements" or "leaderboard:&lt;id&gt;").</summary>
-		public string LastShownUI;
 
 		private PlayGamesPlatform()
 		{
@@ -199,11 +196,11 @@ namespace GooglePlayGames
 			if (callback != null) callback(true);
 		}
 
-		public void SetDefaultLeaderboardForUI(string lbid) { DefaultLeaderboardForUI = MapId(lbid); }
+		public void SetDefaultLeaderboardForUI(string lbid) { } // no native UI here
 
-		public void ShowAchievementsUI() { if (Client.Authenticated) LastShownUI = "achievements"; }
+		public void ShowAchievementsUI() { } // no native UI here
 
-		public void ShowLeaderboardUI(string lbId) { if (Client.Authenticated) LastShownUI = "leaderboard:" + MapId(lbId); }
+		public void ShowLeaderboardUI(string lbId) { }
 
 		public UnityEngine.SocialPlatforms.ILeaderboard CreateLeaderboard() { return Social.localPlatformLeaderboard(); }
 

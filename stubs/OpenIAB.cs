@@ -10,7 +10,7 @@ using UnityEngine;
 
 namespace OnePF
 {
-	public enum OptionsVerifyMode { VERIFY_EVERYTHING, VERIFY_SKIP, VERIFY_ONLY_KNOWN }
+	public enum OptionsVerifyMode { VERIFY_EVERYTHING }
 
 	public class Options
 	{
@@ -26,9 +26,8 @@ namespace OnePF
 
 	public class Purchase
 	{
-		public string ItemType, OrderId, PackageName, Sku, DeveloperPayload, Token, AppstoreName;
+		public string ItemType, OrderId, Sku, DeveloperPayload, Token, AppstoreName;
 		public long PurchaseTime;
-		public int PurchaseState;
 		public string Serialize()
 		{
 			return string.Format("{{\"itemType\":\"{0}\",\"orderId\":\"{1}\",\"sku\":\"{2}\",\"purchaseTime\":{3},\"developerPayload\":\"{4}\",\"token\":\"{5}\"}}",
@@ -40,18 +39,15 @@ namespace OnePF
 	public class Inventory
 	{
 		private readonly Dictionary<string, SkuDetails> skuMap = new Dictionary<string, SkuDetails>();
-		private readonly Dictionary<string, Purchase> purchaseMap = new Dictionary<string, Purchase>();
 		public void AddSkuDetails(SkuDetails d) { skuMap[d.Sku] = d; }
-		public void AddPurchase(Purchase p) { purchaseMap[p.Sku] = p; }
 		public SkuDetails GetSkuDetails(string sku) { SkuDetails d; return sku != null && skuMap.TryGetValue(sku, out d) ? d : null; }
-		public List<Purchase> GetAllPurchases() { return new List<Purchase>(purchaseMap.Values); }
-		public override string ToString() { return "Inventory: skus=" + string.Join(",", skuMap.Keys) + " purchases=" + purchaseMap.Count; }
+		public List<Purchase> GetAllPurchases() { return new List<Purchase>(); }
+		public override string ToString() { return "Inventory: skus=" + string.Join(",", skuMap.Keys) + " purchases=0"; }
 	}
 
 	public static class OpenIAB_Android
 	{
 		public const string STORE_GOOGLE = "com.google.play";
-		public const string STORE_AMAZON = "com.amazon.apps";
 	}
 
 	/// <summary>Holds the billing events; the plugin's object carries this component.</summary>
@@ -67,7 +63,6 @@ namespace OnePF
 		public static event Action<string> consumePurchaseFailedEvent;
 
 		internal static void BillingSupported() { if (billingSupportedEvent != null) billingSupportedEvent(); }
-		internal static void BillingNotSupported(string e) { if (billingNotSupportedEvent != null) billingNotSupportedEvent(e); }
 		internal static void InventorySucceeded(Inventory i) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(i); }
 		internal static void InventoryFailed(string e) { if (queryInventoryFailedEvent != null) queryInventoryFailedEvent(e); }
 		internal static void PurchaseSucceeded(Purchase p) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(p); }

@@ -1,6 +1,5 @@
 // Stand-in for SimpleJSON (outside Unity library), and its copy under GA.SimpleJSON: JSON.Parse and
 // JSONNode/JSONArray over a token parsed by Newtonsoft.Json.
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -58,25 +57,12 @@ namespace SimpleJSON
 			}
 		}
 
-		public int AsInt { get { int i; return int.TryParse(Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : 0; } }
-
 		public JSONArray AsArray { get { return this as JSONArray; } }
 
 		public int Count { get { JContainer c = token as JContainer; return c == null ? 0 : c.Count; } }
 
-		public IEnumerable<JSONNode> Children
-		{
-			get
-			{
-				if (token is JObject) foreach (JProperty p in ((JObject)token).Properties()) yield return Wrap(p.Value);
-				else if (token is JArray) foreach (JToken t in (JArray)token) yield return Wrap(t);
-			}
-		}
-
 		/// <summary>The node as JSON text on one line; a string node comes quoted.</summary>
 		public override string ToString() { return token.ToString(Formatting.None); }
-
-		public static implicit operator string(JSONNode d) { return d == null ? null : d.Value; }
 	}
 
 	public class JSONArray : JSONNode

@@ -140,20 +140,14 @@ public class UICenterOnClick : MonoBehaviour
 	public void OnClick() { centeredObject = gameObject; }
 }
 
-/// <summary>OnDrag (an NGUI drag message) moves the target while enabled.</summary>
+/// <summary>Drag settings only: nothing sends a drag here.</summary>
 public class UIDragObject : MonoBehaviour
 {
-	public enum DragEffect { None, Momentum, MomentumAndSpring }
+	public enum DragEffect { None, MomentumAndSpring = 2 }
 
 	public Transform target;
 	public bool restrictWithinPanel;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
-
-	public void OnDrag(Vector2 delta)
-	{
-		if (!enabled || target == null) return;
-		target.localPosition = target.localPosition + new Vector3(delta.x, delta.y, 0f);
-	}
 }
 
 /// <summary>While enabled, a tween goes from "from" to "to" and back over duration seconds.</summary>

@@ -55,7 +55,7 @@ namespace UnityEngine
 
 		public static void print(object message) => Debug.Log(message);
 
-		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 		public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.root == routine);
 		public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);

@@ -47,7 +47,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator root;
-		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
 		internal int kind;          // 0 next frame, 1 seconds, 2 end of frame, 3 fixed update, 4 wait for object
@@ -420,7 +419,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(c, args);
-				if (r is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e, name);
+				if (r is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e);
 			}
 			catch (TargetInvocationException ex) { Fail(ex.InnerException ?? ex); }
 			catch (ArgumentException ex) { Fail(ex); }
@@ -451,7 +450,7 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines and Invoke ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (owner.destroyed || !owner.gameObject.activeInHierarchy)
@@ -459,7 +458,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, root = routine, methodName = name };
+			var co = new Coroutine { owner = owner, root = routine };
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			Advance(co);

@@ -11,17 +11,14 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, ScrollWheel = 6, Repaint = 7, Layout = 8, Used = 12 }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum EventType { KeyUp = 5, Repaint = 7 }
+	public enum TextAnchor { UpperLeft, UpperCenter, LowerCenter = 7 }
+	public enum FontStyle { Normal, Bold }
 
 	public class Event
 	{
 		public EventType type = EventType.Repaint;
 		public KeyCode keyCode;
-		public Vector2 mousePosition;
-		public char character;
-		public void Use() { type = EventType.Used; }
 
 		internal static Event frameEvent;
 		internal static int frame = -1;
@@ -36,12 +33,8 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Texture image;
-		public string tooltip = "";
-		public GUIContent() { }
 		public GUIContent(string text) { this.text = text ?? ""; }
 		public GUIContent(Texture image) { this.image = image; }
-		public GUIContent(string text, Texture image) { this.text = text ?? ""; this.image = image; }
-		public static GUIContent none => new GUIContent();
 	}
 
 	public class GUIStyleState
@@ -66,14 +59,9 @@ namespace UnityEngine
 			normal = Copy(other.normal); hover = Copy(other.hover); active = Copy(other.active);
 		}
 		static GUIStyleState Copy(GUIStyleState s) => new GUIStyleState { textColor = s.textColor, background = s.background };
-		public static GUIStyle none => new GUIStyle();
 	}
 
-	public class GUISkin : Object
-	{
-		public GUIStyle label = new GUIStyle { name = "label" }, button = new GUIStyle { name = "button", alignment = TextAnchor.MiddleCenter },
-			box = new GUIStyle { name = "box", alignment = TextAnchor.UpperCenter }, textField = new GUIStyle { name = "textfield" };
-	}
+	public class GUISkin : Object { }
 
 	public static class GUI
 	{

@@ -23,7 +23,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 		static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
 		protected Vector3 Scale => Abs(transform.lossyScale);
@@ -46,9 +45,9 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true;
+		public Vector3 velocity;
+		public float mass = 1f;
+		public bool isKinematic;
 		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime; }
 		public void AddExplosionForce(float force, Vector3 position, float radius)
 		{
@@ -57,14 +56,12 @@ namespace UnityEngine
 			if (radius > 0f && dist > radius) return;
 			AddForce((dist > 0f ? d / dist : Vector3.up) * force * (radius > 0f ? 1f - dist / radius : 1f));
 		}
-		public void MovePosition(Vector3 position) => transform.position = position;
 	}
 
 	public struct ContactPoint
 	{
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
-		public Collider thisCollider { get; set; }
 		public Collider otherCollider { get; set; }
 	}
 
@@ -72,8 +69,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; }
 		public GameObject gameObject => collider?.gameObject;
-		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
 		public Vector3 relativeVelocity { get; set; }
 		public ContactPoint[] contacts { get; set; }
 		/// <summary>A collision with other: one contact at its position, normal pointing up, unless given.</summary>
@@ -92,8 +87,6 @@ namespace UnityEngine
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
 	}
 
 	public struct LayerMask

@@ -5,22 +5,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended = 3, Canceled }
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Pause = 19, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-		RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
+		None = 0, Return = 13, Pause = 19, Escape = 27, Space = 32, Alpha1 = 49, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6,
+		A = 97, D = 100, E = 101, Q = 113, S = 115, W = 119, UpArrow = 273, DownArrow, RightArrow, LeftArrow, F6 = 287,
 		Print = 316, SysReq = 317, Menu = 319,
-		Mouse0 = 323, Mouse1, Mouse2,
 		JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5,
-		JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9, JoystickButton10, JoystickButton11,
-		JoystickButton12, JoystickButton13, JoystickButton14, JoystickButton15, JoystickButton16, JoystickButton17,
-		JoystickButton18, JoystickButton19
+		JoystickButton10 = 340, JoystickButton11
 	}
 
 	public struct Touch
@@ -28,7 +21,6 @@ namespace UnityEngine
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
 		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
@@ -38,7 +30,6 @@ namespace UnityEngine
 		public static int width { get; private set; } = 1280;
 		public static int height { get; private set; } = 720;
 		public static bool fullScreen { get; private set; } = true;
-		public static float dpi = 160f;
 		public static bool showCursor = true;
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
@@ -83,14 +74,8 @@ namespace UnityEngine
 		}
 		void Record(string method, object[] args) => Calls.Add(className + "." + method + "(" + string.Join(", ", args ?? new object[0]) + ")");
 
-		public void Call(string method, params object[] args) => Record(method, args);
-		public T Call<T>(string method, params object[] args) { Record(method, args); return (T)Answer(typeof(T), method + "()"); }
 		public void CallStatic(string method, params object[] args) => Record(method, args);
-		public T CallStatic<T>(string method, params object[] args) { Record(method, args); return (T)Answer(typeof(T), method + "()"); }
-		public T Get<T>(string field) => (T)Answer(typeof(T), field);
 		public T GetStatic<T>(string field) => (T)Answer(typeof(T), field);
-		public void Set<T>(string field, T value) => Fields[className + "." + field] = value;
-		public void SetStatic<T>(string field, T value) => Fields[className + "." + field] = value;
 		public void Dispose() { }
 	}
 

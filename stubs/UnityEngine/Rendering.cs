@@ -1,16 +1,13 @@
 // Stand-in for the Unity engine (UnityEngine): Camera, renderers, Material, textures, Mesh/MeshFilter,
 // LineRenderer, GUIText and GUITexture. Nothing is drawn; they keep their state.
-using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth, orthographicSize = 5f;
-		public bool orthographic;
+		public float farClipPlane = 1000f;
 		/// <summary>The first enabled camera on an active object tagged MainCamera.</summary>
 		public static Camera main
 		{
@@ -25,15 +22,8 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-		public Texture mainTexture;
-		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-		public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
-		public void SetTextureOffset(string prop, Vector2 offset) => offsets[prop] = offset;
-		public Vector2 GetTextureOffset(string prop) => offsets.TryGetValue(prop, out Vector2 v) ? v : Vector2.zero;
-		public void SetColor(string prop, Color c) => colors[prop] = c;
-		public Color GetColor(string prop) => colors.TryGetValue(prop, out Color c) ? c : Color.white;
+		/// <summary>Nothing is drawn and nothing reads an offset back, so none is kept.</summary>
+		public void SetTextureOffset(string prop, Vector2 offset) { }
 	}
 
 	public class Renderer : Component
@@ -41,21 +31,14 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material[] mats;
 		public Material[] materials { get => mats ??= new[] { new Material() }; set => mats = value; }
-		public Material material { get => materials[0]; set => materials = new[] { value }; }
-		public Material sharedMaterial { get => material; set => material = value; }
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
+	public class SkinnedMeshRenderer : Renderer { }
 
-	public class LineRenderer : Renderer
-	{
-		public Vector3[] positions = new Vector3[0];
-		public void SetVertexCount(int count) => Array.Resize(ref positions, count);
-		public void SetPosition(int index, Vector3 position) => positions[index] = position;
-	}
+	public class LineRenderer : Renderer { }
 
 	public class Mesh : Object { }
-	public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
+	public class MeshFilter : Component { public Mesh mesh; }
 
 	public class Texture : Object
 	{
@@ -80,17 +63,12 @@ namespace UnityEngine
 
 	public class RenderTexture : Texture
 	{
-		public int depth;
 		public RenderTexture() { }
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
 	}
 
 	public class GUIText : Behaviour
 	{
 		public string text = "";
-		public int fontSize;
-		public Color color = Color.white;
-		public Material material = new Material();
 	}
 
 	public class GUITexture : Behaviour
