@@ -193,6 +193,7 @@ for (int frame = 0; frame < frames; frame++)
 			case "button": Input.SetButton(arg, true); release.Add(() => Input.SetButton(arg, false)); break;
 			case "axis": string[] kv = arg.Split('='); Input.SetAxis(kv[0], float.Parse(kv[1], CultureInfo.InvariantCulture)); break;
 			case "type": GUI.ScriptedText = arg; break;
+			case "pick": string[] pv = arg.Split('=', 2); Path(pv[0], false).GetComponent<UIPopupList>().value = pv[1]; break; // an NGUI popup item
 			case "wait": System.Threading.Thread.Sleep(int.Parse(arg)); break; // real milliseconds, for the game's request threads
 			case "set": // a static field or property of a game type, e.g. set:MainMenuGiftCode.showGUI=true
 				string[] mv = arg.Split('=', 2); int md = mv[0].LastIndexOf('.');
