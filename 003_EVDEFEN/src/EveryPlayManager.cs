@@ -70,8 +70,8 @@ public class EveryPlayManager
         }
         if (Melrotor.GameData.INSTANCE != null)
         {
-            // IsReplays being true disables recording; the flag name reads the other way round.
-            if (Melrotor.GameData.INSTANCE.IsReplays)
+            // Replays switched off in the options (IsReplays false, the default) disables recording.
+            if (!Melrotor.GameData.INSTANCE.IsReplays)
             {
                 if (A.Log) Debug.Log("********** Recording Disabled in game settings");
                 return;
