@@ -31,13 +31,15 @@ for (int i = 0; i < args.Length; i++)
 		case "--backend": backend = args[++i]; break;
 		case "--gui-each": guiEach = true; break;
 		case "--level": level = args[++i]; break;
+		case "--log": A.Log = true; break; // the game's own debug log
 		case "--watch": watch.Add(args[++i]); break;
 		case "--on": wires.Add(args[++i]); break;
 		case "--off": off.Add(args[++i]); break;
 		case "--ref": string[] rv = args[++i].Split('=', 2); refs[rv[0]] = rv[1]; break;
-		case "--at": // --at F INPUT, or --at F-G INPUT for every frame from F to G
-			string[] fg = args[++i].Split('-'); string act = args[++i];
-			for (int f = int.Parse(fg[0]); f <= int.Parse(fg[^1]); f++) acts.Add((f, act));
+		case "--at": // --at F INPUT; F-G every frame from F to G; F,G,... at each
+			string when = args[++i], act = args[++i];
+			foreach (string[] fg in when.Split(',').Select(w => w.Split('-')))
+				for (int f = int.Parse(fg[0]); f <= int.Parse(fg[^1]); f++) acts.Add((f, act));
 			break;
 		default: specs.Add(args[i]); break;
 	}
@@ -195,14 +197,10 @@ for (int frame = 0; frame < frames; frame++)
 			case "type": GUI.ScriptedText = arg; break;
 			case "pick": string[] pv = arg.Split('=', 2); Path(pv[0], false).GetComponent<UIPopupList>().value = pv[1]; break; // an NGUI popup item
 			case "wait": System.Threading.Thread.Sleep(int.Parse(arg)); break; // real milliseconds, for the game's request threads
-			case "set": // a static field or property of a game type, e.g. set:MainMenuGiftCode.showGUI=true
-				string[] mv = arg.Split('=', 2); int md = mv[0].LastIndexOf('.');
-				Type st = game.GetType(mv[0].Substring(0, md)) ?? game.GetTypes().First(t => t.Name == mv[0].Substring(0, md));
-				MemberInfo m = st.GetMember(mv[0].Substring(md + 1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)[0];
-				Type mt = m is FieldInfo fi ? fi.FieldType : ((PropertyInfo)m).PropertyType;
-				object val = mt.IsEnum ? Enum.Parse(mt, mv[1]) : Convert.ChangeType(mv[1], mt, CultureInfo.InvariantCulture);
-				if (m is FieldInfo sf) sf.SetValue(null, val); else ((PropertyInfo)m).SetValue(null, val);
+			case "show": // a screen a menu opens by its static showGUI flag, e.g. show:MainMenuGiftCode
+				game.GetTypes().First(t => t.Name == arg).GetField("showGUI", BindingFlags.Static | BindingFlags.Public).SetValue(null, true);
 				break;
+			case "pad": Input.SetJoystickNames("pad"); break; // a gamepad is connected
 			case "send": int d = arg.LastIndexOf('.'); Path(arg.Substring(0, d), false)?.SendMessage(arg.Substring(d + 1)); break;
 			case "trigger":
 			case "collide":

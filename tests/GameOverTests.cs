@@ -50,21 +50,16 @@ public class GameOverTests : TestBase
 	}
 
 	[Fact]
-	public void BulletsTakeTheTablesHealthUntilTheGameOverWindow()
+	public void BulletsLeadToTheGameOverWindowWhereRespawnIsRefusedWithoutEnoughScrapAndPaidWithIt()
 	{
+		ScrapScoring.SetElectrical(0);
+		ScrapScoring.SetMechanical(0);
 		DieByBullets();
 		Assert.True(HealthAmountCounting.GameOver);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(window.activeSelf);
 		Assert.Same(player, GameOverMediator.INSTANCE.gameOverSender);
-	}
 
-	[Fact]
-	public void RespawnIsRefusedWithoutEnoughScrapAndPaidWithIt()
-	{
-		ScrapScoring.SetElectrical(0);
-		ScrapScoring.SetMechanical(0);
-		DieByBullets();
 		Click("SpriteButtonRespawn");
 		Assert.True(window.activeSelf);
 		Assert.Equal(0, model.GetHealth());

@@ -60,7 +60,7 @@ public class MenuTests : TestBase
 	{
 		Menu();
 		Assert.Equal("English.en", Localizer.currentLanguage);
-		Assert.Equal("Mech Defense", Localizer.Get("game.name"));
+		Assert.Equal("Mech Game", Localizer.Get("game.name"));
 		Assert.Equal("Achievement reached: Hero", Localizer.Get("achievement.reached", "Hero"));
 		var screen = Make("Language", typeof(MainMenuLanguage)).GetComponent<MainMenuLanguage>();
 		screen.ButtonTextures = Textures("lang", 2);

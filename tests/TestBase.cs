@@ -76,6 +76,8 @@ static class Restart
 			if (t.ContainsGenericParameters || (t.Namespace ?? "").StartsWith("UnityEngine"))
 				continue;
 			FieldInfo[] fields = t.GetFields(Statics).Where(f => !f.IsLiteral).ToArray();
+			foreach (FieldInfo f in fields.Where(f => f.IsInitOnly)) // a readonly list or table starts empty
+				if (f.GetValue(null) is System.Collections.ICollection c) c.GetType().GetMethod("Clear", Type.EmptyTypes)?.Invoke(c, null);
 			bool rerun = t.TypeInitializer != null && !fields.Any(f => f.IsInitOnly && !f.FieldType.IsPrimitive && f.FieldType != typeof(string));
 			if (first && t.TypeInitializer != null && !rerun)
 			{
@@ -88,6 +90,7 @@ static class Restart
 			if (rerun) // its initializers run again (reflection's Invoke would not run them twice)
 				unsafe { ((delegate*<void>)t.TypeInitializer.MethodHandle.GetFunctionPointer())(); }
 		}
+		BootLoader.RestApiServer = "http://127.0.0.1:1"; // never the address written in the code; a test sets its own server
 	}
 
 	/// <summary>A start: the BootLoader object, one frame, then the game model as the first scene loads it.</summary>
