@@ -44,14 +44,17 @@ public class EasyTouch : MonoBehaviour
 /// <summary>The broadcast part shared by the joystick and the button.</summary>
 public abstract class EasyTouchControl : MonoBehaviour
 {
+	public enum Broadcast { SendMessage, SendMessageUpwards, BroadcastMessage }
+
+	public Broadcast messageMode = Broadcast.SendMessage;
 	public bool useBroadcast;
 	public GameObject receiverGameObject;
 
 	protected bool IsLive { get { return enabled && gameObject.activeInHierarchy && EasyTouch.GetEnabled(); } }
 
-	protected void Send(string message, object value, bool sendMessage)
+	protected void Send(string message, object value)
 	{
-		if (!useBroadcast || !sendMessage || receiverGameObject == null) return;
+		if (!useBroadcast || messageMode != Broadcast.SendMessage || receiverGameObject == null) return;
 		if (value == null) receiverGameObject.SendMessage(message, SendMessageOptions.DontRequireReceiver);
 		else receiverGameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
@@ -59,9 +62,6 @@ public abstract class EasyTouchControl : MonoBehaviour
 
 public class EasyJoystick : EasyTouchControl
 {
-	public enum Broadcast { SendMessage, SendMessageUpwards, BroadcastMessage }
-
-	public Broadcast messageMode = Broadcast.SendMessage;
 	public Vector2 JoystickAxis;
 	public Vector2 JoystickPositionOffset;
 	public bool DynamicJoystick;
@@ -72,10 +72,9 @@ public class EasyJoystick : EasyTouchControl
 	public void Move(Vector2 axis)
 	{
 		if (!IsLive) return;
-		bool send = messageMode == Broadcast.SendMessage;
-		if (!isTouched) { isTouched = true; Send("On_JoystickTouchStart", null, send); }
+		if (!isTouched) { isTouched = true; Send("On_JoystickTouchStart", null); }
 		JoystickAxis = new Vector2(Mathf.Clamp(axis.x, -1f, 1f), Mathf.Clamp(axis.y, -1f, 1f));
-		Send("On_JoystickMove", null, send);
+		Send("On_JoystickMove", null);
 	}
 
 	/// <summary>Lets the stick go: the axis returns to zero.</summary>
@@ -84,17 +83,13 @@ public class EasyJoystick : EasyTouchControl
 		JoystickAxis = Vector2.zero;
 		if (!isTouched) return;
 		isTouched = false;
-		bool send = messageMode == Broadcast.SendMessage;
-		Send("On_JoystickMoveEnd", null, send);
-		Send("On_JoystickTouchUp", null, send);
+		Send("On_JoystickMoveEnd", null);
+		Send("On_JoystickTouchUp", null);
 	}
 }
 
 public class EasyButton : EasyTouchControl
 {
-	public enum Broadcast { SendMessage, SendMessageUpwards, BroadcastMessage }
-
-	public Broadcast messageMode = Broadcast.SendMessage;
 	public string buttonName;
 	public bool isSwipeIn;
 	public bool isSwipeOut;
@@ -110,13 +105,13 @@ public class EasyButton : EasyTouchControl
 	{
 		if (!IsLive || isPressed) return;
 		isPressed = true;
-		Send("On_ButtonDown", ButtonName, messageMode == Broadcast.SendMessage);
+		Send("On_ButtonDown", ButtonName);
 	}
 
 	public void Release()
 	{
 		if (!isPressed) return;
 		isPressed = false;
-		Send("On_ButtonUp", ButtonName, messageMode == Broadcast.SendMessage);
+		Send("On_ButtonUp", ButtonName);
 	}
 }

@@ -9,7 +9,6 @@ public class GameOverTests : TestBase
 	/// <summary>The in-game scene's player, dispatcher and game over window (buttons wired as in the scene); then death by boss bullets.</summary>
 	void DieByBullets()
 	{
-		HealthAmountCounting.GameOver = false;
 		model = Restart.Boot();
 		model.StartLevel();
 		Make("Dispatcher", typeof(TGEventDispatcher));

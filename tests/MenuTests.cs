@@ -69,27 +69,23 @@ public class MenuTests : TestBase
 		difficulty.Difficulty = Textures("d", 18);
 		MainMenuLanguage.showGUI = true;
 		Engine.Run(2);
-		try
-		{
-			Click("lang1");
-			Assert.Equal("Chinese.zh-CN", Localizer.currentLanguage);
-			Click("ok");                                // done: back to options, OnLocalize sent
-			Assert.True(MainMenuOptions.showGUI);
-			MainMenuOptions.showGUI = false;
-			MainMenuDifficulty.showGUI = true;
-			Engine.Step();
-			Assert.Contains("Label '" + Localizer.Get("difficulty.disturbed") + "' (188,263,252,84)", GUI.FrameLines);
-			Assert.NotEqual("Disturbed", Localizer.Get("difficulty.disturbed"));
-			Restart.Now();
-			Restart.Boot();
-			Assert.Equal("Chinese.zh-CN", Localizer.currentLanguage);
+		Click("lang1");
+		Assert.Equal("Chinese.zh-CN", Localizer.currentLanguage);
+		Click("ok");                                // done: back to options, OnLocalize sent
+		Assert.True(MainMenuOptions.showGUI);
+		MainMenuOptions.showGUI = false;
+		MainMenuDifficulty.showGUI = true;
+		Engine.Step();
+		Assert.Contains("Label '" + Localizer.Get("difficulty.disturbed") + "' (188,263,252,84)", GUI.FrameLines);
+		Assert.NotEqual("Disturbed", Localizer.Get("difficulty.disturbed"));
+		Restart.Now();
+		Restart.Boot();
+		Assert.Equal("Chinese.zh-CN", Localizer.currentLanguage);
 
-			var popup = Make("Popup", typeof(UIPopupList), typeof(LanguageSelection)).GetComponent<UIPopupList>();
-			Engine.Step();
-			popup.value = "English.en";
-			Assert.Equal("Back", Localizer.Get("button.back"));
-		}
-		finally { Localizer.currentLanguage = "English.en"; }
+		var popup = Make("Popup", typeof(UIPopupList), typeof(LanguageSelection)).GetComponent<UIPopupList>();
+		Engine.Step();
+		popup.value = "English.en";
+		Assert.Equal("Back", Localizer.Get("button.back"));
 	}
 
 	[Fact]
@@ -149,6 +145,6 @@ public class MenuTests : TestBase
 			Assert.False(Restart.Boot().UseFpsMode());
 			Assert.False(MusicManager.IsPlayingAllowed);
 		}
-		finally { server.Stop(); MusicManager.IsPlayingAllowed = MainMenuOptions.QualityHigh = true; }
+		finally { server.Stop(); }
 	}
 }
