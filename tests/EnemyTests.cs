@@ -8,8 +8,8 @@ public class EnemyTests : TestBase
 	public void RaycastHitsMakeAPatrollingEnemyChaseThenExplodeDropAndScore()
 	{
 		Make("BootLoader", typeof(BootLoader));
-		var proxy = Make("Joysticks", typeof(JoystickProxy)).GetComponent<JoystickProxy>();
-		proxy.JoystickImpl = proxy.gameObject.AddComponent<AbstractJoystick>();
+		Make("Dual Joysticks");
+		Make("Joysticks", typeof(JoystickProxy));
 		var hud = Make("Hud", typeof(HUDText)).GetComponent<HUDText>();
 		Make("NGUI", typeof(InGameNGUI));
 		HUDProxy.hud = hud;

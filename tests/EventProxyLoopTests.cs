@@ -6,30 +6,25 @@ using Xunit;
 public class EventProxyLoopTests : TestBase
 {
 
-	/// <summary>Stands for the NGUI dispatcher that the proxy messages.</summary>
-	public class Dispatcher : MonoBehaviour
-	{
-		public int shown;
-		public void ShowNGUI() { shown++; }
-	}
-
 	[Fact]
 	public void ProxyRegistersShowsNguiAFrameLaterAndSavesWhenDirty()
 	{
-		Restart.Boot();
+		MenuTests.Menu();
+		Make("Camera", typeof(MainMenuRotatingMech)).tag = "MainCamera"; // the main menu
 		var proxy = Make("TGEventProxy", typeof(TGEventProxy)).GetComponent<TGEventProxy>();
 		Assert.Same(proxy, GameData.INSTANCE.proxyComponent); // Awake
 
-		var panel = new GameObject("Panel");
-		var dispatcher = panel.AddComponent<Dispatcher>();
-		panel.SetActive(false);
-		GameData.INSTANCE.dispatcherParent = panel;
-		GameData.INSTANCE.dispatcherComponent = dispatcher;
-		TGEventProxy.ShowNGUI(null);
-		Assert.True(panel.activeSelf);
-		Assert.Equal(0, dispatcher.shown); // the coroutine sends it after a frame
+		var dispatcher = Make("Dispatcher", typeof(TGEventDispatcher));
 		Engine.Step();
-		Assert.Equal(1, dispatcher.shown);
+		Assert.Same(dispatcher, GameData.INSTANCE.dispatcherParent); // the dispatcher's Awake
+		dispatcher.SetActive(false);
+		Time.timeScale = 0f;
+		TGEventProxy.ShowNGUI(null);
+		Assert.True(dispatcher.activeSelf);
+		Assert.Equal(0f, Time.timeScale); // the coroutine sends ShowNGUI after a frame, which starts the time
+		Engine.Step();
+		Assert.Empty(Engine.Exceptions);
+		Assert.Equal(1f, Time.timeScale);
 
 		ScrapScoring.AddMechanical(5);
 		Engine.RunSeconds(9);

@@ -58,6 +58,7 @@ public class GiftCodeTests : TestBase
 		Assert.Contains("Label 'Dual wield unlocked.' (210,295,560,200)", GUI.FrameLines);
 		Assert.Equal("POST /api/redeem_code 200", server.Log.Last());
 		Engine.Run(2);
+		Restart.Now();
 		WeaponBase gun = Restart.Boot().Inventory.GetWeaponByType(WeaponType.RO88);
 		Assert.True(gun.HasAttribute(WeaponAttribute.DUAL_WIELD));
 	}

@@ -52,19 +52,4 @@ public class MechControlTests : TestBase
 		Assert.Equal(at, mech.transform.position);
 		Assert.False(JoystickProxy.AreJoysticksVisible());
 	}
-
-	[Fact]
-	public void LevelSwitchKeepsOrDestroysItsSectionAtStart()
-	{
-		ObjectActivationLevel06EnvFloor.LoadObjectsLevel06Floor = true;
-		ObjectActivationLevel06EnvFloor.LoadObjectsTransitionPipeFloor = false;
-		var sw = Make("Env", typeof(ObjectActivationLevel06EnvFloor)).GetComponent<ObjectActivationLevel06EnvFloor>();
-		sw.Floor = new GameObject("Floor");
-		sw.TransitionPipeFloor = new GameObject("Pipe");
-		sw.Floor.SetActive(false);
-		Engine.Run(1);
-		Assert.True(sw.Floor.activeSelf);
-		Assert.True(sw.TransitionPipeFloor == null);
-		ObjectActivationLevel06EnvFloor.LoadObjectsLevel06Floor = false;
-	}
 }

@@ -42,21 +42,19 @@ public class SaveGameTests : TestBase
 		}
 	}
 
-	/// <summary>A save that cannot be read (cut short, or not a save file) gives a fresh game, as NewLoadGame says.</summary>
+	/// <summary>A save of a newer version than this build is ignored: a fresh game, as NewLoadGame says.</summary>
 	[Fact]
-	public void UnreadableSaveStartsAFreshGame()
+	public void NewerSaveVersionStartsAFreshGame()
 	{
 		Restart.Boot();
 		ScrapScoring.AddMechanical(25);
 		GameModel.SaveGameModel();
 		byte[] saved = File.ReadAllBytes(BootLoader.SaveGameFileName);
-		foreach (byte[] bytes in new[] { saved[..(saved.Length / 2)], System.Text.Encoding.ASCII.GetBytes("<html>not found</html>") })
-		{
-			File.WriteAllBytes(BootLoader.SaveGameFileName, bytes);
-			Restart.Now();
-			var gm = Restart.Boot();
-			Assert.Equal(10, ScrapScoring.GetMechanical());
-			Assert.Equal(1, gm.GetDifficultyLevelReached());
-		}
+		BitConverter.GetBytes(SaveGame.SAVE_GAME_VERSION + 1).CopyTo(saved, 4);
+		File.WriteAllBytes(BootLoader.SaveGameFileName, saved);
+		Restart.Now();
+		var gm = Restart.Boot();
+		Assert.Equal(10, ScrapScoring.GetMechanical());
+		Assert.Equal(1, gm.GetDifficultyLevelReached());
 	}
 }

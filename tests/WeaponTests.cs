@@ -10,8 +10,8 @@ public class WeaponTests : TestBase
 	public void HoldingFireSpendsAmmoPerShotAndWithoutAmmoOnlyTheHealthGunFires()
 	{
 		Make("BootLoader", typeof(BootLoader));
-		var proxy = Make("Joysticks", typeof(JoystickProxy)).GetComponent<JoystickProxy>();
-		proxy.JoystickImpl = proxy.gameObject.AddComponent<AbstractJoystick>();
+		Make("Dual Joysticks");
+		Make("Joysticks", typeof(JoystickProxy));
 		var model = GameModel.GetInstance();
 		model.SetLeftGun(Melrotor.WeaponType.MK108G);
 		model.SetAmmo(50);

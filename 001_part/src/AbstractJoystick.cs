@@ -11,10 +11,7 @@ public class AbstractJoystick : MonoBehaviour
 
 	protected tInput myInput;
 
-	public virtual void Awake()
-	{
-		myInput = tInput.Instance;
-	}
+	public virtual void Awake(){}
 	public virtual void Start(){}
 	public virtual void Update(){}
 	public virtual void CheckAccelometer(){}

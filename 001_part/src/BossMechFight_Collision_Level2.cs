@@ -4,16 +4,11 @@ using UnityEngine;
 /// <summary>
 /// On the level 2 boss that comes up with the elevator. Player_Collisions_Level2 runs the boss
 /// cutscene only while ElevatorBossActivtionPossible is true and sets it again at every level
-/// start; once this boss is active the cutscene cannot start a second time in the same play.
+/// start.
 /// </summary>
 [Serializable]
 public class BossMechFight_Collision_Level2 : MonoBehaviour
 {
 	[NonSerialized]
 	public static bool ElevatorBossActivtionPossible = true;
-
-	public virtual void Start()
-	{
-		ElevatorBossActivtionPossible = false;
-	}
 }

@@ -1,23 +1,14 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// A DetonatorInstantiation with its own flags: it is armed until blasted.
+/// The flags of another explosive, as DetonatorInstantiation keeps them.
 /// </summary>
 [Serializable]
-public class DetonatorInstantiation1 : DetonatorInstantiation
+public class DetonatorInstantiation1 : MonoBehaviour
 {
 	[NonSerialized]
 	public static bool beenBlasted1;
 	[NonSerialized]
 	public static bool enemyBeenBlasted1;
-
-	protected override bool IsPossible()
-	{
-		return !beenBlasted1;
-	}
-	protected override void SetBlasted(bool enemyHit)
-	{
-		beenBlasted1 = true;
-		if (enemyHit) enemyBeenBlasted1 = true;
-	}
 }

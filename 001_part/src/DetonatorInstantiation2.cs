@@ -1,10 +1,11 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// A DetonatorInstantiation with its own flags: Detonator02Possible arms it.
+/// The flags of another explosive, as DetonatorInstantiation keeps them.
 /// </summary>
 [Serializable]
-public class DetonatorInstantiation2 : DetonatorInstantiation
+public class DetonatorInstantiation2 : MonoBehaviour
 {
 	[NonSerialized]
 	public static bool Detonator02Possible = true;
@@ -12,15 +13,4 @@ public class DetonatorInstantiation2 : DetonatorInstantiation
 	public static bool beenBlasted2;
 	[NonSerialized]
 	public static bool enemyBeenBlasted2;
-
-	protected override bool IsPossible()
-	{
-		return Detonator02Possible;
-	}
-	protected override void SetBlasted(bool enemyHit)
-	{
-		Detonator02Possible = false;
-		beenBlasted2 = true;
-		if (enemyHit) enemyBeenBlasted2 = true;
-	}
 }

@@ -1,10 +1,11 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// A DetonatorInstantiation with its own flags: Detonator06Possible arms it.
+/// The flags of another explosive, as DetonatorInstantiation keeps them.
 /// </summary>
 [Serializable]
-public class DetonatorInstantiation6 : DetonatorInstantiation
+public class DetonatorInstantiation6 : MonoBehaviour
 {
 	[NonSerialized]
 	public static bool Detonator06Possible = true;
@@ -12,15 +13,4 @@ public class DetonatorInstantiation6 : DetonatorInstantiation
 	public static bool beenBlasted6;
 	[NonSerialized]
 	public static bool enemyBeenBlasted6;
-
-	protected override bool IsPossible()
-	{
-		return Detonator06Possible;
-	}
-	protected override void SetBlasted(bool enemyHit)
-	{
-		Detonator06Possible = false;
-		beenBlasted6 = true;
-		if (enemyHit) enemyBeenBlasted6 = true;
-	}
 }

@@ -1,10 +1,11 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// A DetonatorInstantiation with its own flags: Detonator07Possible arms it.
+/// The flags of another explosive, as DetonatorInstantiation keeps them.
 /// </summary>
 [Serializable]
-public class DetonatorInstantiation7 : DetonatorInstantiation
+public class DetonatorInstantiation7 : MonoBehaviour
 {
 	[NonSerialized]
 	public static bool Detonator07Possible = true;
@@ -12,15 +13,4 @@ public class DetonatorInstantiation7 : DetonatorInstantiation
 	public static bool beenBlasted7;
 	[NonSerialized]
 	public static bool enemyBeenBlasted7;
-
-	protected override bool IsPossible()
-	{
-		return Detonator07Possible;
-	}
-	protected override void SetBlasted(bool enemyHit)
-	{
-		Detonator07Possible = false;
-		beenBlasted7 = true;
-		if (enemyHit) enemyBeenBlasted7 = true;
-	}
 }

@@ -1,10 +1,11 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// A DetonatorInstantiation with its own flags: Detonator08Possible arms it.
+/// The flags of another explosive, as DetonatorInstantiation keeps them.
 /// </summary>
 [Serializable]
-public class DetonatorInstantiation8 : DetonatorInstantiation
+public class DetonatorInstantiation8 : MonoBehaviour
 {
 	[NonSerialized]
 	public static bool Detonator08Possible = true;
@@ -12,15 +13,4 @@ public class DetonatorInstantiation8 : DetonatorInstantiation
 	public static bool beenBlasted8;
 	[NonSerialized]
 	public static bool enemyBeenBlasted8;
-
-	protected override bool IsPossible()
-	{
-		return Detonator08Possible;
-	}
-	protected override void SetBlasted(bool enemyHit)
-	{
-		Detonator08Possible = false;
-		beenBlasted8 = true;
-		if (enemyHit) enemyBeenBlasted8 = true;
-	}
 }

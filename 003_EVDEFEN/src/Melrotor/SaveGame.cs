@@ -53,20 +53,10 @@ namespace Melrotor
             int v;
             if (File.Exists(fileName))
             {
-                // A truncated or foreign file leaves LoadedSuccessfully false, so the caller
-                // starts a fresh game.
-                try
-                {
-                    int[] arr = ReadArray(fileName, out v);
-                    // Older files without a Guid leave it empty, so one is assigned here; it is
-                    // written only on the next Save.
-                    SetArray(ref data, arr, v);
-                }
-                catch (Exception e)
-                {
-                    data.LoadedSuccessfully = false;
-                    if (A.Log) Debug.LogWarning("SaveGame not readable: " + e.Message);
-                }
+                int[] arr = ReadArray(fileName, out v);
+                // Older files without a Guid leave it empty, so one is assigned here; it is
+                // written only on the next Save.
+                SetArray(ref data, arr, v);
 
                 // we have loaded it and if we didn't get a guid back
                 // we need to assign a guid before the game continues
