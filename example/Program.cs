@@ -197,9 +197,6 @@ for (int frame = 0; frame < frames; frame++)
 			case "type": GUI.ScriptedText = arg; break;
 			case "pick": string[] pv = arg.Split('=', 2); Path(pv[0], false).GetComponent<UIPopupList>().value = pv[1]; break; // an NGUI popup item
 			case "wait": System.Threading.Thread.Sleep(int.Parse(arg)); break; // real milliseconds, for the game's request threads
-			case "show": // a screen a menu opens by its static showGUI flag, e.g. show:MainMenuGiftCode
-				game.GetTypes().First(t => t.Name == arg).GetField("showGUI", BindingFlags.Static | BindingFlags.Public).SetValue(null, true);
-				break;
 			case "pad": Input.SetJoystickNames("pad"); break; // a gamepad is connected
 			case "send": int d = arg.LastIndexOf('.'); Path(arg.Substring(0, d), false)?.SendMessage(arg.Substring(d + 1)); break;
 			case "trigger":

@@ -97,7 +97,6 @@ public class MenuTests : TestBase
 		server.Start(0, promotions, promotions);
 		BootLoader.RestApiServer = server.BaseUrl;
 		Menu();
-		Melrotor.GameData.INSTANCE.ShowGiftCode = true;     // the flag nothing in the game sets
 		var go = new GameObject("Options");
 		go.SetActive(false);
 		var options = go.AddComponent<MainMenuOptions>();

@@ -241,6 +241,8 @@ namespace Melrotor
 			Vector2 position = GameSettings.GetPosition("refGameReplays");
 			// A missing key reads as zero, so replays default to off.
 			_IsReplays = (position != Vector2.zero);
+			// Options shows the promotion and the gift code button.
+			ShowGiftCode = true;
 			scores = new int[4];
 		}
 
