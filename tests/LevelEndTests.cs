@@ -14,6 +14,7 @@ public class LevelEndTests : TestBase
 		gunButtons.AddComponent<GunGuiButtons>().BtnWeaponScreen = new Texture2D(167, 76) { name = "Ok" };
 		gunButtons.SetActive(true);
 		Make("LevelEnd", typeof(LevelEndScreen));
+		Make("TGEventProxy", typeof(TGEventProxy));
 		var player = Make("Player", typeof(AudioSource));
 		player.SetActive(false);
 		PlayerCollisionsTests.FillScene(player.AddComponent<Player_Collisions_Practice>());
@@ -32,7 +33,11 @@ public class LevelEndTests : TestBase
 		GUI.ScriptedClick = "Ok"; // Done
 		Engine.Run(2);
 		Assert.Equal(new[] { "LinkLevelToChallengelevel" }, Engine.LoadedLevels);
+		Engine.Quit();
+		Engine.Step();                                   // the proxy's quit save keeps the refilled ammo and health
 		Restart.Now();
-		Assert.Equal(story + 1, Restart.Boot().GetStoryLevelReached());
+		model = Restart.Boot();
+		Assert.Equal(story + 1, model.GetStoryLevelReached());
+		Assert.Equal(new[] { model.GetMaxAmmoInt(), model.GetMaxHealthInt() }, new[] { model.GetAmmoInt(), model.GetHealth() });
 	}
 }

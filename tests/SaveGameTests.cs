@@ -21,6 +21,7 @@ public class SaveGameTests : TestBase
 		gm.SetDifficultyLevelReached(3);
 		gm.SetDifficultyLevel(2);
 		gm.SetStoryLevelReached(4);
+		GameData.INSTANCE.SetValue(MaskValue.FB_SPIDER_BOSS_KILLED); // a boss shared
 		var local = new GameSettingsLocal();
 		local.SetcurrentGiftCode("AB12"); // LocalSave.dat with no joystick position stored
 		local.Save();
@@ -36,7 +37,10 @@ public class SaveGameTests : TestBase
 			Assert.Equal(2, gm.GetInventory().GetWeaponByType(WeaponType.RO88).upgradeLevel);
 			Assert.Equal(new[] { 2, 3, 4 }, new[] { gm.GetDifficultyLevel(), gm.GetDifficultyLevelReached(), gm.GetStoryLevelReached() });
 			Assert.Equal("AB12", new GameSettingsLocal().GetcurrentGiftCode());
+			Assert.True(GameData.INSTANCE.HasValue(MaskValue.FB_SPIDER_BOSS_KILLED));
 			if (start == 1) Assert.Equal(guid, GameData.GameGuid); // the saved game keeps its id
+			if (start == 1) Assert.True(GameData.INSTANCE.HasValue(MaskValue.FB_OVERSEER_BOSS_KILLED));
+			GameData.INSTANCE.SetValue(MaskValue.FB_OVERSEER_BOSS_KILLED); // another, later: the first stays
 			guid = GameData.GameGuid;
 			GameModel.SaveGameModel();
 		}

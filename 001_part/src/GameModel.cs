@@ -164,6 +164,8 @@ public class GameModel
                 GameModel.GameModelInstance.ModelProxy = new GameData(GameModel.GameModelInstance);
             }
             GameModel.GameModelInstance._LoadGameModel();
+            // GameData read the mask before the save was loaded; the loaded bits join it here.
+            GameModel.GameModelInstance.ModelProxy.SetValue((Melrotor.MaskValue)GameModel.GameModelInstance.MaskValue);
             BootLoader.GameLoaded();
         }
         return GameModel.GameModelInstance;
@@ -715,6 +717,7 @@ public class GameModel
         this.StartingHealth = this.GetMaxHealthInt();
         this.CurrentAmmo = this.StartingAmmo;
         this.CurrentHealth = this.StartingHealth;
+        SaveGame.SetDirty();
         if (A.Log)
             UnityEngine.Debug.LogWarning(("@@@ LevelCompleted : Level " + ActiveLevel + " Health " + CurrentHealth + " Ammo " + CurrentAmmo + " Sanity " + CurrentSanity
                 +" timeScale " + UnityEngine.Time.timeScale + " @ " + UnityEngine.Time.time));

@@ -235,8 +235,8 @@ namespace Melrotor
 			methodNames[21] = "GetBoughtElecScrapAmount";
 			methodNames[22] = "SetBoughtElecScrapAmount";
 			methodNames[23] = "UseFpsMode";
-			// The mask is read from the model once. A failed read returns -1, which is cast to
-			// MaskValue unchanged.
+			// The mask is read from the model before the save is loaded; GameModel.GetInstance
+			// adds the loaded bits. A failed read returns -1, which is cast to MaskValue unchanged.
 			maskValue.SetValue((MaskValue)GetIntValue(17));
 			Vector2 position = GameSettings.GetPosition("refGameReplays");
 			// A missing key reads as zero, so replays default to off.
