@@ -13,18 +13,20 @@ public class AchievementTests : TestBase
 		return GooglePlayGames.PlayGamesPlatform.Instance.Client.GetAchievement(GAME_CENTER.getAchievementIdMap("google")[tierId]);
 	}
 
-	/// <summary>Progress made through MyGame.AchievementManager reaches the play-games service and the achievements file.</summary>
+	/// <summary>Progress made through MyGame.AchievementManager reaches the play-games service, the leaderboard and the achievements file.</summary>
 	[Fact]
 	public void ProgressReachesServiceAndSurvivesNewStart()
 	{
 		Restart.Boot();
 		MyGame.AchievementManager.AchievementValueInc("bots", 4); // 4 of GCA.BOTS_V1 = 10
 		Assert.Equal(40, OnService(GCA.BOTS_L1).CurrentSteps * 100 / OnService(GCA.BOTS_L1).TotalSteps);
+		Assert.Equal(4 * 10, MyGame.Leaderboard.LeaderboardValue(ScoreValueType.WhiteBotKilled)); // the kills, weight 10, difficulty 1
 		GameModel.SaveGameModel();
 
 		Restart.Now(); // the service account keeps its progress
 		Restart.Boot();
 		Assert.Equal(4, Manager.SubAchievements[GCA.BOTS_L1].currentValue);
+		Assert.Equal(4 * 10, MyGame.Leaderboard.LeaderboardValue(ScoreValueType.WhiteBotKilled));
 		MyGame.AchievementManager.AchievementValueInc("bots", 6);
 		Assert.True(Manager.SubAchievements[GCA.BOTS_L1].completed);
 		Assert.True(OnService(GCA.BOTS_L1).IsUnlocked);

@@ -100,6 +100,9 @@ public class AchievementManager : IAchievementManager
             TGAchievement tga;
             TGXAchievement current;
             GetAchievement(groupId, out tga, out current);
+            // GetAchievement hands back the group's current tier; a group id takes the group branch.
+            if (Achievements.ContainsKey(groupId))
+                current = null;
             if (current == null)
             {
                 if (tga == null)
