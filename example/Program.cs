@@ -134,8 +134,11 @@ foreach (GameObject go in made.ToArray())
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
 				Type ft = f.FieldType, et = ft.GetElementType();
+				bool shown = (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute));
 				if (refs.TryGetValue(Name(go) + "." + f.Name, out string to)) // --ref Object.field=PATH|null|LENGTH
 				{
+					if (!shown || !typeof(UnityEngine.Object).IsAssignableFrom(et ?? ft)) // a scene sets only the object references it shows
+						throw new ArgumentException("--ref " + Name(go) + "." + f.Name + ": not a public or [SerializeField] object reference");
 					if (ft.IsArray && int.TryParse(to, out int n))
 					{
 						f.SetValue(mb, Many(et, n, i => Placeholder(go, et, f.Name + i, false)));
@@ -145,7 +148,7 @@ foreach (GameObject go in made.ToArray())
 					f.SetValue(mb, o == null || ft == typeof(GameObject) ? o : o.GetComponent(ft));
 					continue;
 				}
-				if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
+				if (!shown) continue;
 				if (ft.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(et) && et != typeof(GameObject) && !typeof(Component).IsAssignableFrom(et) && et != typeof(TextAsset)
 					&& f.GetValue(mb) is not Array { Length: > 0 }) // missing art: blank assets
 					f.SetValue(mb, Many(et, 32, i => Asset(et, f.Name + i)));
