@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Time (advanced by the Engine loop, scaled by timeScale) and
-// Input (answers a scripted input state set through Input.SetKey/SetButton/SetAxis/SetTouches/...).
+// Input (answers a scripted input state set through Input.SetKey/SetButton/SetAxis/SetJoystickNames).
 using System;
 using System.Collections.Generic;
 
@@ -31,6 +31,7 @@ namespace UnityEngine
 		static readonly HashSet<string> held = new HashSet<string>();
 		static readonly Dictionary<string, int> upAt = new Dictionary<string, int>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		static readonly Dictionary<string, float> keyAxes = new Dictionary<string, float>();
 		static readonly List<Touch> touchList = new List<Touch>();
 		static Vector3 accel;
 		static string[] joysticks = new string[0];
@@ -38,7 +39,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			held.Clear(); upAt.Clear(); axes.Clear(); touchList.Clear();
+			held.Clear(); upAt.Clear(); axes.Clear(); keyAxes.Clear(); touchList.Clear();
 			accel = new Vector3(0, 0, 0); joysticks = new string[0]; resetFrame = -1;
 		}
 
@@ -72,15 +73,23 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) => Held(Key(key));
 		public static bool GetKeyUp(KeyCode key) => Up(Key(key));
 		public static bool GetButton(string buttonName) => Held("button:" + buttonName);
-		public static float GetAxis(string axisName) => !Live ? 0f : axes.TryGetValue(axisName, out float v) ? v : KeyAxis(axisName);
-		// As Unity's default input settings: the arrow keys and WASD also drive Horizontal and Vertical.
-		static float KeyAxis(string axisName)
+		public static float GetAxis(string axisName) => !Live ? 0f : axes.TryGetValue(axisName, out float v) ? v : keyAxes.TryGetValue(axisName, out v) ? v : 0f;
+		// As Unity's default input settings: the arrow keys and WASD also drive Horizontal and Vertical. Each frame (the
+		// engine calls this first) the value moves by 3 a second toward the keys' direction, or back to 0 with none held;
+		// a key against the value's sign snaps it to 0 first. A tap of one frame stays far below a full stick.
+		internal static void BeginFrame()
 		{
-			if (axisName == "Horizontal") return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
-			if (axisName == "Vertical") return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1f : 0f);
-			return 0f;
+			KeyAxis("Horizontal", KeyCode.RightArrow, KeyCode.D, KeyCode.LeftArrow, KeyCode.A);
+			KeyAxis("Vertical", KeyCode.UpArrow, KeyCode.W, KeyCode.DownArrow, KeyCode.S);
 		}
-		public static void ResetInputAxes() => resetFrame = Time.frameCount;
+		static void KeyAxis(string axisName, KeyCode plus, KeyCode plus2, KeyCode minus, KeyCode minus2)
+		{
+			float target = (GetKey(plus) || GetKey(plus2) ? 1f : 0f) - (GetKey(minus) || GetKey(minus2) ? 1f : 0f), step = 3f * Time.deltaTime;
+			keyAxes.TryGetValue(axisName, out float v);
+			if (v * target < 0f) v = 0f;
+			keyAxes[axisName] = Math.Abs(target - v) <= step ? target : v + Math.Sign(target - v) * step;
+		}
+		public static void ResetInputAxes() { resetFrame = Time.frameCount; keyAxes.Clear(); }
 		public static int touchCount => touchList.Count;
 		public static Touch[] touches => touchList.ToArray();
 		public static Touch GetTouch(int index) => touchList[index];

@@ -5,10 +5,10 @@
 //   Engine.Reset()                  forget every object, coroutine, Invoke, time, input, GUI record, loaded
 //                                   levels, log and quit state; PlayerPrefs are reloaded from their file
 //                                   (so a Reset is a "new start" that sees the saved data).
-//   Engine.Step() / Run(frames) / RunSeconds(s)   one frame is: Start for components not started yet,
-//                                   FixedUpdate (as often as Time.fixedDeltaTime fits), Update, Invoke timers,
-//                                   coroutines, LateUpdate, GUI.BeginFrameRecord() + OnGUI, WaitForEndOfFrame
-//                                   coroutines, then due Destroys, a requested level load and quit.
+//   Engine.Step() / Run(frames) / RunSeconds(s)   one frame is: the keyboard axes, Start for components not
+//                                   started yet, FixedUpdate (as often as Time.fixedDeltaTime fits), Update, Invoke
+//                                   timers, coroutines, LateUpdate, GUI.BeginFrameRecord() + OnGUI,
+//                                   WaitForEndOfFrame coroutines, then due Destroys, a requested level load and quit.
 //   Engine.FrameTime                unscaled seconds per frame (1/30); Time.deltaTime = FrameTime * timeScale.
 //   Input.SetKey(KeyCode|string, down), Input.SetButton(name, down), Input.SetAxis(name, value),
 //   Input.SetJoystickNames(...): scripted input; a key
@@ -108,6 +108,7 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.BeginFrame(FrameTime);
+			Input.BeginFrame();
 			foreach (MonoBehaviour mb in Behaviours(false))
 				if (!mb.started && mb.enabled && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start", null, false); }
 			if (Time.fixedDeltaTime > 0f)
