@@ -7,7 +7,8 @@
 //                                   (so a Reset is a "new start" that sees the saved data).
 //   Engine.Step() / Run(frames) / RunSeconds(s)   one frame is: the keyboard axes, Start for components not
 //                                   started yet, FixedUpdate (as often as Time.fixedDeltaTime fits), Update, Invoke
-//                                   timers, coroutines, LateUpdate, GUI.BeginFrameRecord() + OnGUI,
+//                                   timers, coroutines, LateUpdate, OnGUI once per event (as the engine calls it:
+//                                   a scripted click or key first, then GUI.BeginFrameRecord() and the Repaint),
 //                                   WaitForEndOfFrame coroutines, then due Destroys, a requested level load and quit.
 //   Engine.FrameTime                unscaled seconds per frame (1/30); Time.deltaTime = FrameTime * timeScale.
 //   Input.SetKey(KeyCode|string, down), Input.SetButton(name, down), Input.SetAxis(name, value),
@@ -128,6 +129,7 @@ namespace UnityEngine
 			}
 			Resume(0);
 			CallAll("LateUpdate");
+			if (GUI.BeginEventRecord()) CallAll("OnGUI");
 			GUI.BeginFrameRecord();
 			CallAll("OnGUI");
 			inEndOfFrame = true;

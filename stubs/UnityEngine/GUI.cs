@@ -1,17 +1,19 @@
 // Stand-in for the Unity engine (UnityEngine): IMGUI (GUI, GUILayout, GUIStyle, GUISkin, GUIContent, Event).
 // Each call draws one text line into GUI.FrameLines, e.g. "Button 'Play' (10,20,100,40)" (a texture shows
-// as [name]). GUI.BeginFrameRecord() starts a frame's record (the engine calls it before OnGUI).
+// as [name]). As the engine calls OnGUI once per event, a frame with a scripted click (a MouseUp event) or
+// GUI.ScriptedEvent (e.g. a KeyUp) has an OnGUI pass for that event first (GUI.BeginEventRecord()), then the
+// Repaint pass (GUI.BeginFrameRecord()), whose lines are the frame's record.
 // Scripted input: GUI.ScriptedClick (button text, texture name or GUIContent text) or GUI.ScriptedClickAt
-// (a screen point inside a drawn button, after GUI.matrix and groups) makes that button return true once;
-// GUI.ScriptedText is returned once by the next TextField; GUI.ScriptedEvent replaces the next frame's
-// Repaint event (e.g. a KeyUp). Event.current is set only in the frame's OnGUI pass (null in Update).
+// (a screen point inside a drawn button, after GUI.matrix and groups) makes that button return true once, in
+// the MouseUp pass; GUI.ScriptedText is returned once by the next TextField. Event.current is set only in the
+// frame's OnGUI passes (null in Update).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityEngine
 {
-	public enum EventType { KeyUp = 5, Repaint = 7 }
+	public enum EventType { MouseUp = 1, KeyUp = 5, Repaint = 7 }
 	public enum TextAnchor { UpperLeft, UpperCenter, LowerCenter = 7 }
 	public enum FontStyle { Normal, Bold }
 
@@ -85,8 +87,17 @@ namespace UnityEngine
 		{
 			FrameLines.Clear(); groups.Clear();
 			matrix = Matrix4x4.identity; depth = 0; enabled = true; color = Color.white; currentSkin = defaultSkin;
-			Event.current = ScriptedEvent ?? new Event();
+			Event.current = new Event();
+		}
+
+		/// <summary>Starts the pass of a scripted key event or click, if there is one (true).</summary>
+		internal static bool BeginEventRecord()
+		{
+			if (ScriptedEvent == null && ScriptedClick == null && ScriptedClickAt == null) return false;
+			BeginFrameRecord();
+			Event.current = ScriptedEvent ?? new Event { type = EventType.MouseUp };
 			ScriptedEvent = null;
+			return true;
 		}
 
 		static string Show(string text, Texture image) =>
@@ -100,7 +111,7 @@ namespace UnityEngine
 
 		static bool Clicked(Rect r, string text, Texture image)
 		{
-			if (!enabled) return false;
+			if (!enabled || Event.current.type != EventType.MouseUp) return false;
 			if (ScriptedClick != null && (ScriptedClick == text || (image != null && ScriptedClick == image.name)))
 			{
 				ScriptedClick = null;
@@ -162,7 +173,7 @@ namespace UnityEngine
 		static bool Layout(string kind, string text)
 		{
 			GUI.FrameLines.Add(kind + " '" + text + "' (layout)" + (GUI.enabled ? "" : " disabled"));
-			if (kind != "Button" || !GUI.enabled || GUI.ScriptedClick == null || GUI.ScriptedClick != text) return false;
+			if (kind != "Button" || !GUI.enabled || Event.current.type != EventType.MouseUp || GUI.ScriptedClick == null || GUI.ScriptedClick != text) return false;
 			GUI.ScriptedClick = null;
 			return true;
 		}
