@@ -63,12 +63,15 @@ namespace GooglePlayGames.BasicApi
 			File.WriteAllLines(file, lines);
 		}
 
-		/// <summary>Every id of the game's console entry is known; it starts revealed with no progress.</summary>
+		/// <summary>
+		/// The achievements of the game's console entry (the Play ids of the game's achievement map) are known,
+		/// each starting revealed with no progress; the service answers null for any other id.
+		/// </summary>
 		public Achievement GetAchievement(string achId)
 		{
 			if (string.IsNullOrEmpty(achId)) return null;
 			Achievement a;
-			if (!Achievements.TryGetValue(achId, out a))
+			if (!Achievements.TryGetValue(achId, out a) && EVDEFEN.GCA.getGooglePlayAchievementIdMap().ContainsValue(achId))
 			{
 				a = new Achievement { Id = achId, IsRevealed = true };
 				Achievements[achId] = a;
