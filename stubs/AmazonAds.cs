@@ -34,7 +34,6 @@ public class EasyAmazonAdsManager : MonoBehaviour
 	public static AmazonBannerPlacement bannerPlacement = AmazonBannerPlacement.TopCenter;
 	public static bool isBannerShowing { get; private set; }
 	public static bool isInitialized { get; private set; }
-	public static string appKey;
 	/// <summary>What was shown and hidden, e.g. "banner show Size1024x50 TopCenter", for tests.</summary>
 	public static readonly List<string> Log = new List<string>();
 
@@ -43,7 +42,6 @@ public class EasyAmazonAdsManager : MonoBehaviour
 
 	public static void Init(string appId, AmazonBannerSize size, AmazonBannerPlacement placement, bool enableTesting, bool enableLogging)
 	{
-		appKey = appId;
 		bannerSize = size;
 		bannerPlacement = placement;
 		isInitialized = true;

@@ -1,7 +1,6 @@
-// Stand-in for EasyTouch (outside Unity library): touch controls. EasyTouch raises the swipe events,
-// EasyJoystick keeps its axis and EasyButton its pressed state; both send their messages to the
-// receiver object. The start program and tests drive them through Move/Release, Press/Release and
-// EasyTouch.Swipe, as touches would.
+// Stand-in for EasyTouch (outside Unity library): touch controls. EasyTouch holds the swipe events,
+// EasyJoystick its axis and EasyButton its pressed state; the button sends its messages to the
+// receiver object. The start program drives it through Press/Release, as a touch would.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -31,14 +30,6 @@ public class EasyTouch : MonoBehaviour
 
 	public static void SetEnabled(bool enable) { mEnabled = enable; }
 	public static bool GetEnabled() { return mEnabled; }
-
-	/// <summary>A swipe in the given phase (Began, Moved, Ended); nothing happens while touch is off.</summary>
-	public static void Swipe(TouchPhase phase, Gesture gesture)
-	{
-		if (!mEnabled) return;
-		SwipeHandler handler = phase == TouchPhase.Began ? On_SwipeStart : phase == TouchPhase.Ended ? On_SwipeEnd : On_Swipe;
-		if (handler != null) handler(gesture);
-	}
 }
 
 /// <summary>The broadcast part shared by the joystick and the button.</summary>
@@ -55,8 +46,7 @@ public abstract class EasyTouchControl : MonoBehaviour
 	protected void Send(string message, object value)
 	{
 		if (!useBroadcast || messageMode != Broadcast.SendMessage || receiverGameObject == null) return;
-		if (value == null) receiverGameObject.SendMessage(message, SendMessageOptions.DontRequireReceiver);
-		else receiverGameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+		receiverGameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 }
 
@@ -66,26 +56,6 @@ public class EasyJoystick : EasyTouchControl
 	public Vector2 JoystickPositionOffset;
 	public bool DynamicJoystick;
 	public Texture touchTexture;
-	public bool isTouched;
-
-	/// <summary>Holds the stick at the axis (each -1..1); the first move is the touch start.</summary>
-	public void Move(Vector2 axis)
-	{
-		if (!IsLive) return;
-		if (!isTouched) { isTouched = true; Send("On_JoystickTouchStart", null); }
-		JoystickAxis = new Vector2(Mathf.Clamp(axis.x, -1f, 1f), Mathf.Clamp(axis.y, -1f, 1f));
-		Send("On_JoystickMove", null);
-	}
-
-	/// <summary>Lets the stick go: the axis returns to zero.</summary>
-	public void Release()
-	{
-		JoystickAxis = Vector2.zero;
-		if (!isTouched) return;
-		isTouched = false;
-		Send("On_JoystickMoveEnd", null);
-		Send("On_JoystickTouchUp", null);
-	}
 }
 
 public class EasyButton : EasyTouchControl

@@ -25,8 +25,6 @@ public static class Everyplay
 	public static event Action<string> ThumbnailReadyAtFilePath;
 
 	public static readonly List<Recording> Recordings = new List<Recording>();
-	/// <summary>The last screen asked for ("sharing" or a path such as "/feed/game").</summary>
-	public static string LastShown;
 
 	private static Recording current;
 	private static bool paused;
@@ -60,8 +58,8 @@ public static class Everyplay
 	/// <summary>Tags the recording in progress; with none running there is nothing to tag.</summary>
 	public static void SetMetadata(string key, object value) { if (current != null) current.Metadata[key] = value; }
 
-	public static void ShowSharingModal() { LastShown = "sharing"; }
-	public static void ShowWithPath(string path) { LastShown = path; }
+	public static void ShowSharingModal() { } // no native UI here
+	public static void ShowWithPath(string path) { }
 
 	public static void LoadThumbnailFromFilePath(string filePath, Action<Texture2D> onSuccess, Action<string> onError)
 	{

@@ -3,12 +3,11 @@
 // Uri.EscapeDataString does; every call also carries save_id, package and version):
 //
 //  POST /api/get_certificate   fields: save_id, package, version
-//    200 application/json {"certificate":"-----BEGIN CERTIFICATE-----\n...","public_key":"-----BEGIN PUBLIC KEY-----\n..."}
-//    both PEM (self-signed X.509, and SubjectPublicKeyInfo), line breaks written as the JSON escape \n.
+//    200 application/json {"certificate":"-----BEGIN CERTIFICATE-----\n..."}
+//    PEM (self-signed X.509), line breaks written as the JSON escape \n.
 //    The RSA 2048 key pair and self-signed certificate are made when the server starts.
 //  POST /api/set_aeskey        fields: message, response_text, save_id, package, version
-//    message = base64(RSA-encrypt(aes key)) with OAEP SHA-1 padding (PKCS#1 v1.5 is also accepted);
-//    the AES key is 16, 24 or 32 bytes and is kept for that save_id.
+//    message = base64(RSA-encrypt(aes key)) with OAEP SHA-1 padding; the AES key is 32 bytes.
 //    200 text/plain base64( IV[16] || AES-CBC-PKCS7( UTF-8(response_text) ) ) with that key and a new IV.
 //    400 when a field is missing or the key cannot be decrypted.
 //  POST /api/check_code        fields: code, save_id, package, version
@@ -45,7 +44,6 @@ namespace Backend
 		readonly object gate = new object();
 		RSA rsa;
 		string certificatePem;
-		readonly Dictionary<string, byte[]> aesKeys = new Dictionary<string, byte[]>();
 		readonly HashSet<string> usedCodes = new HashSet<string>();
 		string codesFile, promotionsFile, usedFile;
 
@@ -89,8 +87,6 @@ namespace Backend
 			loop.Join(2000);
 		}
 
-		public bool HasAesKey(string saveId) { lock (gate) return saveId != null && aesKeys.ContainsKey(saveId); }
-
 		void Run()
 		{
 			HttpListener l = listener;
@@ -118,7 +114,7 @@ namespace Backend
 				else if (rq.HttpMethod == "POST" && path == "/api/get_certificate")
 				{
 					status = 200;
-					body = "{\"certificate\":" + Json(certificatePem) + ",\"public_key\":" + Json(rsa.ExportSubjectPublicKeyInfoPem()) + "}";
+					body = "{\"certificate\":" + Json(certificatePem) + "}";
 				}
 				else if (rq.HttpMethod == "POST" && path == "/api/set_aeskey") { type = "text/plain"; status = SetAesKey(f, out body); }
 				else if (rq.HttpMethod == "POST" && (path == "/api/check_code" || path == "/api/redeem_code")) status = Code(f, path == "/api/redeem_code", out body);
@@ -134,12 +130,8 @@ namespace Backend
 			string message, text;
 			byte[] key = null;
 			if (!f.TryGetValue("message", out message) || !f.TryGetValue("response_text", out text)) { body = "message and response_text are required"; return 400; }
-			foreach (RSAEncryptionPadding pad in new[] { RSAEncryptionPadding.OaepSHA1, RSAEncryptionPadding.Pkcs1 })
-			{
-				try { key = rsa.Decrypt(Convert.FromBase64String(message), pad); break; } catch (Exception) { key = null; }
-			}
-			if (key == null || (key.Length != 16 && key.Length != 24 && key.Length != 32)) { body = "the key could not be read"; return 400; }
-			aesKeys[f["save_id"]] = key;
+			try { key = rsa.Decrypt(Convert.FromBase64String(message), RSAEncryptionPadding.OaepSHA1); } catch (Exception) { key = null; }
+			if (key == null || key.Length != 32) { body = "the key could not be read"; return 400; }
 			using (Aes aes = Aes.Create())
 			{
 				aes.Key = key;

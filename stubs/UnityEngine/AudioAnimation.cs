@@ -92,10 +92,8 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool hasPath { get; private set; }
 		public bool isStopped { get; private set; }
-		/// <summary>Every destination the agent was sent to, in order.</summary>
-		public readonly List<Vector3> Destinations = new List<Vector3>();
 		public Vector3 destination { get => hasPath ? dest : transform.position; set => SetDestination(value); }
-		public bool SetDestination(Vector3 target) { dest = target; hasPath = true; Destinations.Add(target); return true; }
+		public bool SetDestination(Vector3 target) { dest = target; hasPath = true; return true; }
 		public void Stop() { isStopped = true; }
 		public void Resume() { isStopped = false; }
 	}

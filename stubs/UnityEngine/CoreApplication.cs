@@ -35,7 +35,7 @@ namespace UnityEngine
 		static string Dir(string sub) { string d = Path.Combine(DataRoot, sub); Directory.CreateDirectory(d); return d; }
 		internal static void SetLevel(string name, int index) { levelName = name; levelIndex = index; }
 
-		public static RuntimePlatform platform => Engine.Platform;
+		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static SystemLanguage systemLanguage => Engine.Language;
 		public static NetworkReachability internetReachability => Engine.Reachability;
 		public static string unityVersion => "4.6";
@@ -47,9 +47,10 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name) => Engine.RequestLevel(name);
 		public static void Quit() => Engine.RequestQuit();
-		public static void OpenURL(string url) => Engine.OpenedURLs.Add(url);
+		/// <summary>No browser here, and nothing reads an opened address back, so none is kept.</summary>
+		public static void OpenURL(string url) { }
 
-		/// <summary>Writes a small black PNG (the stand-in renders nothing) and records its path.</summary>
+		/// <summary>Writes a small black PNG (the stand-in renders nothing).</summary>
 		public static void CaptureScreenshot(string filename, int superSize)
 		{
 			string path = filename.Replace('\\', '/');
@@ -65,7 +66,6 @@ namespace UnityEngine
 			Chunk(png, "IDAT", raw.ToArray());
 			Chunk(png, "IEND", new byte[0]);
 			File.WriteAllBytes(path, png.ToArray());
-			Engine.Screenshots.Add(path);
 		}
 		static void Chunk(Stream s, string type, byte[] data)
 		{

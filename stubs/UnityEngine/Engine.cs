@@ -21,13 +21,13 @@
 //   Engine.NewPrefab(name, types)   an object kept out of the scene (no Update, not found), for Instantiate.
 //   Engine.LoadedLevels             every level Application.LoadLevel was asked for, in order. The load itself
 //                                   happens at the end of the frame: objects not kept by DontDestroyOnLoad are
-//                                   destroyed (if UnloadSceneOnLoad), LevelLoader(name) may build the new scene,
-//                                   then OnLevelWasLoaded(index) is sent. SetLoadedLevel(name) names the first scene.
+//                                   destroyed, then OnLevelWasLoaded(index) is sent. SetLoadedLevel(name) names
+//                                   the first scene.
 //   Engine.Log / Engine.Exceptions  every Debug line ("Log: ...", "Warning: ...", "Error: ...", "Exception: ...")
 //                                   and every exception a script threw inside a message (logged, not rethrown
 //                                   unless RethrowExceptions). EchoLog writes the lines to the console.
-//   Engine.OpenedURLs, Engine.Screenshots, Engine.QuitRequested, Engine.DataDir (GAME_DATA_DIR; else a temp
-//                                   folder), Engine.Platform (Android), Engine.Language, Engine.Reachability.
+//   Engine.QuitRequested, Engine.DataDir (GAME_DATA_DIR; else a temp folder), Engine.Language,
+//                                   Engine.Reachability.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -65,11 +65,7 @@ namespace UnityEngine
 		public static bool EchoLog = true, RethrowExceptions, DebugBuild;
 		public static readonly List<string> LoadedLevels = new List<string>();
 		public static readonly List<string> LevelNames = new List<string>();
-		public static readonly List<string> OpenedURLs = new List<string>();
-		public static readonly List<string> Screenshots = new List<string>();
-		public static bool QuitRequested, UnloadSceneOnLoad = true;
-		public static Action<string> LevelLoader;
-		public static RuntimePlatform Platform = RuntimePlatform.Android;
+		public static bool QuitRequested;
 		public static SystemLanguage Language = SystemLanguage.English;
 		public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
@@ -96,7 +92,7 @@ namespace UnityEngine
 				foreach (Component c in go.components) c.destroyed = true;
 			}
 			scene.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
-			Log.Clear(); Exceptions.Clear(); LoadedLevels.Clear(); OpenedURLs.Clear(); Screenshots.Clear();
+			Log.Clear(); Exceptions.Clear(); LoadedLevels.Clear();
 			QuitRequested = quitPending = false; pendingLevel = null; fixedAcc = 0;
 			Time.Reset(); Input.Reset(); Application.SetLevel("", 0);
 			GUI.BeginFrameRecord();
@@ -539,12 +535,10 @@ namespace UnityEngine
 		{
 			string name = pendingLevel;
 			pendingLevel = null;
-			if (UnloadSceneOnLoad)
-				foreach (GameObject go in SceneSnapshot())
-					if (!go.destroyed && go.transform.parentT == null && !go.keepOnLoad) DestroyNow(go);
+			foreach (GameObject go in SceneSnapshot())
+				if (!go.destroyed && go.transform.parentT == null && !go.keepOnLoad) DestroyNow(go);
 			SetLoadedLevel(name);
 			Time.levelStart = Time.time;
-			LevelLoader?.Invoke(name);
 			SendToAll("OnLevelWasLoaded", Application.loadedLevel, true);
 		}
 

@@ -153,8 +153,6 @@ namespace UnityEngine
 		public static bool Button(Rect r, string text, GUIStyle style) => Button(r, text);
 		public static bool Button(Rect r, Texture image, GUIStyle style) => Button(r, image);
 		public static bool Button(Rect r, GUIContent c, GUIStyle style) => Button(r, c);
-		public static bool RepeatButton(Rect r, string text) => DoButton("RepeatButton", r, text, null);
-		public static bool RepeatButton(Rect r, Texture image) => DoButton("RepeatButton", r, null, image);
 
 		public static string TextField(Rect r, string text)
 		{

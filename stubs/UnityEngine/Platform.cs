@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Screen, SystemInfo, QualitySettings,
-// KeyCode, Touch and the Android Java bridge (AndroidJavaObject/AndroidJavaClass, state only).
+// KeyCode, Touch and the Android Java bridge (AndroidJavaObject/AndroidJavaClass: no Java, fields answer).
 using System;
 using System.Collections.Generic;
 
@@ -51,7 +51,7 @@ namespace UnityEngine
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = Math.Max(0, Math.Min(index, names.Length - 1));
 	}
 
-	/// <summary>No Java here: static fields answer from Fields ("class.field"), calls are recorded in Calls.</summary>
+	/// <summary>No Java here: static fields answer from Fields ("class.field"); a call reaches nothing.</summary>
 	public class AndroidJavaObject : IDisposable
 	{
 		/// <summary>Answers by "class.field"; the device's API level (android.os.Build$VERSION.SDK_INT) is a setting, GAME_ANDROID_SDK, else 0.</summary>
@@ -62,7 +62,6 @@ namespace UnityEngine
 			if (int.TryParse(Environment.GetEnvironmentVariable("GAME_ANDROID_SDK"), out int sdk)) d["android.os.Build$VERSION.SDK_INT"] = sdk;
 			return d;
 		}
-		public static readonly List<string> Calls = new List<string>();
 		protected readonly string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
@@ -72,9 +71,7 @@ namespace UnityEngine
 			if (typeof(AndroidJavaObject).IsAssignableFrom(t)) return new AndroidJavaObject(className + "." + key);
 			return t.IsValueType ? Activator.CreateInstance(t) : null;
 		}
-		void Record(string method, object[] args) => Calls.Add(className + "." + method + "(" + string.Join(", ", args ?? new object[0]) + ")");
-
-		public void CallStatic(string method, params object[] args) => Record(method, args);
+		public void CallStatic(string method, params object[] args) { }
 		public T GetStatic<T>(string field) => (T)Answer(typeof(T), field);
 		public void Dispose() { }
 	}

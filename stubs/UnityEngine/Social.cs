@@ -62,7 +62,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		public readonly Dictionary<string, double> Progress = new Dictionary<string, double>();
 		public readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
-		public readonly List<string> ShownUI = new List<string>();
 		public bool authenticated { get; private set; }
 		public string id => authenticated ? "0" : "";
 		public ILocalUser localUser => this;
@@ -77,7 +76,7 @@ namespace UnityEngine.SocialPlatforms
 			if (authenticated && (!Scores.TryGetValue(board, out long best) || score > best)) Scores[board] = score;
 			callback?.Invoke(authenticated);
 		}
-		public void ShowAchievementsUI() => ShownUI.Add("achievements");
+		public void ShowAchievementsUI() { } // no native UI here
 		public ILeaderboard CreateLeaderboard() => Social.localPlatformLeaderboard();
 	}
 }
