@@ -229,7 +229,7 @@ foreach (string w in watch) // --watch PATH (where it is, what it animated) or P
 	}
 }
 Console.WriteLine("sounds played: " + string.Join(", ", AudioSource.PlayLog.TakeLast(10)));
-Console.WriteLine("services: analytics [" + string.Join("; ", GA.API.Events) + "] replays " + Everyplay.Recordings.Count + " ads [" + string.Join("; ", EasyAmazonAdsManager.Log)
+Console.WriteLine("services: analytics [" + string.Join("; ", GA.API.Events) + "] replays " + Everyplay.Recordings + " ads [" + string.Join("; ", EasyAmazonAdsManager.Log)
 	+ "] facebook " + Facebook.FB.Requests.Count + " purchases [" + string.Join("; ", OnePF.OpenIAB.PurchaseLog) + "]");
 Console.WriteLine("levels asked for: " + string.Join(", ", Engine.LoadedLevels));
 if (typeof(GameModel).GetField("GameModelInstance", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) is GameModel gm) // what the player sees of the model

@@ -1,6 +1,6 @@
 // Stand-in for EasyTouch (outside Unity library): touch controls. EasyTouch holds the swipe events,
 // EasyJoystick its axis and EasyButton its pressed state; the button sends its messages to the
-// receiver object. The start program drives it through Press/Release, as a touch would.
+// receiver object. The start program presses the button (Press), as a touch would.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -35,7 +35,7 @@ public class EasyTouch : MonoBehaviour
 /// <summary>The broadcast part shared by the joystick and the button.</summary>
 public abstract class EasyTouchControl : MonoBehaviour
 {
-	public enum Broadcast { SendMessage, SendMessageUpwards, BroadcastMessage }
+	public enum Broadcast { SendMessage }
 
 	public Broadcast messageMode = Broadcast.SendMessage;
 	public bool useBroadcast;
@@ -45,7 +45,7 @@ public abstract class EasyTouchControl : MonoBehaviour
 
 	protected void Send(string message, object value)
 	{
-		if (!useBroadcast || messageMode != Broadcast.SendMessage || receiverGameObject == null) return;
+		if (!useBroadcast || receiverGameObject == null) return;
 		receiverGameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 }
@@ -76,12 +76,5 @@ public class EasyButton : EasyTouchControl
 		if (!IsLive || isPressed) return;
 		isPressed = true;
 		Send("On_ButtonDown", ButtonName);
-	}
-
-	public void Release()
-	{
-		if (!isPressed) return;
-		isPressed = false;
-		Send("On_ButtonUp", ButtonName);
 	}
 }

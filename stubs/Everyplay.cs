@@ -1,62 +1,53 @@
 // Stand-in for the Everyplay replay recording plugin: no capture. It keeps the recording state
-// (recording, paused, metadata) and lists each finished recording in Everyplay.Recordings.
+// (recording, paused) and counts the finished recordings in Everyplay.Recordings.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
 public static class Everyplay
 {
-	public class Recording
-	{
-		public float StartTime, StopTime;
-		public Dictionary<string, object> Metadata = new Dictionary<string, object>();
-	}
-
-	private static Action<bool> readyForRecording;
-	/// <summary>The recorder is ready at once, so a new listener hears "ready" when it subscribes.</summary>
+	/// <summary>The recorder is ready at once and stays so: a new listener hears "ready" when it subscribes, and no listener is kept.</summary>
 	public static event Action<bool> ReadyForRecording
 	{
-		add { readyForRecording += value; if (value != null) value(IsRecordingSupported()); }
-		remove { readyForRecording -= value; }
+		add { if (value != null) value(IsRecordingSupported()); }
+		remove { }
 	}
 	public static event Action RecordingStarted;
 	public static event Action RecordingStopped;
 	public static event Action<string> ThumbnailReadyAtFilePath;
 
-	public static readonly List<Recording> Recordings = new List<Recording>();
+	/// <summary>How many recordings were finished.</summary>
+	public static int Recordings;
 
-	private static Recording current;
-	private static bool paused;
+	private static bool recording, paused;
 
 	public static bool IsSupported() { return true; }
 	public static bool IsRecordingSupported() { return true; }
-	public static bool IsRecording() { return current != null; }
-	public static bool IsPaused() { return current != null && paused; }
+	public static bool IsRecording() { return recording; }
+	public static bool IsPaused() { return recording && paused; }
 
 	public static void StartRecording()
 	{
-		if (current != null) return;
-		current = new Recording { StartTime = Time.time };
+		if (recording) return;
+		recording = true;
 		paused = false;
 		if (RecordingStarted != null) RecordingStarted();
 	}
 
 	public static void StopRecording()
 	{
-		if (current == null) return;
-		current.StopTime = Time.time;
-		Recordings.Add(current);
-		current = null;
+		if (!recording) return;
+		recording = false;
+		Recordings++;
 		paused = false;
 		if (RecordingStopped != null) RecordingStopped();
 	}
 
-	public static void PauseRecording() { if (current != null) paused = true; }
-	public static void ResumeRecording() { if (current != null) paused = false; }
+	public static void PauseRecording() { if (recording) paused = true; }
+	public static void ResumeRecording() { if (recording) paused = false; }
 
-	/// <summary>Tags the recording in progress; with none running there is nothing to tag.</summary>
-	public static void SetMetadata(string key, object value) { if (current != null) current.Metadata[key] = value; }
+	/// <summary>Nothing reads a recording's tags back, so none are kept.</summary>
+	public static void SetMetadata(string key, object value) { }
 
 	public static void ShowSharingModal() { } // no native UI here
 	public static void ShowWithPath(string path) { }

@@ -14,15 +14,13 @@ namespace Facebook
 
 	public class FBResult
 	{
-		public FBResult(string text, string error) { Text = text; Error = error; }
+		public FBResult(string text) { Text = text; }
 		public string Text { get; private set; }
-		public string Error { get; private set; }
 	}
 
 	public class FBRequest
 	{
 		public string Query;
-		public HttpMethod Method;
 		public Dictionary<string, string> Data;
 	}
 
@@ -45,26 +43,26 @@ namespace Facebook
 
 		public static void Login(string scope, FacebookDelegate callback)
 		{
-			if (!initialized) { if (callback != null) callback(new FBResult(string.Empty, "FB.Init was not called")); return; }
+			if (!initialized) { if (callback != null) callback(new FBResult(string.Empty)); return; }
 			foreach (string p in (scope ?? string.Empty).Split(','))
 				if (p.Trim().Length > 0 && !permissions.Contains(p.Trim())) permissions.Add(p.Trim());
 			IsLoggedIn = true;
 			UserId = "local_" + Environment.UserName;
 			AccessToken = Guid.NewGuid().ToString("N");
-			if (callback != null) callback(new FBResult("{\"user_id\":\"" + UserId + "\",\"permissions\":\"" + string.Join(",", permissions) + "\"}", null));
+			if (callback != null) callback(new FBResult("{\"user_id\":\"" + UserId + "\",\"permissions\":\"" + string.Join(",", permissions) + "\"}"));
 		}
 
 		/// <summary>Posting to "/me/feed" needs a login with publish_actions; the answer names the new post.</summary>
 		public static void API(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string, string> formData)
 		{
-			Requests.Add(new FBRequest { Query = query, Method = method, Data = formData == null ? new Dictionary<string, string>() : new Dictionary<string, string>(formData) });
+			Requests.Add(new FBRequest { Query = query, Data = formData == null ? new Dictionary<string, string>() : new Dictionary<string, string>(formData) });
 			FBResult result;
 			if (!IsLoggedIn)
-				result = new FBResult("{\"error\":{\"message\":\"An active access token must be used\"}}", "not logged in");
+				result = new FBResult("{\"error\":{\"message\":\"An active access token must be used\"}}");
 			else if (method == HttpMethod.POST && query.EndsWith("/feed") && !permissions.Contains("publish_actions"))
-				result = new FBResult("{\"error\":{\"message\":\"publish_actions permission missing\"}}", "permission");
+				result = new FBResult("{\"error\":{\"message\":\"publish_actions permission missing\"}}");
 			else
-				result = new FBResult("{\"id\":\"" + UserId + "_" + (++postCount) + "\"}", null);
+				result = new FBResult("{\"id\":\"" + UserId + "_" + (++postCount) + "\"}");
 			if (callback != null) callback(result);
 		}
 	}

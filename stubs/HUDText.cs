@@ -8,7 +8,6 @@ public class HUDText : MonoBehaviour
 	public class Entry
 	{
 		public string text;
-		public Color color;
 		public float stay;
 		public float time;
 	}
@@ -18,7 +17,7 @@ public class HUDText : MonoBehaviour
 
 	public void Add(object text, Color color, float stayDuration)
 	{
-		entries.Add(new Entry { text = text == null ? string.Empty : text.ToString(), color = color, stay = stayDuration, time = Time.time });
+		entries.Add(new Entry { text = text == null ? string.Empty : text.ToString(), stay = stayDuration, time = Time.time });
 	}
 
 	void Update()

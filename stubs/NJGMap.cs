@@ -27,11 +27,11 @@ public class UIMiniMap : MonoBehaviour
 	public string targetTag = "Player";
 	public bool rotateWithPlayer;
 	public bool limitBounds = true;
-	public bool isVisible = true;
 
 	void Awake() { instance = this; }
 	void OnDestroy() { if (instance == this) instance = null; }
 
-	public void Show() { isVisible = true; }
-	public void Hide() { isVisible = false; }
+	/// <summary>Nothing is drawn and nothing reads the map's visibility back, so none is kept.</summary>
+	public void Show() { }
+	public void Hide() { }
 }

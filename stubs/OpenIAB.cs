@@ -20,13 +20,13 @@ namespace OnePF
 
 	public class SkuDetails
 	{
-		public string ItemType, Sku, Type, Price, Title, Description, Json;
+		public string ItemType, Sku, Price, Title, Description;
 		public override string ToString() { return string.Format("SkuDetails: sku={0} price={1} title={2} description={3}", Sku, Price, Title, Description); }
 	}
 
 	public class Purchase
 	{
-		public string ItemType, OrderId, Sku, DeveloperPayload, Token, AppstoreName;
+		public string ItemType, OrderId, Sku, DeveloperPayload, Token;
 		public long PurchaseTime;
 		public string Serialize()
 		{
@@ -77,7 +77,6 @@ namespace OnePF
 		public const int BILLING_RESPONSE_RESULT_BILLING_UNAVAILABLE = 3;
 
 		private static bool initialized;
-		private static readonly Dictionary<string, string> skuMap = new Dictionary<string, string>();
 		private static readonly Dictionary<string, int> paidForTests = new Dictionary<string, int>();
 		private static readonly Dictionary<string, Purchase> owned = new Dictionary<string, Purchase>();
 		private static int orderCount;
@@ -85,7 +84,8 @@ namespace OnePF
 		/// <summary>Every purchase attempt, as "sku ok" or "sku failed", so a test can check.</summary>
 		public static readonly List<string> PurchaseLog = new List<string>();
 
-		public static void mapSku(string sku, string storeName, string storeSku) { skuMap[storeName + "/" + sku] = storeSku; }
+		/// <summary>This store sells the game's own skus, so no store sku is kept.</summary>
+		public static void mapSku(string sku, string storeName, string storeSku) { }
 
 		public static void init(Options options)
 		{
@@ -121,7 +121,7 @@ namespace OnePF
 			{
 				ItemType = "inapp", Sku = sku, DeveloperPayload = developerPayload ?? string.Empty,
 				OrderId = "order." + (++orderCount).ToString(CultureInfo.InvariantCulture),
-				PurchaseTime = DateTime.UtcNow.Ticks, Token = Guid.NewGuid().ToString("N"), AppstoreName = OpenIAB_Android.STORE_GOOGLE
+				PurchaseTime = DateTime.UtcNow.Ticks, Token = Guid.NewGuid().ToString("N")
 			};
 			owned[p.Token] = p;
 			PurchaseLog.Add(sku + " ok");
@@ -163,10 +163,9 @@ namespace OnePF
 			string price = (size > 0 ? size / 100.0 - 0.01 : 0.99).ToString("0.00", CultureInfo.InvariantCulture) + " USD";
 			return new SkuDetails
 			{
-				ItemType = "inapp", Type = "inapp", Sku = sku, Price = price,
+				ItemType = "inapp", Sku = sku, Price = price,
 				Title = kind + " Scrap " + heap,
-				Description = kind + " Scrap " + (size > 0 ? size : 1) + " pieces",
-				Json = "{\"productId\":\"" + sku + "\",\"price\":\"" + price + "\"}"
+				Description = kind + " Scrap " + (size > 0 ? size : 1) + " pieces"
 			};
 		}
 	}

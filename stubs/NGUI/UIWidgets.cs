@@ -6,11 +6,10 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
+	/// <summary>Nothing is laid out and nothing reads an anchor back, so none is kept.</summary>
 	public class AnchorPoint
 	{
-		public float relative;
-		public float absolute;
-		public void Set(float relative, float absolute) { this.relative = relative; this.absolute = absolute; }
+		public void Set(float relative, float absolute) { }
 	}
 
 	public Color color = Color.white;
@@ -132,12 +131,9 @@ public class UIKeyNavigation : MonoBehaviour
 	public bool startsSelected;
 }
 
-/// <summary>A click centers the list on this item; the last centered item is kept.</summary>
+/// <summary>Nothing is laid out, so a click has no list to center.</summary>
 public class UICenterOnClick : MonoBehaviour
 {
-	public static GameObject centeredObject;
-
-	public void OnClick() { centeredObject = gameObject; }
 }
 
 /// <summary>Drag settings only: nothing sends a drag here.</summary>

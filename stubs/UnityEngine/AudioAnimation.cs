@@ -31,7 +31,6 @@ namespace UnityEngine
 			playing = true; paused = false; startedAt = Time.realtimeSinceStartup;
 			PlayLog.Add(name + ": " + clip.name);
 		}
-		public void Play(ulong delay) => Play();
 		public void Stop() { playing = false; paused = false; }
 		public void PlayOneShot(AudioClip oneShot) => PlayOneShot(oneShot, 1f);
 		public void PlayOneShot(AudioClip oneShot, float volumeScale) { if (oneShot != null) PlayLog.Add(name + ": " + oneShot.name); }
@@ -47,10 +46,7 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
-		public AnimationClip clip;
 		public bool enabled;
-		public float time, weight;
 	}
 
 	public class Animation : Behaviour
@@ -65,7 +61,7 @@ namespace UnityEngine
 			get
 			{
 				if (!states.TryGetValue(name, out AnimationState s))
-					states[name] = s = new AnimationState { name = name, clip = clip != null && clip.name == name ? clip : null };
+					states[name] = s = new AnimationState();
 				return s;
 			}
 		}
@@ -76,13 +72,12 @@ namespace UnityEngine
 		public bool Play(string name)
 		{
 			foreach (var s in states.Values) s.enabled = false;
-			AnimationState st = this[name];
-			st.enabled = true; st.time = 0f; st.weight = 1f;
+			this[name].enabled = true;
 			PlayLog.Add(name);
 			return true;
 		}
 		public void CrossFade(string name) => Play(name);
-		public void Stop() { foreach (var s in states.Values) { s.enabled = false; s.time = 0f; } }
+		public void Stop() { foreach (var s in states.Values) s.enabled = false; }
 	}
 
 	public class NavMeshAgent : Behaviour
@@ -91,10 +86,10 @@ namespace UnityEngine
 		public float acceleration = 8f, stoppingDistance;
 		public Vector3 velocity;
 		public bool hasPath { get; private set; }
-		public bool isStopped { get; private set; }
 		public Vector3 destination { get => hasPath ? dest : transform.position; set => SetDestination(value); }
 		public bool SetDestination(Vector3 target) { dest = target; hasPath = true; return true; }
-		public void Stop() { isStopped = true; }
-		public void Resume() { isStopped = false; }
+		/// <summary>The agent does not move here, so there is nothing to stop.</summary>
+		public void Stop() { }
+		public void Resume() { }
 	}
 }

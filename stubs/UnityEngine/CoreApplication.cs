@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Application (levels, paths in the folder named by GAME_DATA_DIR
 // or a fresh temp folder, platform Android), PlayerPrefs kept in a file, Resources.Load of the game's
-// text assets, TextAsset and Debug (collected in Engine.Log).
+// text assets, TextAsset and Debug (written to the console while Engine.EchoLog).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,8 +36,8 @@ namespace UnityEngine
 		internal static void SetLevel(string name, int index) { levelName = name; levelIndex = index; }
 
 		public static RuntimePlatform platform => RuntimePlatform.Android;
-		public static SystemLanguage systemLanguage => Engine.Language;
-		public static NetworkReachability internetReachability => Engine.Reachability;
+		public static SystemLanguage systemLanguage => SystemLanguage.English;
+		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string unityVersion => "4.6";
 		public static string persistentDataPath => Dir("persistent");
 		public static string dataPath => Dir("data");
@@ -196,15 +196,12 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild => Engine.DebugBuild;
+		public static bool isDebugBuild => false;
 		static void Write(string kind, object message)
 		{
-			string line = kind + ": " + (message ?? "Null");
-			Engine.Log.Add(line);
-			if (Engine.EchoLog) Console.WriteLine(line);
+			if (Engine.EchoLog) Console.WriteLine(kind + ": " + (message ?? "Null"));
 		}
 		public static void Log(object message) => Write("Log", message);
-		public static void Log(object message, Object context) => Write("Log", message);
 		public static void LogWarning(object message) => Write("Warning", message);
 		public static void LogError(object message) => Write("Error", message);
 		public static void LogException(Exception exception)

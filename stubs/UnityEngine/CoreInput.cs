@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		static float now, dt, realNow, fixedNow, fixedStep = 0.02f, scale = 1f;
 		static int frames;
-		internal static float levelStart;
 		internal static bool inFixed;
 
 		public static float time => now;
@@ -21,7 +20,7 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get => fixedStep; set => fixedStep = value; }
 		public static float fixedTime => fixedNow;
 
-		internal static void Reset() { now = dt = realNow = fixedNow = levelStart = 0f; frames = 0; scale = 1f; fixedStep = 0.02f; inFixed = false; }
+		internal static void Reset() { now = dt = realNow = fixedNow = 0f; frames = 0; scale = 1f; fixedStep = 0.02f; inFixed = false; }
 		internal static void BeginFrame(float step) { frames++; dt = step * scale; now += dt; realNow += step; }
 		internal static void BeginFixed() { inFixed = true; fixedNow += fixedStep; }
 	}

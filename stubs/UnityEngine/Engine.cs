@@ -3,7 +3,7 @@
 //
 // Driver API for the start program and tests (static class UnityEngine.Engine):
 //   Engine.Reset()                  forget every object, coroutine, Invoke, time, input, GUI record, loaded
-//                                   levels, log and quit state; PlayerPrefs are reloaded from their file
+//                                   levels, exceptions and quit state; PlayerPrefs are reloaded from their file
 //                                   (so a Reset is a "new start" that sees the saved data).
 //   Engine.Step() / Run(frames) / RunSeconds(s)   one frame is: the keyboard axes, Start for components not
 //                                   started yet, FixedUpdate (as often as Time.fixedDeltaTime fits), Update, Invoke
@@ -23,11 +23,10 @@
 //                                   happens at the end of the frame: objects not kept by DontDestroyOnLoad are
 //                                   destroyed, then OnLevelWasLoaded(index) is sent. SetLoadedLevel(name) names
 //                                   the first scene.
-//   Engine.Log / Engine.Exceptions  every Debug line ("Log: ...", "Warning: ...", "Error: ...", "Exception: ...")
-//                                   and every exception a script threw inside a message (logged, not rethrown
-//                                   unless RethrowExceptions). EchoLog writes the lines to the console.
-//   Engine.QuitRequested, Engine.DataDir (GAME_DATA_DIR; else a temp folder), Engine.Language,
-//                                   Engine.Reachability.
+//   Engine.Exceptions               every exception a script threw inside a message (logged, not rethrown).
+//                                   EchoLog writes every Debug line ("Log: ...", "Warning: ...", "Error: ...",
+//                                   "Exception: ...") to the console.
+//   Engine.DataDir                  the data folder (GAME_DATA_DIR; else a temp folder).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,15 +58,11 @@ namespace UnityEngine
 
 	public static class Engine
 	{
-		public static float FrameTime = 1f / 30f;
-		public static readonly List<string> Log = new List<string>();
+		public const float FrameTime = 1f / 30f;
 		public static readonly List<Exception> Exceptions = new List<Exception>();
-		public static bool EchoLog = true, RethrowExceptions, DebugBuild;
+		public static bool EchoLog = true;
 		public static readonly List<string> LoadedLevels = new List<string>();
 		public static readonly List<string> LevelNames = new List<string>();
-		public static bool QuitRequested;
-		public static SystemLanguage Language = SystemLanguage.English;
-		public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		static readonly List<GameObject> scene = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -92,8 +87,8 @@ namespace UnityEngine
 				foreach (Component c in go.components) c.destroyed = true;
 			}
 			scene.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
-			Log.Clear(); Exceptions.Clear(); LoadedLevels.Clear();
-			QuitRequested = quitPending = false; pendingLevel = null; fixedAcc = 0;
+			Exceptions.Clear(); LoadedLevels.Clear();
+			quitPending = false; pendingLevel = null; fixedAcc = 0;
 			Time.Reset(); Input.Reset(); Application.SetLevel("", 0);
 			GUI.BeginFrameRecord();
 			PlayerPrefs.Reload();
@@ -425,11 +420,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static void Fail(Exception e)
-		{
-			Debug.LogException(e);
-			if (RethrowExceptions) throw e;
-		}
+		static void Fail(Exception e) => Debug.LogException(e);
 
 		internal static void Send(GameObject go, string name, object arg, bool hasArg, SendMessageOptions options, int direction)
 		{
@@ -538,12 +529,11 @@ namespace UnityEngine
 			foreach (GameObject go in SceneSnapshot())
 				if (!go.destroyed && go.transform.parentT == null && !go.keepOnLoad) DestroyNow(go);
 			SetLoadedLevel(name);
-			Time.levelStart = Time.time;
 			SendToAll("OnLevelWasLoaded", Application.loadedLevel, true);
 		}
 
-		internal static void RequestQuit() { QuitRequested = true; quitPending = true; }
-		public static void Quit() { QuitRequested = true; SendToAll("OnApplicationQuit", null, false); }
+		internal static void RequestQuit() => quitPending = true;
+		public static void Quit() => SendToAll("OnApplicationQuit", null, false);
 
 		public static void SendTrigger(GameObject a, GameObject b, string phase = "Enter")
 		{

@@ -81,12 +81,11 @@ namespace UnityEngine
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static int depth;
 		public static bool enabled = true;
-		public static Color color = Color.white;
 
 		public static void BeginFrameRecord()
 		{
 			FrameLines.Clear(); groups.Clear();
-			matrix = Matrix4x4.identity; depth = 0; enabled = true; color = Color.white; currentSkin = defaultSkin;
+			matrix = Matrix4x4.identity; depth = 0; enabled = true; currentSkin = defaultSkin;
 			Event.current = new Event();
 		}
 
@@ -134,25 +133,15 @@ namespace UnityEngine
 
 		public static void Label(Rect r, string text) => Record("Label", r, text, null);
 		public static void Label(Rect r, Texture image) => Record("Label", r, null, image);
-		public static void Label(Rect r, GUIContent c) => Record("Label", r, c?.text, c?.image);
 		public static void Label(Rect r, string text, GUIStyle style) => Label(r, text);
-		public static void Label(Rect r, Texture image, GUIStyle style) => Label(r, image);
-		public static void Label(Rect r, GUIContent c, GUIStyle style) => Label(r, c);
 
 		public static void Box(Rect r, string text) => Record("Box", r, text, null);
 		public static void Box(Rect r, Texture image) => Record("Box", r, null, image);
 		public static void Box(Rect r, GUIContent c) => Record("Box", r, c?.text, c?.image);
-		public static void Box(Rect r, string text, GUIStyle style) => Box(r, text);
-		public static void Box(Rect r, Texture image, GUIStyle style) => Box(r, image);
-		public static void Box(Rect r, GUIContent c, GUIStyle style) => Box(r, c);
 
 		static bool DoButton(string kind, Rect r, string text, Texture image) { Record(kind, r, text, image); return Clicked(r, text, image); }
 		public static bool Button(Rect r, string text) => DoButton("Button", r, text, null);
 		public static bool Button(Rect r, Texture image) => DoButton("Button", r, null, image);
-		public static bool Button(Rect r, GUIContent c) => DoButton("Button", r, c?.text, c?.image);
-		public static bool Button(Rect r, string text, GUIStyle style) => Button(r, text);
-		public static bool Button(Rect r, Texture image, GUIStyle style) => Button(r, image);
-		public static bool Button(Rect r, GUIContent c, GUIStyle style) => Button(r, c);
 
 		public static string TextField(Rect r, string text)
 		{
@@ -160,7 +149,6 @@ namespace UnityEngine
 			Record("TextField", r, text, null);
 			return text;
 		}
-		public static string TextField(Rect r, string text, GUIStyle style) => TextField(r, text);
 
 		public static void BeginGroup(Rect r) { Record("BeginGroup", r, "", null); groups.Add(new Vector2(r.x, r.y)); }
 		public static void EndGroup() { FrameLines.Add("EndGroup"); if (groups.Count > 0) groups.RemoveAt(groups.Count - 1); }
@@ -175,7 +163,6 @@ namespace UnityEngine
 			GUI.ScriptedClick = null;
 			return true;
 		}
-		public static void Label(string text) => Layout("Label", text);
 		public static void Box(string text) => Layout("Box", text);
 		public static bool Button(string text) => Layout("Button", text);
 	}

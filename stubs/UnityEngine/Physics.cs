@@ -23,7 +23,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 		static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
 		protected Vector3 Scale => Abs(transform.lossyScale);
 		/// <summary>A unit cube around the object, scaled (subclasses give their own shape).</summary>
@@ -34,13 +33,6 @@ namespace UnityEngine
 	{
 		public Vector3 center, size = Vector3.one;
 		public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.Scale(size, Scale));
-	}
-
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		public override Bounds bounds { get { Vector3 s = Scale; return new Bounds(transform.TransformPoint(center), Vector3.one * (2f * radius * Math.Max(s.x, Math.Max(s.y, s.z)))); } }
 	}
 
 	public class Rigidbody : Component
@@ -62,22 +54,19 @@ namespace UnityEngine
 	{
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
-		public Collider otherCollider { get; set; }
 	}
 
 	public class Collision
 	{
 		public Collider collider { get; }
 		public GameObject gameObject => collider?.gameObject;
-		public Vector3 relativeVelocity { get; set; }
 		public ContactPoint[] contacts { get; set; }
 		/// <summary>A collision with other: one contact at its position, normal pointing up, unless given.</summary>
 		public Collision(Collider other) : this(other, other.transform.position, Vector3.up) { }
 		public Collision(Collider other, Vector3 point, Vector3 normal)
 		{
 			collider = other;
-			relativeVelocity = other.attachedRigidbody != null ? other.attachedRigidbody.velocity : Vector3.zero;
-			contacts = new[] { new ContactPoint { point = point, normal = normal, otherCollider = other } };
+			contacts = new[] { new ContactPoint { point = point, normal = normal } };
 		}
 	}
 
@@ -102,13 +91,8 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		public static readonly HashSet<(Collider, Collider)> Ignored = new HashSet<(Collider, Collider)>();
-
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore)
-		{
-			if (ignore) { Ignored.Add((a, b)); Ignored.Add((b, a)); }
-			else { Ignored.Remove((a, b)); Ignored.Remove((b, a)); }
-		}
+		/// <summary>Collisions here are only the ones the start program or a test sends, so none is kept from happening.</summary>
+		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
 
 		static IEnumerable<Collider> Live(int mask)
 		{

@@ -98,8 +98,8 @@ namespace UnityEngine
 	public struct Matrix4x4
 	{
 		// row-major: m<row><col>
-		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m33;
-		public static Matrix4x4 identity { get { Matrix4x4 m = new Matrix4x4(); m.m00 = m.m11 = m.m22 = m.m33 = 1; return m; } }
+		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23;
+		public static Matrix4x4 identity { get { Matrix4x4 m = new Matrix4x4(); m.m00 = m.m11 = m.m22 = 1; return m; } }
 
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
 		{

@@ -48,16 +48,14 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		Color[] pixels;
-		public TextureFormat format = TextureFormat.RGBA32;
 		public Texture2D() { }
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
-			this.width = width; this.height = height; this.format = format;
-			pixels = new Color[width * height];
+			this.width = width; this.height = height;
 		}
-		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
+		/// <summary>Nothing is drawn and nothing reads a pixel back, so none is kept.</summary>
+		public void SetPixel(int x, int y, Color c) { }
 		public void Apply() { }
 	}
 

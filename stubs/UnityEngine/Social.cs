@@ -19,8 +19,6 @@ namespace UnityEngine.SocialPlatforms
 		double percentCompleted { get; set; }
 		bool completed { get; }
 		bool hidden { get; }
-		DateTime lastReportedDate { get; }
-		void ReportProgress(Action<bool> callback);
 	}
 
 	public interface IScore
