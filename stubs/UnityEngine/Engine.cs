@@ -3,12 +3,13 @@
 //
 // Driver API for the start program and tests (static class UnityEngine.Engine):
 //   Engine.Reset()                  forget every object, coroutine, Invoke, time, input, GUI record, loaded
-//                                   levels, log and quit state; PlayerPrefs are reloaded from their file
+//                                   levels, exceptions and quit state; PlayerPrefs are reloaded from their file
 //                                   (so a Reset is a "new start" that sees the saved data).
-//   Engine.Step() / Run(frames) / RunSeconds(s)   one frame is: Start for components not started yet,
-//                                   FixedUpdate (as often as Time.fixedDeltaTime fits), Update, Invoke timers,
-//                                   coroutines, LateUpdate, GUI.BeginFrameRecord() + OnGUI, WaitForEndOfFrame
-//                                   coroutines, then due Destroys, a requested level load and quit.
+//   Engine.Step() / Run(frames) / RunSeconds(s)   one frame is: the keyboard axes, Start for components not
+//                                   started yet, FixedUpdate (as often as Time.fixedDeltaTime fits), Update, Invoke
+//                                   timers, coroutines, LateUpdate, OnGUI once per event (as the engine calls it:
+//                                   a scripted click or key first, then GUI.BeginFrameRecord() and the Repaint),
+//                                   WaitForEndOfFrame coroutines, then due Destroys, a requested level load and quit.
 //   Engine.FrameTime                unscaled seconds per frame (1/30); Time.deltaTime = FrameTime * timeScale.
 //   Input.SetKey(KeyCode|string, down), Input.SetButton(name, down), Input.SetAxis(name, value),
 //   Input.SetJoystickNames(...): scripted input; a key
@@ -20,13 +21,12 @@
 //   Engine.NewPrefab(name, types)   an object kept out of the scene (no Update, not found), for Instantiate.
 //   Engine.LoadedLevels             every level Application.LoadLevel was asked for, in order. The load itself
 //                                   happens at the end of the frame: objects not kept by DontDestroyOnLoad are
-//                                   destroyed (if UnloadSceneOnLoad), LevelLoader(name) may build the new scene,
-//                                   then OnLevelWasLoaded(index) is sent. SetLoadedLevel(name) names the first scene.
-//   Engine.Log / Engine.Exceptions  every Debug line ("Log: ...", "Warning: ...", "Error: ...", "Exception: ...")
-//                                   and every exception a script threw inside a message (logged, not rethrown
-//                                   unless RethrowExceptions). EchoLog writes the lines to the console.
-//   Engine.OpenedURLs, Engine.Screenshots, Engine.QuitRequested, Engine.DataDir (GAME_DATA_DIR; else a temp
-//                                   folder), Engine.Platform (Android), Engine.Language, Engine.Reachability.
+//                                   destroyed, then OnLevelWasLoaded(index) is sent. SetLoadedLevel(name) names
+//                                   the first scene.
+//   Engine.Exceptions               every exception a script threw inside a message (logged, not rethrown).
+//                                   EchoLog writes every Debug line ("Log: ...", "Warning: ...", "Error: ...",
+//                                   "Exception: ...") to the console.
+//   Engine.DataDir                  the data folder (GAME_DATA_DIR; else a temp folder).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -58,19 +58,11 @@ namespace UnityEngine
 
 	public static class Engine
 	{
-		public static float FrameTime = 1f / 30f;
-		public static readonly List<string> Log = new List<string>();
+		public const float FrameTime = 1f / 30f;
 		public static readonly List<Exception> Exceptions = new List<Exception>();
-		public static bool EchoLog = true, RethrowExceptions, DebugBuild;
+		public static bool EchoLog = true;
 		public static readonly List<string> LoadedLevels = new List<string>();
 		public static readonly List<string> LevelNames = new List<string>();
-		public static readonly List<string> OpenedURLs = new List<string>();
-		public static readonly List<string> Screenshots = new List<string>();
-		public static bool QuitRequested, UnloadSceneOnLoad = true;
-		public static Action<string> LevelLoader;
-		public static RuntimePlatform Platform = RuntimePlatform.Android;
-		public static SystemLanguage Language = SystemLanguage.English;
-		public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		static readonly List<GameObject> scene = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -95,8 +87,8 @@ namespace UnityEngine
 				foreach (Component c in go.components) c.destroyed = true;
 			}
 			scene.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
-			Log.Clear(); Exceptions.Clear(); LoadedLevels.Clear(); OpenedURLs.Clear(); Screenshots.Clear();
-			QuitRequested = quitPending = false; pendingLevel = null; fixedAcc = 0;
+			Exceptions.Clear(); LoadedLevels.Clear();
+			quitPending = false; pendingLevel = null; fixedAcc = 0;
 			Time.Reset(); Input.Reset(); Application.SetLevel("", 0);
 			GUI.BeginFrameRecord();
 			PlayerPrefs.Reload();
@@ -108,6 +100,7 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.BeginFrame(FrameTime);
+			Input.BeginFrame();
 			foreach (MonoBehaviour mb in Behaviours(false))
 				if (!mb.started && mb.enabled && mb.gameObject.activeInHierarchy) { mb.started = true; Call(mb, "Start", null, false); }
 			if (Time.fixedDeltaTime > 0f)
@@ -127,6 +120,7 @@ namespace UnityEngine
 			}
 			Resume(0);
 			CallAll("LateUpdate");
+			if (GUI.BeginEventRecord()) CallAll("OnGUI");
 			GUI.BeginFrameRecord();
 			CallAll("OnGUI");
 			inEndOfFrame = true;
@@ -426,11 +420,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static void Fail(Exception e)
-		{
-			Debug.LogException(e);
-			if (RethrowExceptions) throw e;
-		}
+		static void Fail(Exception e) => Debug.LogException(e);
 
 		internal static void Send(GameObject go, string name, object arg, bool hasArg, SendMessageOptions options, int direction)
 		{
@@ -536,17 +526,14 @@ namespace UnityEngine
 		{
 			string name = pendingLevel;
 			pendingLevel = null;
-			if (UnloadSceneOnLoad)
-				foreach (GameObject go in SceneSnapshot())
-					if (!go.destroyed && go.transform.parentT == null && !go.keepOnLoad) DestroyNow(go);
+			foreach (GameObject go in SceneSnapshot())
+				if (!go.destroyed && go.transform.parentT == null && !go.keepOnLoad) DestroyNow(go);
 			SetLoadedLevel(name);
-			Time.levelStart = Time.time;
-			LevelLoader?.Invoke(name);
 			SendToAll("OnLevelWasLoaded", Application.loadedLevel, true);
 		}
 
-		internal static void RequestQuit() { QuitRequested = true; quitPending = true; }
-		public static void Quit() { QuitRequested = true; SendToAll("OnApplicationQuit", null, false); }
+		internal static void RequestQuit() => quitPending = true;
+		public static void Quit() => SendToAll("OnApplicationQuit", null, false);
 
 		public static void SendTrigger(GameObject a, GameObject b, string phase = "Enter")
 		{

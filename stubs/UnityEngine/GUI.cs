@@ -1,17 +1,19 @@
 // Stand-in for the Unity engine (UnityEngine): IMGUI (GUI, GUILayout, GUIStyle, GUISkin, GUIContent, Event).
 // Each call draws one text line into GUI.FrameLines, e.g. "Button 'Play' (10,20,100,40)" (a texture shows
-// as [name]). GUI.BeginFrameRecord() starts a frame's record (the engine calls it before OnGUI).
+// as [name]). As the engine calls OnGUI once per event, a frame with a scripted click (a MouseUp event) or
+// GUI.ScriptedEvent (e.g. a KeyUp) has an OnGUI pass for that event first (GUI.BeginEventRecord()), then the
+// Repaint pass (GUI.BeginFrameRecord()), whose lines are the frame's record.
 // Scripted input: GUI.ScriptedClick (button text, texture name or GUIContent text) or GUI.ScriptedClickAt
-// (a screen point inside a drawn button, after GUI.matrix and groups) makes that button return true once;
-// GUI.ScriptedText is returned once by the next TextField; GUI.ScriptedEvent replaces the next frame's
-// Repaint event (e.g. a KeyUp). Event.current is set only in the frame's OnGUI pass (null in Update).
+// (a screen point inside a drawn button, after GUI.matrix and groups) makes that button return true once, in
+// the MouseUp pass; GUI.ScriptedText is returned once by the next TextField. Event.current is set only in the
+// frame's OnGUI passes (null in Update).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityEngine
 {
-	public enum EventType { KeyUp = 5, Repaint = 7 }
+	public enum EventType { MouseUp = 1, KeyUp = 5, Repaint = 7 }
 	public enum TextAnchor { UpperLeft, UpperCenter, LowerCenter = 7 }
 	public enum FontStyle { Normal, Bold }
 
@@ -79,14 +81,22 @@ namespace UnityEngine
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static int depth;
 		public static bool enabled = true;
-		public static Color color = Color.white;
 
 		public static void BeginFrameRecord()
 		{
 			FrameLines.Clear(); groups.Clear();
-			matrix = Matrix4x4.identity; depth = 0; enabled = true; color = Color.white; currentSkin = defaultSkin;
-			Event.current = ScriptedEvent ?? new Event();
+			matrix = Matrix4x4.identity; depth = 0; enabled = true; currentSkin = defaultSkin;
+			Event.current = new Event();
+		}
+
+		/// <summary>Starts the pass of a scripted key event or click, if there is one (true).</summary>
+		internal static bool BeginEventRecord()
+		{
+			if (ScriptedEvent == null && ScriptedClick == null && ScriptedClickAt == null) return false;
+			BeginFrameRecord();
+			Event.current = ScriptedEvent ?? new Event { type = EventType.MouseUp };
 			ScriptedEvent = null;
+			return true;
 		}
 
 		static string Show(string text, Texture image) =>
@@ -100,7 +110,7 @@ namespace UnityEngine
 
 		static bool Clicked(Rect r, string text, Texture image)
 		{
-			if (!enabled) return false;
+			if (!enabled || Event.current.type != EventType.MouseUp) return false;
 			if (ScriptedClick != null && (ScriptedClick == text || (image != null && ScriptedClick == image.name)))
 			{
 				ScriptedClick = null;
@@ -123,27 +133,15 @@ namespace UnityEngine
 
 		public static void Label(Rect r, string text) => Record("Label", r, text, null);
 		public static void Label(Rect r, Texture image) => Record("Label", r, null, image);
-		public static void Label(Rect r, GUIContent c) => Record("Label", r, c?.text, c?.image);
 		public static void Label(Rect r, string text, GUIStyle style) => Label(r, text);
-		public static void Label(Rect r, Texture image, GUIStyle style) => Label(r, image);
-		public static void Label(Rect r, GUIContent c, GUIStyle style) => Label(r, c);
 
 		public static void Box(Rect r, string text) => Record("Box", r, text, null);
 		public static void Box(Rect r, Texture image) => Record("Box", r, null, image);
 		public static void Box(Rect r, GUIContent c) => Record("Box", r, c?.text, c?.image);
-		public static void Box(Rect r, string text, GUIStyle style) => Box(r, text);
-		public static void Box(Rect r, Texture image, GUIStyle style) => Box(r, image);
-		public static void Box(Rect r, GUIContent c, GUIStyle style) => Box(r, c);
 
 		static bool DoButton(string kind, Rect r, string text, Texture image) { Record(kind, r, text, image); return Clicked(r, text, image); }
 		public static bool Button(Rect r, string text) => DoButton("Button", r, text, null);
 		public static bool Button(Rect r, Texture image) => DoButton("Button", r, null, image);
-		public static bool Button(Rect r, GUIContent c) => DoButton("Button", r, c?.text, c?.image);
-		public static bool Button(Rect r, string text, GUIStyle style) => Button(r, text);
-		public static bool Button(Rect r, Texture image, GUIStyle style) => Button(r, image);
-		public static bool Button(Rect r, GUIContent c, GUIStyle style) => Button(r, c);
-		public static bool RepeatButton(Rect r, string text) => DoButton("RepeatButton", r, text, null);
-		public static bool RepeatButton(Rect r, Texture image) => DoButton("RepeatButton", r, null, image);
 
 		public static string TextField(Rect r, string text)
 		{
@@ -151,7 +149,6 @@ namespace UnityEngine
 			Record("TextField", r, text, null);
 			return text;
 		}
-		public static string TextField(Rect r, string text, GUIStyle style) => TextField(r, text);
 
 		public static void BeginGroup(Rect r) { Record("BeginGroup", r, "", null); groups.Add(new Vector2(r.x, r.y)); }
 		public static void EndGroup() { FrameLines.Add("EndGroup"); if (groups.Count > 0) groups.RemoveAt(groups.Count - 1); }
@@ -162,11 +159,10 @@ namespace UnityEngine
 		static bool Layout(string kind, string text)
 		{
 			GUI.FrameLines.Add(kind + " '" + text + "' (layout)" + (GUI.enabled ? "" : " disabled"));
-			if (kind != "Button" || !GUI.enabled || GUI.ScriptedClick == null || GUI.ScriptedClick != text) return false;
+			if (kind != "Button" || !GUI.enabled || Event.current.type != EventType.MouseUp || GUI.ScriptedClick == null || GUI.ScriptedClick != text) return false;
 			GUI.ScriptedClick = null;
 			return true;
 		}
-		public static void Label(string text) => Layout("Label", text);
 		public static void Box(string text) => Layout("Box", text);
 		public static bool Button(string text) => Layout("Button", text);
 	}

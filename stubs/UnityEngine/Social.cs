@@ -19,8 +19,6 @@ namespace UnityEngine.SocialPlatforms
 		double percentCompleted { get; set; }
 		bool completed { get; }
 		bool hidden { get; }
-		DateTime lastReportedDate { get; }
-		void ReportProgress(Action<bool> callback);
 	}
 
 	public interface IScore
@@ -62,7 +60,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		public readonly Dictionary<string, double> Progress = new Dictionary<string, double>();
 		public readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
-		public readonly List<string> ShownUI = new List<string>();
 		public bool authenticated { get; private set; }
 		public string id => authenticated ? "0" : "";
 		public ILocalUser localUser => this;
@@ -77,7 +74,7 @@ namespace UnityEngine.SocialPlatforms
 			if (authenticated && (!Scores.TryGetValue(board, out long best) || score > best)) Scores[board] = score;
 			callback?.Invoke(authenticated);
 		}
-		public void ShowAchievementsUI() => ShownUI.Add("achievements");
+		public void ShowAchievementsUI() { } // no native UI here
 		public ILeaderboard CreateLeaderboard() => Social.localPlatformLeaderboard();
 	}
 }
