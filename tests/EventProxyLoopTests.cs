@@ -5,7 +5,6 @@ using Xunit;
 /// <summary>The game's TGEventProxy through the engine loop: Awake, Start (its save watch), Update and a coroutine.</summary>
 public class EventProxyLoopTests : TestBase
 {
-
 	[Fact]
 	public void ProxyRegistersShowsNguiAFrameLaterAndSavesWhenDirty()
 	{
