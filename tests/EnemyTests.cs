@@ -59,4 +59,21 @@ public class EnemyTests : TestBase
 		Assert.Equal(score + gained, model.GetScore());
 		Assert.Contains(hud.entries, e => e.text.Contains("+" + gained));
 	}
+
+	/// <summary>A burn hit arms one slot: 5 × its damage a second for 5 seconds, taken in small steps each frame.</summary>
+	[Fact]
+	public void ABurnHitTakes25TimesItsDamageOverFiveSeconds()
+	{
+		Restart.Boot();
+		var enemy = Make("EnemyMech", typeof(Rigidbody), typeof(EnemyBase));
+		var body = enemy.GetComponent<EnemyBase>();
+		body.HealthBarBG = Make("HealthBG");
+		body.HealthBarEmpty = Make("HealthBar");
+		Engine.Run(2);
+		float full = EVDEFEN.GameConstants.EnemyHealthDifficultyMultipliers[0] * body.maxHealth;
+		enemy.SendMessage("OnDOTHit", 2);
+		Engine.RunSeconds(6);
+		Assert.False(body.isDead);
+		Assert.Equal((full - 25 * 2) / full, body.HealthBarEmpty.transform.localScale.x, 2);
+	}
 }

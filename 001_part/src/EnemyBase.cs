@@ -98,8 +98,8 @@ public class EnemyBase : MonoBehaviour
 				if (!(FreezeTimer >= 0))
 				{
 					gameObject.BroadcastMessage("OnResumeGame", SendMessageOptions.DontRequireReceiver);
+					gameObject.rigidbody.isKinematic = false;
 				}
-				gameObject.rigidbody.isKinematic = false;
 			}
 			if (DOTStack > 0)
 			{
@@ -107,10 +107,9 @@ public class EnemyBase : MonoBehaviour
 				{
 					if (!(DOTTimer[i] <= 0))
 					{
-						// The int cast truncates toward zero. With DOTDamage 2 and deltaTime
-						// 0.016, the result is -0.16, which becomes 0, so small burns deal nothing
-						// at high frame rates.
-						AddjustCurrentHealth((int)(-5 * DOTDamage * Time.deltaTime));
+						// Damage is applied as a float, so small per-frame amounts such as 0.16
+						// still reduce health at high frame rates.
+						difCurHealth -= 5 * DOTDamage * Time.deltaTime;
 						HealthBarBG.SetActive(true);
 						HealthBarEmpty.SetActive(true);
 						// The bar width is the health fraction, e.g. 50/200 gives an x scale of
@@ -285,10 +284,11 @@ public class EnemyBase : MonoBehaviour
 		{
 			if (!(DOTTimer[i] > 0))
 			{
-				// Each free slot gets 5 seconds, and all slots share the latest damage value.
+				// The first free slot gets 5 seconds, and all slots share the latest damage value.
 				DOTTimer[i] = DOTTimer[i] + 5f;
 				DOTStack++;
 				DOTDamage = damage;
+				break;
 			}
 		}
 	}
