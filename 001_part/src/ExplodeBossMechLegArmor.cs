@@ -61,9 +61,9 @@ public bool armourExploded;
 				
 				if(DOTTimer[i] > 0) {
 					
-					// Damage per second is 5 * DOTDamage, truncated to int each frame; with
-					// DOTDamage 2 at 60 fps that is (int)(-0.17) = 0, so small burns deal nothing.
-					AddjustCurrentHealth ((int)((-5 * DOTDamage) * Time.deltaTime));
+					// Damage per second is 5 * DOTDamage, applied as a fractional amount each
+					// frame.
+					difCurHealth += (-5 * DOTDamage) * Time.deltaTime;
 					
 					if(difCurHealth <= 0) {
 						// Replacing the array mid-loop means later slots read the fresh zeroed
@@ -177,8 +177,8 @@ public bool armourExploded;
 	}
 	
 	/// <summary>
-	/// Every free slot is armed in one call, so a single hit fills all nine ticked slots with 5
-	/// seconds and sets the stack to their count.
+	/// The first free slot is armed with 5 seconds in one call, so each hit adds one to the
+	/// stack.
 	/// </summary>
 	public void OnDOTHit (int damage) {
 		for(var i = 0; i < DOTTimer.Length-1; i++) {
@@ -186,6 +186,7 @@ public bool armourExploded;
 				DOTTimer[i] = DOTTimer[i] + 5;
 				DOTStack++;
 				DOTDamage = damage;
+				break;
 			}
 		}
 	}
