@@ -63,10 +63,10 @@ public GameObject gunMaster;
 			FreezeTimer -= Time.deltaTime;
 			if(FreezeTimer < 0) {
 				this.gameObject.BroadcastMessage ("OnResumeGame", SendMessageOptions.DontRequireReceiver);
-			}
-			// Unlike the leg armour, a generator may lack a rigidbody, so this is null-checked.
-			if(this.gameObject.rigidbody != null) {
-				this.gameObject.rigidbody.isKinematic = false;
+				// Unlike the leg armour, a generator may lack a rigidbody, so this is null-checked.
+				if(this.gameObject.rigidbody != null) {
+					this.gameObject.rigidbody.isKinematic = false;
+				}
 			}
 		}
 		
@@ -76,7 +76,7 @@ public GameObject gunMaster;
 				
 				if(DOTTimer[i] > 0) {
 					
-					AddjustCurrentHealth ((int)((-5 * DOTDamage) * Time.deltaTime));
+					difCurHealth += (-5 * DOTDamage) * Time.deltaTime;
 					
 					HealthBarBG.SetActive(true);
 					HealthBar.SetActive(true);
@@ -266,12 +266,13 @@ public GameObject gunMaster;
 	}
 	
 	public void OnDOTHit (int damage) {
-		// Same fill pattern as the leg armour: one call arms all free slots at once.
+		// Same fill pattern as the leg armour: one call arms the first free slot.
 		for(var i = 0; i < DOTTimer.Length-1; i++) {
 			if(DOTTimer[i] <= 0) {
 				DOTTimer[i] = DOTTimer[i] + 5;
 				DOTStack++;
 				DOTDamage = damage;
+				break;
 			}
 		}
 	}
