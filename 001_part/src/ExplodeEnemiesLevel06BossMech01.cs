@@ -147,8 +147,9 @@ public class ExplodeEnemiesLevel06BossMech01 : MonoBehaviour {
 
         // No kill rewards are given once the game is over, even if health is already at or below
         // 0.
-        if(difCurHealth <= 0 && !HealthAmountCounting.GameOver)
+        if(difCurHealth <= 0 && !HealthAmountCounting.GameOver && !isDead)
         {
+            isDead = true;
 	        MusicManager.PlayClipAtPoint(deathSound, transform.position);
             GameModel.GetInstance().AddScore(deathScore);
             if(Melrotor.GameData.INSTANCE.IsLevelUp)
@@ -295,8 +296,7 @@ public class ExplodeEnemiesLevel06BossMech01 : MonoBehaviour {
 
     public virtual void OnDOTHit(int damage)
     {
-        // Every free slot is refilled with 5 seconds, so a single hit can occupy all free slots at
-        // once.
+        // The first free slot is filled with 5 seconds, so each hit adds one to the stack.
         for (int i = 0; i < DOTTimer.Length - 1; i++)
         {
 
@@ -305,6 +305,7 @@ public class ExplodeEnemiesLevel06BossMech01 : MonoBehaviour {
                 DOTTimer[i] += 5f;
                 DOTStack += 1;
                 DOTDamage = damage;
+                break;
             }
         }
 
