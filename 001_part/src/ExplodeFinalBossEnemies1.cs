@@ -115,9 +115,10 @@ public class ExplodeFinalBossEnemies1 : MonoBehaviour {
         tmpScale1.x = difCurHealth / difMaxHealth;
         HealthBar.transform.localScale = tmpScale1;
 
-        // Rewards are withheld once the game-over flag is set.
-        if (difCurHealth <= 0 && !HealthAmountCounting.GameOver)
+        // Rewards are withheld once the game-over flag is set, and once this boss has died.
+        if (difCurHealth <= 0 && !HealthAmountCounting.GameOver && !isDead)
         {
+            isDead = true;
             MusicManager.PlayClipAtPoint(deathSound, transform.position);
             GameModel.GetInstance().AddScore(deathScore);
             if (inGameNGUI != null)
@@ -195,7 +196,7 @@ public class ExplodeFinalBossEnemies1 : MonoBehaviour {
     }
     public virtual void OnDOTHit(int damage)
     {
-        // Fills every empty slot with 5 seconds. The last damage value sets the rate shared by all
+        // Fills the first empty slot with 5 seconds. The last damage value sets the rate shared by all
         // slots.
         for (int i = 0; i < DOTTimer.Length - 1; i++)
         {
@@ -205,6 +206,7 @@ public class ExplodeFinalBossEnemies1 : MonoBehaviour {
                 DOTTimer[i] += 5f;
                 DOTStack += 1;
                 DOTDamage = damage;
+                break;
             }
         }
 
