@@ -144,10 +144,11 @@ public class ExplodeFinalBossEnemies2 : MonoBehaviour
 		Vector3 localScale2;
 		HealthBar.transform.localScale = (localScale2 = localScale);
 		Transform explosionTransform;
-		// This death path awards score directly and does not go through Explode or set isDead. A
-		// later blast or DOT tick before destruction could therefore award the score again.
-		if ((!(difCurHealth > 0f)) && !HealthAmountCounting.GameOver)
+		// This death path awards score directly, not through Explode, and sets isDead so a later
+		// blast or DOT tick before destruction does not award the score again.
+		if ((!(difCurHealth > 0f)) && !HealthAmountCounting.GameOver && !isDead)
 		{
+			isDead = true;
 			MusicManager.PlayClipAtPoint(deathSound, gameObject.transform.position);
 			GameModel.GetInstance().AddScore(deathScore);
 			if (inGameNGUI != null)
@@ -230,8 +231,7 @@ public class ExplodeFinalBossEnemies2 : MonoBehaviour
 
 	public virtual void OnDOTHit(int damage)
 	{
-		// This fills every free slot at once instead of the first one only, so one call can raise
-		// DOTStack by up to nine.
+		// This fills the first free slot only, so one call raises DOTStack by at most one.
 		for (int i = 0; i < DOTTimer.Length - 1; i++)
 		{
 			if (!(DOTTimer[i] > 0f))
@@ -239,6 +239,7 @@ public class ExplodeFinalBossEnemies2 : MonoBehaviour
 				DOTTimer[i] += 5f;
 				DOTStack++;
 				DOTDamage = damage;
+				break;
 			}
 		}
 	}
