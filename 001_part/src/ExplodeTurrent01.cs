@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 /// <summary>
-/// Turret with difficulty-scaled health. Its DOT state and alive flags are static, so every turret
+/// Turret with difficulty-scaled health. Its alive flags are static, so every turret
 /// in the scene shares them.
 /// </summary>
 [Serializable]
@@ -18,17 +18,16 @@ public class ExplodeTurrent01 : MonoBehaviour
 	public static InGameNGUI inGameNGUI;
 
 	/// <summary>
-	/// Static DOT fields mean one turret's Start resets the damage over time on all turrets, and a
-	/// DOT hit on any turret drains all of them in Update.
+	/// DOT fields are kept per turret, so Start and DOT hits affect only the turret they belong to.
 	/// </summary>
 	[NonSerialized]
-	public static float[] DOTTimer;
+	public float[] DOTTimer;
 
 	[NonSerialized]
-	public static int DOTStack;
+	public int DOTStack;
 
 	[NonSerialized]
-	public static float DOTDamage;
+	public float DOTDamage;
 
 	public float maxHealth = 100f;
 
@@ -87,7 +86,7 @@ public class ExplodeTurrent01 : MonoBehaviour
 	public virtual void Update()
 	{
 		// The HealthBar null check guards use after the turret has been destroyed.
-		if (TurrentAlive && DOTStack > 0 && !(HealthBar == null))
+		if (!(HealthBarBG == null) && DOTStack > 0 && !(HealthBar == null))
 		{
 			for (int i = 0; i < DOTTimer.Length - 1; i++)
 			{
@@ -158,9 +157,9 @@ public class ExplodeTurrent01 : MonoBehaviour
 			Vector3 localScale2;
 			HealthBar.transform.localScale = (localScale2 = localScale);
 		}
-		// TurrentAlive is static, so once any turret is destroyed, later turrets cannot die
+		// HealthBarBG is cleared on destruction, so only a turret still standing can die
 		// through this path.
-		if ((!(difCurHealth > 0f) && TurrentAlive == flag) && !HealthAmountCounting.GameOver)
+		if ((!(difCurHealth > 0f) && !(HealthBarBG == null)) && !HealthAmountCounting.GameOver)
 		{
 			TurretDestroy();
 		}
@@ -190,6 +189,10 @@ public class ExplodeTurrent01 : MonoBehaviour
 
 	public virtual void OnDetonatorForceHitRange(int damage)
 	{
+		if (HealthBarBG == null)
+		{
+			return;
+		}
 		difCurHealth -= damage;
 		HealthBarBG.SetActive(true);
 		HealthBar.SetActive(true);
@@ -208,6 +211,10 @@ public class ExplodeTurrent01 : MonoBehaviour
 
 	public virtual void OnMissileHitRange(int damage)
 	{
+		if (HealthBarBG == null)
+		{
+			return;
+		}
 		difCurHealth -= damage;
 		HealthBarBG.SetActive(true);
 		HealthBar.SetActive(true);
