@@ -76,4 +76,14 @@ public class EnemyTests : TestBase
 		Assert.False(body.isDead);
 		Assert.Equal((full - 25 * 2) / full, body.HealthBarEmpty.transform.localScale.x, 2);
 	}
+
+	/// <summary>Points that raise the player two levels give 3 mechanical and 3 electrical scrap a level.</summary>
+	[Fact]
+	public void ReachingPlayerLevelsGivesScrapForEachLevel()
+	{
+		var model = Restart.Boot();
+		int mech = ScrapScoring.GetMechanical(), elec = ScrapScoring.GetElectrical();
+		model.AddScore(EVDEFEN.GameConstants.LevelUpScores[2]);
+		Assert.Equal(new[] { 2, mech + 6, elec + 6 }, new[] { model.GetPlayerLevel(), ScrapScoring.GetMechanical(), ScrapScoring.GetElectrical() });
+	}
 }

@@ -884,6 +884,7 @@ public class GameModel
         var _self = this;
 
         int score = _self.GetLevelFromScore(Score);
+        int oldLevel = PlayerLevel;
 		
         if (PlayerLevel < score) {
             PreviousPlayerLevel = PlayerLevel;
@@ -907,9 +908,9 @@ public class GameModel
             this.StartingHealth = maxHealth;
         }
 
-        // PreviousPlayerLevel records the old level, but PlayerLevel has already been raised to
-        // score above, so this loop starts at the new level.
-        for (int i = PlayerLevel; i < score; i++) {
+        // PlayerLevel has already been raised to score above, so this loop starts at the level
+        // held before this call and grants scrap for each level gained.
+        for (int i = oldLevel; i < score; i++) {
             ScrapScoring.AddMechanical(3);
             ScrapScoring.AddElectrical(3);
         }
