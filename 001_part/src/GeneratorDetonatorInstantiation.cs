@@ -74,11 +74,15 @@ public class GeneratorDetonatorInstantiation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Not guarded by DetonatorPossible, so raycast hits can blast the reactor again and recount
-	/// it.
+	/// Guarded by DetonatorPossible, as the blast and missile paths are, so raycast hits blast the
+	/// reactor and count it only once.
 	/// </summary>
 	public virtual void OnRaycastWeaponHit(int damage)
 	{
+		if (!DetonatorPossible)
+		{
+			return;
+		}
 		Transform transform = (Transform)UnityEngine.Object.Instantiate(explosion, gameObject.transform.position, Quaternion.identity);
 		ActiveReactor.SetActive(false);
 		BlastedReactor.SetActive(true);
@@ -98,7 +102,7 @@ public class GeneratorDetonatorInstantiation : MonoBehaviour
 	{
 		// Only blasts above 30000 chain into another reactor. The falloff below reaches that only
 		// when the distance is under about 10.
-		if (damage <= 30000)
+		if (!DetonatorPossible || damage <= 30000)
 		{
 			return;
 		}
@@ -120,7 +124,7 @@ public class GeneratorDetonatorInstantiation : MonoBehaviour
 	public virtual void OnMissileHitRange(int damage)
 	{
 		bool flag = true;
-		if (damage <= 30000)
+		if (!DetonatorPossible || damage <= 30000)
 		{
 			return;
 		}
