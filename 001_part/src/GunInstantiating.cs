@@ -23,6 +23,7 @@ public class GunInstantiating : MonoBehaviour
     {
         if (haveMiniGunLeft == true)
         {
+            haveMiniGunLeft = false;
 
             MusicManager.PlayOneShot(audio, WeaponChangeSound);
             GameObject cloneGUN1;
@@ -35,6 +36,7 @@ public class GunInstantiating : MonoBehaviour
         // Independent of the left flag; both arms can be fitted in one frame.
         if (haveMiniGunRight == true)
         {
+            haveMiniGunRight = false;
 
             MusicManager.PlayOneShot(audio, WeaponChangeSound);
             GameObject cloneGUNRIGHT;
