@@ -55,4 +55,23 @@ public class GunMenuTests : TestBase
 		Assert.Equal(100, ScrapScoring.GetMechanical());
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	/// <summary>Each opening pauses the game and Done resumes it, the second opening too.</summary>
+	[Fact]
+	public void EveryOpeningPausesTheGame()
+	{
+		Restart.Boot();
+		Screen.SetResolution(960, 640, false);
+		Scene("GunGuiButtons", typeof(GunGuiButtons));
+		Scene("GunMenu", typeof(GunMenuGUI));
+		for (int opening = 0; opening < 2; opening++)
+		{
+			GunMenuGUI.showGUI = true;
+			Engine.Run(2);
+			Assert.Equal(0f, Time.timeScale);
+			Tap(36, 507);              // Done
+			Assert.False(GunMenuGUI.showGUI);
+			Assert.Equal(1f, Time.timeScale);
+		}
+	}
 }

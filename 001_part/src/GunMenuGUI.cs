@@ -570,7 +570,7 @@ public class GunMenuGUI : MonoBehaviour
 						NodeTexts.showGUI = true;
 						// Restores normal time, which was set to 0 when the menu opened.
 						Time.timeScale = 1;
-						firstTime = false;
+						firstTime = true;
 						ObjectActivation.SendResumeMessage();
 						if (UniversalUpgrade.INSTANCE != null && UniversalUpgrade.INSTANCE.enabled)
 						{
