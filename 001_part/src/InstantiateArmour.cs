@@ -10,6 +10,7 @@ public class InstantiateArmour : MonoBehaviour
 	public float curHealth;
 	public AudioClip ArmorInstantiateSound;
 	public GameObject Armor;
+	private bool armourSpawned;
 
 	public InstantiateArmour() : base()
 	{
@@ -64,41 +65,46 @@ public class InstantiateArmour : MonoBehaviour
 		if (hit.gameObject.tag == "Bullet")
 		{
 			// curHealth keeps falling after the threshold, so every later hit passes this check
-			// again and spawns another Armor unless HasArmor() is true.
-			if (curHealth <= GameModel.GetInstance().GetBulletDamage() && GameModel.GetInstance().HasArmor() == false)
+			// again; the spawned flag limits it to a single Armor.
+			if (!armourSpawned && curHealth <= GameModel.GetInstance().GetBulletDamage() && GameModel.GetInstance().HasArmor() == false)
 			{
+				armourSpawned = true;
 				MusicManager.PlayOneShot(audio, ArmorInstantiateSound);
 				instantiateArmor = (GameObject)Instantiate(Armor, transform.position, Quaternion.identity);
 			}
 		}
 		if (hit.gameObject.tag == "MiniGunBullet")
 		{
-			if (curHealth <= GameModel.GetInstance().GetMiniGunBulletDamage() && GameModel.GetInstance().HasArmor() == false)
+			if (!armourSpawned && curHealth <= GameModel.GetInstance().GetMiniGunBulletDamage() && GameModel.GetInstance().HasArmor() == false)
 			{
+				armourSpawned = true;
 				MusicManager.PlayOneShot(audio, ArmorInstantiateSound);
 				instantiateArmor2 = (GameObject)Instantiate(Armor, transform.position, Quaternion.identity);
 			}
 		}
 		if (hit.gameObject.tag == "StickyBullet")
 		{
-			if (curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && GameModel.GetInstance().HasArmor() == false)
+			if (!armourSpawned && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && GameModel.GetInstance().HasArmor() == false)
 			{
+				armourSpawned = true;
 				MusicManager.PlayOneShot(audio, ArmorInstantiateSound);
 				instantiateArmor3 = (GameObject)Instantiate(Armor, transform.position, Quaternion.identity);
 			}
 		}
 		if (hit.gameObject.tag == "RailGunBullet")
 		{
-			if (curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && GameModel.GetInstance().HasArmor() == false)
+			if (!armourSpawned && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && GameModel.GetInstance().HasArmor() == false)
 			{
+				armourSpawned = true;
 				MusicManager.PlayOneShot(audio, ArmorInstantiateSound);
 				instantiateArmor4 = (GameObject)Instantiate(Armor, transform.position, Quaternion.identity);
 			}
 		}
 		if (hit.gameObject.tag == "HealthBullet")
 		{
-			if (curHealth <= GameModel.GetInstance().GetHealthBulletDamage() && GameModel.GetInstance().HasArmor() == false)
+			if (!armourSpawned && curHealth <= GameModel.GetInstance().GetHealthBulletDamage() && GameModel.GetInstance().HasArmor() == false)
 			{
+				armourSpawned = true;
 				MusicManager.PlayOneShot(audio, ArmorInstantiateSound);
 				instantiateArmor5 = (GameObject)Instantiate(Armor, transform.position, Quaternion.identity);
 			}
@@ -108,9 +114,9 @@ public class InstantiateArmour : MonoBehaviour
 	public virtual void OnDetonatorForceHitRange(int damage)
 	{
 		curHealth = curHealth - damage;
-		// Once curHealth is at or below zero, each further call spawns another Armor, and this
+		// Once curHealth is at or below zero, the Armor is spawned a single time; this
 		// path does not check HasArmor().
-		if (curHealth <= 0)
+		if (curHealth <= 0 && !armourSpawned)
 		{
 			InstantiateArmor();
 		}
@@ -119,7 +125,7 @@ public class InstantiateArmour : MonoBehaviour
 	public virtual void OnMissileHitRange(int damage)
 	{
 		curHealth = curHealth - damage;
-		if (curHealth <= 0)
+		if (curHealth <= 0 && !armourSpawned)
 		{
 			InstantiateArmor();
 		}
@@ -128,7 +134,7 @@ public class InstantiateArmour : MonoBehaviour
 	public virtual void OnRaycastWeaponHit(int damage)
 	{
 		curHealth = curHealth - damage;
-		if (curHealth <= 0)
+		if (curHealth <= 0 && !armourSpawned)
 		{
 			InstantiateArmor();
 		}
@@ -137,6 +143,7 @@ public class InstantiateArmour : MonoBehaviour
 	public virtual void InstantiateArmor()
 	{
 		GameObject instantiateArmor;
+		armourSpawned = true;
 		MusicManager.PlayOneShot(audio, ArmorInstantiateSound);
 		instantiateArmor = (GameObject)Instantiate(Armor, transform.position, Quaternion.identity);
 	}
