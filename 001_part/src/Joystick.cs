@@ -380,8 +380,8 @@ public class Joystick : MonoBehaviour
                     else
                     {
                         // Change the location of the joystick graphic to match where the touch is
-                        position.x = Mathf.Clamp((touch.position.x - fingerDownPos.x) / (touchZone.width / 2), -1, 1);
-                        position.y = Mathf.Clamp((touch.position.y - fingerDownPos.y) / (touchZone.height / 2), -1, 1);
+                        position.x = Mathf.Clamp((touch.position.x - guiCenter.x) / guiTouchOffset.x, -1, 1);
+                        position.y = Mathf.Clamp((touch.position.y - guiCenter.y) / guiTouchOffset.y, -1, 1);
 
                         Rect pixelInset = gui.pixelInset;
                         // The knob art follows the finger but is held inside guiBoundary.
