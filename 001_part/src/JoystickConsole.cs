@@ -69,7 +69,7 @@ public class JoystickConsole : AbstractJoystick
                         if (Localizer.currentLanguage == "Chinese.zh-CN")
                         {
                             Texture[] knobChange = JoystickProxy.INSTANCE.fireButtonTextures;
-                            if ((knobChange != null) && (knobChange.Length > 0))
+                            if ((knobChange != null) && (knobChange.Length > 1))
                             {
                                 int whichTexture = 2;
 
@@ -125,8 +125,8 @@ public class JoystickConsole : AbstractJoystick
     public override void Update()
     {
         position.x = RightJoystick.GetX();
-        position.y = LeftJoystick.JoystickAxis.y;
-        strafe = LeftJoystick.JoystickAxis.x;
+        position.y = LeftJoystick != null ? LeftJoystick.JoystickAxis.y : 0;
+        strafe = LeftJoystick != null ? LeftJoystick.JoystickAxis.x : 0;
 
         // Releasing fire is tied to the end of a right-stick swipe, so firing stops on the frame a
         // swipe finishes, not only on ButtonUp.
@@ -212,10 +212,11 @@ public class JoystickConsole : AbstractJoystick
             SetNGuiCompatibility("After InternalShow console joystick");
 
         tInput.CheckController();
+        if (FireButton == null) return;
             if (tInput.hasController)
             {
-                // FireButton is used without a null check. If it was never found, showing the
-                // controls throws here.
+                // FireButton is known to be present here; if it was never found, the texture
+                // update is skipped.
                 if (FireButton.NormalTexture != null)
                     FireButton.NormalTexture = null;
             }
