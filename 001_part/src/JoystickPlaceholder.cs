@@ -63,16 +63,16 @@ public class JoystickPlaceholder {
 	public virtual void Show() {
 		if(A.Log) Debug.LogWarning("Placeholder show "+placeholder);
 		if(placeholder!=null) {
-			fireHolder.gameObject.SetActive(true);
+			if(fireHolder!=null) fireHolder.gameObject.SetActive(true);
 			// A dynamic move joystick has no fixed spot, so only the fire placeholder is shown.
-			if(!isDynamic) moveHolder.gameObject.SetActive(true);
+			if(!isDynamic && moveHolder!=null) moveHolder.gameObject.SetActive(true);
 		}
 	}
 	public virtual void Hide() {
 		if(A.Log) Debug.LogWarning("Placeholder hide "+placeholder);
 		if(placeholder!=null) {
-			moveHolder.gameObject.SetActive(false);
-			fireHolder.gameObject.SetActive(false);
+			if(moveHolder!=null) moveHolder.gameObject.SetActive(false);
+			if(fireHolder!=null) fireHolder.gameObject.SetActive(false);
 		}	
 	}
 	public virtual void SetDynamic(bool dynamic) {
