@@ -18,6 +18,7 @@ public class LaserSpawner: MonoBehaviour {
 	public AudioClip ArmorInstantiateSound;
 	
 	public GameObject Laser;
+	private bool laserSpawned;
 
 	/// <summary>
 	/// Adding zero each frame leaves health unchanged.
@@ -46,36 +47,40 @@ public class LaserSpawner: MonoBehaviour {
 			curHealth =  curHealth -= GameModel.GetInstance().GetHealthBulletDamage();
 
 		//Checks to see if laser needs to be isntantiated
-		if(hit.gameObject.tag == "Bullet" && curHealth <= GameModel.GetInstance().GetBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+		if(!laserSpawned && hit.gameObject.tag == "Bullet" && curHealth <= GameModel.GetInstance().GetBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+			laserSpawned = true;
 			MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
 			Instantiate(Laser, transform.position, Quaternion.identity);
 		}
-		if(hit.gameObject.tag == "MiniGunBullet" && curHealth <= GameModel.GetInstance().GetMiniGunBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+		if(!laserSpawned && hit.gameObject.tag == "MiniGunBullet" && curHealth <= GameModel.GetInstance().GetMiniGunBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+			laserSpawned = true;
 			MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
 			Instantiate(Laser, transform.position, Quaternion.identity);
 		}
-		if(hit.gameObject.tag == "StickyBullet" && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+		if(!laserSpawned && hit.gameObject.tag == "StickyBullet" && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+			laserSpawned = true;
 			MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
 			Instantiate(Laser, transform.position, Quaternion.identity);
 		}
-		if(hit.gameObject.tag == "RailGunBullet" && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+		if(!laserSpawned && hit.gameObject.tag == "RailGunBullet" && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+			laserSpawned = true;
 			MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
 			Instantiate(Laser, transform.position, Quaternion.identity);
 		}
-		if(hit.gameObject.tag == "HealthBullet" && curHealth <= GameModel.GetInstance().GetHealthBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+		if(!laserSpawned && hit.gameObject.tag == "HealthBullet" && curHealth <= GameModel.GetInstance().GetHealthBulletDamage() && GameModel.GetInstance().HasLaser() == false){
+			laserSpawned = true;
 			MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
 			Instantiate(Laser, transform.position, Quaternion.identity);
 		}
 	}
 	
 	/// <summary>
-	/// Once health is at or below zero, every later blast call spawns another laser, since nothing
-	/// here records a drop.
+	/// Spawns a laser only on the hit that takes health from above zero to zero or below.
 	/// </summary>
 	public virtual void OnDetonatorForceHitRange(int damage){
 
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0) {
+		if (curHealth <= 0 && curHealth + damage > 0 && GameModel.GetInstance().HasLaser() == false) {
 			InstantiateLaser();
 		} 
 	}
@@ -83,20 +88,20 @@ public class LaserSpawner: MonoBehaviour {
 	public virtual void OnMissileHitRange(int damage){
 
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0) {
+		if (curHealth <= 0 && curHealth + damage > 0 && GameModel.GetInstance().HasLaser() == false) {
 			InstantiateLaser();
 		} 
 	}
 	
 	public virtual void OnRaycastWeaponHit(int damage){
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0) {
+		if (curHealth <= 0 && curHealth + damage > 0 && GameModel.GetInstance().HasLaser() == false) {
 			InstantiateLaser();
 		} 
 	}
 	
 	/// <summary>
-	/// Spawns unconditionally; callers on the damage paths check only health, not whether the
+	/// Spawns unconditionally; callers on the damage paths check health and whether the
 	/// player already has a laser.
 	/// </summary>
 	public virtual void InstantiateLaser () {
