@@ -433,6 +433,7 @@ public class LevelEndScreen : MonoBehaviour
             if (pressedA1)
             {
                 MenuBeep.PlayMenuBeep();
+                Time.timeScale = 1f;
                 LoadNextLevel();
                 showGUI = false;
             }
