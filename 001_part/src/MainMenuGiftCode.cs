@@ -740,6 +740,8 @@ public class MainMenuGiftCode : MonoBehaviour
 		else
 		{
 			Debug.LogError("Failed to execute REST command: " + path);
+			executing = false;
+			state = State.ServerUnavailable;
 		}
 	}
 
@@ -761,6 +763,8 @@ public class MainMenuGiftCode : MonoBehaviour
 		else
 		{
 			Debug.LogError("Failed to execute REST command: " + path);
+			executing = false;
+			state = State.ServerUnavailable;
 		}
 	}
 
