@@ -290,12 +290,12 @@ public class MainMenuLanguage : MonoBehaviour
 				if (!pressed && myInput.GetFaceButtonA1(this))
 				{
 					pressed = true;
-					currIndex = selectedIndex;
+					tempIndex = selectedIndex;
 					Debug.Log(string.Concat(new object[] { "Language A1 KEY selected=", selectedIndex }));
 				}
 			}
-			// Clicks are applied here; a controller confirm already set currIndex to
-			// selectedIndex, so the comparison skips it.
+			// Clicks and a controller confirm are both recorded in tempIndex and applied here
+			// only when they differ from the active index.
 			if (currIndex != tempIndex)
 			{
 				mainMenuLanguage.changeLanguage(tempIndex);
