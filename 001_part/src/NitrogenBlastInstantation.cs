@@ -28,7 +28,7 @@ public class NitrogenBlastInstantation : MonoBehaviour {
 	public void OnTriggerEnter( Collider hit ){
 		
 		// Stops a second explosion from bullets once the reactor has blown. The raycast, blast and
-		// missile paths do not check it and can blow it again.
+		// missile paths check it as well.
 		if (DetonatorPossible) {
 			if(hit.gameObject.tag == "Bullet" || hit.gameObject.tag == "MiniGunBullet" || hit.gameObject.tag == "StickyBullet" || hit.gameObject.tag == "RailGunBullet" || hit.gameObject.tag == "Missile"){
 				Transform clone = (Transform)Instantiate(explosion, gameObject.transform.position, Quaternion.identity);
@@ -42,6 +42,7 @@ public class NitrogenBlastInstantation : MonoBehaviour {
 	}
 
 	public void OnRaycastWeaponHit(int damage){
+		if (!DetonatorPossible) return;
 		Transform clone = (Transform)Instantiate(explosion, gameObject.transform.position, Quaternion.identity);
 		ActiveReactor.SetActive(false);
 		BlastedReactor.SetActive(true);
@@ -53,7 +54,7 @@ public class NitrogenBlastInstantation : MonoBehaviour {
 	public void OnDetonatorForceHitRange(int damage){
 		// Only blasts above 30000 set off the tank. With the missile falloff, that means within
 		// about 10 units.
-		if (damage > 30000) {
+		if (DetonatorPossible && damage > 30000) {
 			Transform clone = (Transform)Instantiate(explosion, gameObject.transform.position, Quaternion.identity);
 			ActiveReactor.SetActive(false);
 			BlastedReactor.SetActive(true);
@@ -64,7 +65,7 @@ public class NitrogenBlastInstantation : MonoBehaviour {
 	}
 
 	public void OnMissileHitRange(int damage){
-		if (damage > 30000) {
+		if (DetonatorPossible && damage > 30000) {
 			Transform clone = (Transform)Instantiate (explosion, gameObject.transform.position, Quaternion.identity);
 			ActiveReactor.SetActive (false);
 			BlastedReactor.SetActive (true);
@@ -76,7 +77,7 @@ public class NitrogenBlastInstantation : MonoBehaviour {
 
 	public virtual void checkHits( Transform exp ) { 
 
-		// Counts toward the achievement on every detonation, including repeats.
+		// Counts toward the achievement on every detonation.
 		AchievementManager.AchievementValueInc("tanks", 1);
 
 		//This is basic code for sphere checking
