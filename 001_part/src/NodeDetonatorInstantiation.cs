@@ -17,6 +17,7 @@ public class NodeDetonatorInstantiation : MonoBehaviour
 	public Transform explosion;
 	public GameObject CoverExplodeSound;
 	public  bool DetonatorPossible = true ;
+	private bool hasDetonated;
 	public static bool beenBlasted;
 	public  static bool enemyBeenBlasted;
 	public GameObject ScrapAndEnemyWall;
@@ -37,13 +38,14 @@ public class NodeDetonatorInstantiation : MonoBehaviour
 	{
 		
 		// Only projectile tags listed below detonate the node; other colliders pass through.
-		if (DetonatorPossible ) 
+		if (DetonatorPossible && !hasDetonated) 
 		{
 		
 		    if ((hit.gameObject.tag == ("Bullet")) ||  (hit.gameObject.tag == ("MiniGunBullet")) || ( hit.gameObject.tag == ("StickyBullet")) || ( hit.gameObject.tag == ("RailGunBullet")) || ( hit.gameObject.tag == ("Missile")))
 			{
 				Transform explosionObject = Instantiate(explosion, gameObject.transform.position, Quaternion.identity) as Transform;
 				DetonatorPossible = false;
+				hasDetonated = true;
 				CoverExplodeSound.SetActive(true);
 				GameModel.GetInstance().NodeBlastAmount +=1;
 				Destroy(ScrapAndEnemyWall);
@@ -58,6 +60,8 @@ public class NodeDetonatorInstantiation : MonoBehaviour
 	/// </summary>
 	public virtual void OnDetonatorForceHitRange(int damage)
 	{
+		if (hasDetonated) return;
+		hasDetonated = true;
 		
 		Transform explosionObject = Instantiate(explosion, gameObject.transform.position, Quaternion.identity) as Transform;
 		DetonatorPossible = false;
@@ -69,6 +73,8 @@ public class NodeDetonatorInstantiation : MonoBehaviour
 	
 	public virtual void OnMissileHitRange(int damage)
 	{
+		if (hasDetonated) return;
+		hasDetonated = true;
 
 			Transform explosionObject = Instantiate(explosion, gameObject.transform.position, Quaternion.identity) as Transform;
 			DetonatorPossible = false;
@@ -81,6 +87,8 @@ public class NodeDetonatorInstantiation : MonoBehaviour
 	}
 	public virtual void OnRaycastWeaponHit(int damage)
 	{
+		if (hasDetonated) return;
+		hasDetonated = true;
 
 			Transform explosionObject = Instantiate(explosion, gameObject.transform.position, Quaternion.identity) as Transform;
 			DetonatorPossible = false;
