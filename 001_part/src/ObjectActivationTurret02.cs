@@ -97,6 +97,8 @@ public class ObjectActivationTurret02 : MonoBehaviour
 			{
 				animationsStop();
 			}
+			if (!playerReachedLevel03End)
+			{
 			TurretBody.SetActive(true);
 			TurretHole.SetActive(true);
 			TurretLeftShied.SetActive(true);
@@ -114,6 +116,7 @@ public class ObjectActivationTurret02 : MonoBehaviour
 			TLeftLight.SetActive(true);
 			Empty1.SetActive(true);
 			Empty2.SetActive(true);
+			}
 		}
 		// While inactive and before the end, every part including the armature and lights is
 		// hidden every frame.
