@@ -69,6 +69,8 @@ public class ObjectActivationTurret03 : MonoBehaviour {
             TLeftLight.SetActive(true);
             Empty1.SetActive(true);
             Empty2.SetActive(true);
+            TurretHole.SetActive(true);
+            TurretCollider.SetActive(true);
         }
         if (Turret03Active == false)
         {
@@ -88,6 +90,8 @@ public class ObjectActivationTurret03 : MonoBehaviour {
             TLeftLight.SetActive(false);
             Empty1.SetActive(false);
             Empty2.SetActive(false);
+            TurretHole.SetActive(false);
+            TurretCollider.SetActive(false);
         }
 
     }
