@@ -73,7 +73,8 @@ public class StickyBullet : MonoBehaviour
       GameObject.Instantiate(explosion, transform.position, transform.rotation);
       MusicManager.PlayOneShot(this.audio, explodeSound);
       
-      Destroy(gameObject, timer);
+      if (!(stuckOn && stuckOn.name == "Player"))
+        Destroy(gameObject, timer);
 
 
       // Targets are matched by exact GameObject name; renamed instances or clones named with
@@ -118,7 +119,9 @@ public class StickyBullet : MonoBehaviour
       {
         StartCoroutine(Explode());
         explosionActivated = false;
-        Destroy(gameObject);
+        // Kept alive when stuck on the player so the game-over reload can run.
+        if (!(stuckOn && stuckOn.name == "Player"))
+          Destroy(gameObject);
       }
     }
 
