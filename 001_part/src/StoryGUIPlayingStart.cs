@@ -63,7 +63,7 @@ using UnityEngine;
 			playerCamera.SetActive(false);
 			
 			if (GameModel.GetInstance().UseFpsMode())
-				Mech01Helper.SetFpsMode(this);
+				Mech01Helper.SetNormalMode(this);
 			
 			Mech01Helper.StartCinematic(this);
 			
