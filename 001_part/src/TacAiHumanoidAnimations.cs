@@ -95,6 +95,7 @@ public class TacAiHumanoidAnimations : MonoBehaviour
                     animation.CrossFade("Death");
                 }
             }
+            if (BossDead) return;
 		    // While frozen, the whole attack cycle is skipped; when the freeze ends, timer
 		    // restarts the cycle from 0.
 		    if (FreezeTimer > 0){
