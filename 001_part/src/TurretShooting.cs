@@ -116,7 +116,7 @@ public class TurretShooting : MonoBehaviour
 
 
 
-      if (!paused)
+      if (!paused || FreezeTimer > 0)
         if (FreezeTimer <= 0)
         {
           if (TurretSootinAction == true && ExplodeTurrent01.TurrentAlive == true)
