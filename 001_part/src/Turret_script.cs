@@ -48,6 +48,7 @@ public class Turret_script : MonoBehaviour{
 	}
 
     public virtual  void LateUpdate (){
+	  if (paused) return;
 	  bool TurrentAlive = true;						// dont want to transmit this, as otherwise if bomb dies - all turrets die
 	  // Reads the shared ExplodeTurrent01 flag; the local TurrentAlive is only the constant true
 	  // it is compared against.
@@ -90,7 +91,7 @@ public class Turret_script : MonoBehaviour{
       	  RotateTowardsTarget();
 		  beenHit = true;
 		  seeRange = 800;
-	  }if (!beenHit && theObject.gameObject.name == "StickyBullet" && ExplodeTurrent01.TurrentAlive == TurrentAlive){
+	  }else if (!beenHit && theObject.gameObject.name == "StickyBullet" && ExplodeTurrent01.TurrentAlive == TurrentAlive){
       	  RotateTowardsTarget();
 		  beenHit = true;
 		  seeRange = 800;
@@ -100,6 +101,7 @@ public class Turret_script : MonoBehaviour{
 	  if (Physics.Raycast ( transform.position, transform.forward , out  hit , 160 )  && hit.collider.gameObject.tag == "Wall")   {
 		beenHit = false;
 		seeRange = 300;
+		if (this.waypoints.Length == 0) return;
         Vector3 direction = this.waypoints[currentWP].transform.position - transform.position;
         transform.rotation = Quaternion.Slerp(transform.rotation, 
                                             Quaternion.LookRotation(direction), 
