@@ -50,6 +50,7 @@ public class Turret_script_Humanoid : MonoBehaviour{
 
 
     public virtual  void LateUpdate (){
+	  if (paused) return;
 	  bool TurrentAlive = true;
 	  Vector3 distToTarget = target.position - transform.position;
 	  float    angle        = Vector3.Angle(distToTarget, transform.forward);
@@ -87,7 +88,7 @@ public class Turret_script_Humanoid : MonoBehaviour{
       	  RotateTowardsTarget();
 		  beenHit = true;
 		  seeRange = 800;
-	  }if (!beenHit && theObject.gameObject.name == "StickyBullet"){
+	  }else if (!beenHit && theObject.gameObject.name == "StickyBullet"){
       	  RotateTowardsTarget();
 		  beenHit = true;
 		  seeRange = 800;
@@ -97,10 +98,12 @@ public class Turret_script_Humanoid : MonoBehaviour{
 	    if (Physics.Raycast ( transform.position, transform.forward , out  hit , 160 )  && hit.collider.gameObject.tag == "Wall")   {
 		    beenHit = false;
 		    seeRange = 300;
+            if (waypoints.Length > 0){
             Vector3 direction = waypoints[currentWP].transform.position - transform.position;
             transform.rotation = Quaternion.Slerp(transform.rotation, 
                                             Quaternion.LookRotation(direction), 
                                             rotationSpeed * Time.deltaTime);
+            }
 	    }
 	}
 }
