@@ -5,9 +5,14 @@ public class WeaponCollect : MonoBehaviour {
     }
 
 	/// <summary>
-	/// GUILayout calls are only valid inside OnGUI, so these buttons are never drawn from Start.
+	/// GUILayout calls are only valid inside OnGUI, so these buttons are drawn only when Start is invoked from OnGUI.
 	/// </summary>
+	public virtual  void OnGUI (){
+		Start();
+	}
+
 	public virtual  void Start (){
+	   if (Event.current == null) return;
 	   if (Application.platform == RuntimePlatform.OSXWebPlayer ||
 		  Application.platform == RuntimePlatform.WindowsWebPlayer){
 				if (GUILayout.Button("Play")){
