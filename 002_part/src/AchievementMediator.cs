@@ -483,6 +483,7 @@ public class AchievementMediator : MonoBehaviour
 			case "ProgressLabel":
 				if(finished)
 				{
+					item.gameObject.SetActive(true);
 					item.text = Localizer.Get("button.done");
 				}
 				else if(tga.parallel)
@@ -492,6 +493,7 @@ public class AchievementMediator : MonoBehaviour
 				}
 				else
 				{
+					item.gameObject.SetActive(true);
 					item.text = string.Format("{0}/{1}", displayed.currentValue, displayed.maxValue);
 				}
 				break;
@@ -528,6 +530,7 @@ public class AchievementMediator : MonoBehaviour
 				{
 					// Dividing by 100 maps percentCompleted onto the slider's 0 to 1 range. Zero
 					// steps gives a continuous bar.
+					item.gameObject.SetActive(true);
 					item.value = (float)(displayed.achievement.percentCompleted) / 100.0f;
 					item.numberOfSteps = 0;
 				}
