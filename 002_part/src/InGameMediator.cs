@@ -215,9 +215,8 @@ public class InGameMediator : MonoBehaviour
 				// shares.
 				if (sharingMediator.IsButtonVisible() && myInput.GetStartButton(this))
 				{
-					// dispatcher can be null on this path, because only the unpaused branch checks
-					// it.
-					dispatcher.showSharingButtonCLick();
+					// dispatcher can be null on this path, so it is checked here as well.
+					if (dispatcher != null) { dispatcher.showSharingButtonCLick(); }
 				}
 				else if (sharingMediator.IsDialogVisible())
 				{
@@ -226,7 +225,7 @@ public class InGameMediator : MonoBehaviour
 					
 					if (myInput.GetFaceButtonB2(this) || myInput.GetEscapeOrSelectButton(this))
 					{
-						dispatcher.hideSharingDialog();
+						if (dispatcher != null) { dispatcher.hideSharingDialog(); }
 					}
 					else if (myInput.GetFaceButtonA1(this))
 					{
