@@ -226,6 +226,7 @@ public class SharingMediator : MonoBehaviour
 		if (!BootLoader.FB.IsLoggedIn) {
 			BootLoader.FB.FbLogin();
 		}
+		StopAllCoroutines();
 		StartCoroutine(fbShare());
 	}
 
