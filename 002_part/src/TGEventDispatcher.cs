@@ -600,6 +600,7 @@ public class TGEventDispatcher : MonoBehaviour
         }
         else
         {
+            StopAllCoroutines();
             HideRadar();
         }
 
@@ -973,8 +974,8 @@ public class TGEventDispatcher : MonoBehaviour
             InGameMediator.INSTANCE.PlaceDraggableUIElements();
         }
 
-        // HideInGameUI stops this coroutine. Without that, each show would start another counter
-        // and count seconds more than once.
+        // HideInGameUI and HideNGUI stop this coroutine. Without that, each show would start
+        // another counter and count seconds more than once.
         StartCoroutine(tracPlayTime());
 
     }
