@@ -143,7 +143,7 @@ namespace EVDEFEN
             {
                 // The index is incremented before use and padded to three digits, e.g. index 7
                 // gives "tg_image-008-<level>.png".
-                string imagePath = string.Format("{0}\\{1}-{2:000}-{3}.png", imageFolder, imageName, ++imageIndex, Application.loadedLevelName);
+                string imagePath = Path.Combine(imageFolder, string.Format("{0}-{1:000}-{2}.png", imageName, ++imageIndex, Application.loadedLevelName));
                 Debug.LogWarning("Print " + imagePath);
                 Application.CaptureScreenshot(imagePath, superSize);
                 capturing = false;
