@@ -161,7 +161,7 @@ namespace GooglePlayGames
 			Achievement a = Client.GetAchievement(MapId(achievementID));
 			if (a == null) { if (callback != null) callback(false); return; }
 			a.IsRevealed = true;
-			if (progress >= 1.0)
+			if (progress >= 100.0) // a percentage, as the plugin takes it
 			{
 				a.IsUnlocked = true;
 				if (a.TotalSteps > 0) a.CurrentSteps = a.TotalSteps;
@@ -169,7 +169,7 @@ namespace GooglePlayGames
 			else if (progress > 0)
 			{
 				if (a.TotalSteps == 0) a.TotalSteps = 100;
-				a.CurrentSteps = Math.Max(a.CurrentSteps, (int)Math.Round(progress * a.TotalSteps));
+				a.CurrentSteps = Math.Max(a.CurrentSteps, (int)Math.Round(progress / 100 * a.TotalSteps));
 			}
 			Log("progress " + a.Id + " " + progress);
 			Client.Keep();

@@ -86,7 +86,7 @@ namespace EVDEFEN.Service
 			base.Disconnect();
 
 			// The map is cleared only if the base Disconnect left the client not ready.
-			if (!_isReady)
+			if (!_isReady && _achMap != null)
 			{
 				_achMap.Clear();
 				_achMap = null;
@@ -129,9 +129,9 @@ namespace EVDEFEN.Service
                 }
                 return;
             }
-			// Callers pass progress as 0 to 100, and Unity's Social API expects 0 to 1. For
-			// example, 50 is reported as 0.5.
-			Social.ReportProgress(id, progress/100, delegate(bool success) {
+			// Callers pass progress as 0 to 100, the same scale Unity's Social API expects. For
+			// example, 50 is reported as 50.
+			Social.ReportProgress(id, progress, delegate(bool success) {
 				if (success)
 				{
 					if (OnProgressSuccess != null)
@@ -194,8 +194,8 @@ namespace EVDEFEN.Service
                 }
                 return;
             }
-            // Passes 100 straight to ReportProgress without the divide by 100 that SetProgress
-            // applies.
+            // Passes 100 straight to ReportProgress, on the same 0 to 100 scale that SetProgress
+            // uses.
             Social.ReportProgress(id, 100, delegate(bool success) {
 				if (success)
 				{
