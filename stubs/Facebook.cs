@@ -14,8 +14,9 @@ namespace Facebook
 
 	public class FBResult
 	{
-		public FBResult(string text) { Text = text; }
+		public FBResult(string text, string error) { Text = text; Error = error; }
 		public string Text { get; private set; }
+		public string Error { get; private set; }
 	}
 
 	public class FBRequest
@@ -43,13 +44,13 @@ namespace Facebook
 
 		public static void Login(string scope, FacebookDelegate callback)
 		{
-			if (!initialized) { if (callback != null) callback(new FBResult(string.Empty)); return; }
+			if (!initialized) { if (callback != null) callback(new FBResult(string.Empty, "FB.Init was not called")); return; }
 			foreach (string p in (scope ?? string.Empty).Split(','))
 				if (p.Trim().Length > 0 && !permissions.Contains(p.Trim())) permissions.Add(p.Trim());
 			IsLoggedIn = true;
 			UserId = "local_" + Environment.UserName;
 			AccessToken = Guid.NewGuid().ToString("N");
-			if (callback != null) callback(new FBResult("{\"user_id\":\"" + UserId + "\",\"permissions\":\"" + string.Join(",", permissions) + "\"}"));
+			if (callback != null) callback(new FBResult("{\"user_id\":\"" + UserId + "\",\"permissions\":\"" + string.Join(",", permissions) + "\"}", null));
 		}
 
 		/// <summary>Posting to "/me/feed" needs a login with publish_actions; the answer names the new post.</summary>
@@ -58,11 +59,11 @@ namespace Facebook
 			Requests.Add(new FBRequest { Query = query, Data = formData == null ? new Dictionary<string, string>() : new Dictionary<string, string>(formData) });
 			FBResult result;
 			if (!IsLoggedIn)
-				result = new FBResult("{\"error\":{\"message\":\"An active access token must be used\"}}");
+				result = new FBResult("{\"error\":{\"message\":\"An active access token must be used\"}}", "not logged in");
 			else if (method == HttpMethod.POST && query.EndsWith("/feed") && !permissions.Contains("publish_actions"))
-				result = new FBResult("{\"error\":{\"message\":\"publish_actions permission missing\"}}");
+				result = new FBResult("{\"error\":{\"message\":\"publish_actions permission missing\"}}", "permission");
 			else
-				result = new FBResult("{\"id\":\"" + UserId + "_" + (++postCount) + "\"}");
+				result = new FBResult("{\"id\":\"" + UserId + "_" + (++postCount) + "\"}", null);
 			if (callback != null) callback(result);
 		}
 	}

@@ -148,9 +148,9 @@ public class FacebookWrapper
 
 	private void FbOnSimpleShare(FBResult response) {
 		if( A.Log)Debug.Log("FB.FbOnSimpleShare FBResult="+response.Text);
-		// Only a reply exactly equal to this text counts as cancelled; any other text, errors
-		// included, grants the reward.
-		if(string.Compare(response.Text, "\"cancelled\":true") != 0) {
+		// A reply containing this text counts as cancelled; cancelled and failed replies grant
+		// no reward.
+		if(string.IsNullOrEmpty(response.Error) && !string.IsNullOrEmpty(response.Text) && !response.Text.Contains("\"cancelled\":true")) {
 			if( A.Log)Debug.LogWarning(string.Format("FB.Feed on Simple Share {0}, Result:{1}"
 			                                            , Time.time
 			                                            , response.Text));
