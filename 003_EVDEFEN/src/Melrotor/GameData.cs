@@ -248,8 +248,7 @@ namespace Melrotor
 
 		public WeaponBase GetLeftWeapon()
 		{
-			// On a failed lookup GetObjectValue returns a boxed -1, so this cast throws
-			// InvalidCastException instead of returning null.
+			// On a failed lookup GetObjectValue returns null, so this returns null.
 			return (WeaponBase)GetObjectValue(14);
 		}
 
@@ -455,7 +454,7 @@ namespace Melrotor
 				if (gameMethods[index] == null)
 				{
 					Debug.LogError(string.Format("Invoke: method='{0}' not found", methodNames[index]));
-					return -1;
+					return null;
 				}
 			}
 			object obj = gameMethods[index].Invoke(GameModel, dummyParams);
@@ -464,7 +463,7 @@ namespace Melrotor
 				return obj;
 			}
 			Debug.LogError(string.Format("Invoke: method='{0}' failed", gameMethods[index].Name));
-			return -1;
+			return null;
 		}
 
 		/// <summary>
