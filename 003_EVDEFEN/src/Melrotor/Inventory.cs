@@ -94,6 +94,7 @@ namespace Melrotor
 
                     if (found)
                     {
+                        item = existingItem;
                         break;
                     }
                 }
@@ -106,8 +107,8 @@ namespace Melrotor
                 item.itemID = items.Count + 1;
                 items.Add(item);
             }
-            // The attributes go to the passed item. When a duplicate was found, that item is not
-            // in the list, so the stored weapon's attributes stay unchanged.
+            // The attributes go to the stored item. When a duplicate was found, that is the
+            // existing entry in the list.
             if (attributes > 0 && item.itemType == ItemType.Weapon)
             {
                 item.weapon.SetAttributes (attributes);
