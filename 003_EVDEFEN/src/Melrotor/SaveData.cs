@@ -127,12 +127,12 @@ namespace Melrotor
             for (int i = 0; i < 4; i++)
             {
                 //lower 16 bits
-                ba[j= j+1] |= (byte) (this.guidParts[i]        &0xF);
-                ba[j= j+1] |= (byte)((this.guidParts[i] >> 8)  &0xF);
+                ba[j= j+1] |= (byte) (this.guidParts[i]        &0xFF);
+                ba[j= j+1] |= (byte)((this.guidParts[i] >> 8)  &0xFF);
 
                 //upper 16 bits
-                ba[j= j+1] |= (byte)((this.guidParts[i] >> 16) &0xF);
-                ba[j= j+1] |= (byte)((this.guidParts[i] >> 24) &0xF);
+                ba[j= j+1] |= (byte)((this.guidParts[i] >> 16) &0xFF);
+                ba[j= j+1] |= (byte)((this.guidParts[i] >> 24) &0xFF);
             }
             realGuid = new Guid(ba);
         }
