@@ -288,7 +288,7 @@ public class PlayerTracker : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        if (_instance == null)
+        if (_instance == null || _instance == this)
         {
             _instance = this;
             playerTracker = new PlayerTrackerImpl(this);
