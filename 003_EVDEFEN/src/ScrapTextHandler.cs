@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Shows the two scrap amounts on NGUI labels.
 /// </summary>
-public class ScrapTextHandler
+public class ScrapTextHandler : MonoBehaviour
 {
     public UILabel scrapElectrical;
     public UILabel scrapMechanical;
