@@ -82,7 +82,7 @@ public class ServiceAchievements : IBaseAchievements
 
 	private void AchievementCallbackError(string id)
 	{
-		handleCallback(id, true);
+		handleCallback(id, false);
 	}
 
 	/// <summary>
