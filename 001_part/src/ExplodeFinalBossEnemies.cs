@@ -118,8 +118,8 @@ public class ExplodeFinalBossEnemies : MonoBehaviour {
         tmpScale1.x = difCurHealth / difMaxHealth;
         HealthBar.transform.localScale = tmpScale1;
 
-        // Death rewards are skipped while the game-over flag is set.
-        if(difCurHealth <= 0 && !HealthAmountCounting.GameOver)
+        // Death rewards are skipped while the game-over flag is set, and once Explode has run.
+        if(difCurHealth <= 0 && !HealthAmountCounting.GameOver && !isDead)
         {
 	        MusicManager.PlayClipAtPoint(deathSound, transform.position);
             GameModel.GetInstance().AddScore(deathScore);
@@ -201,7 +201,7 @@ public class ExplodeFinalBossEnemies : MonoBehaviour {
     }
     public virtual void OnDOTHit(int damage)
     {
-        // Every empty slot gets 5 seconds. The latest damage value sets the rate for all of them.
+        // The first empty slot gets 5 seconds. The latest damage value sets the rate for all of them.
         for (int i = 0; i < DOTTimer.Length - 1; i++)
         {
 
@@ -210,6 +210,7 @@ public class ExplodeFinalBossEnemies : MonoBehaviour {
                 DOTTimer[i] += 5f;
                 DOTStack += 1;
                 DOTDamage = damage;
+                break;
             }
         }
 
