@@ -16,8 +16,9 @@ public class GunInstantiatingLeft : MonoBehaviour
     {
         if (haveMiniGunLeft == true)
         {
-            // Each branch clears the other flag; if both are set, the minigun branch runs first
-            // and wins.
+            // Each branch clears both flags, so the gun is fitted once; if both are set, the
+            // minigun branch runs first and wins.
+            haveMiniGunLeft = false;
             haveCanonGunLeft = false;
             GameObject cloneGUN1;
             cloneGUN1 = (GameObject)Instantiate(GUN, LeftarmGUN01.transform.position, LeftarmGUN01.transform.rotation);
@@ -27,6 +28,7 @@ public class GunInstantiatingLeft : MonoBehaviour
         }
         if (haveCanonGunLeft == true)
         {
+            haveCanonGunLeft = false;
             haveMiniGunLeft = false;
             GameObject cloneGUN1;
             cloneGUN1 = (GameObject)Instantiate(Canon, LeftarmGUN01.transform.position, LeftarmGUN01.transform.rotation);
