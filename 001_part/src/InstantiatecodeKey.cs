@@ -18,6 +18,7 @@ public class InstantiatecodeKey: MonoBehaviour {
 	public AudioClip codeInstantiateSound;
 	
 	public GameObject codeKey;
+	private bool codeKeySpawned;
 
 	/// <summary>
 	/// Adding zero each frame leaves health unchanged.
@@ -46,23 +47,28 @@ public class InstantiatecodeKey: MonoBehaviour {
 			curHealth =  curHealth -=  GameModel.GetInstance().GetHealthBulletDamage();
 
 		//Checks to see if code key needs to be isntantiated
-		if(hit.gameObject.tag == "Bullet" && curHealth <= GameModel.GetInstance().GetBulletDamage() && Player_Collisions_Level3.haveCodeKey == false){
+		if(!codeKeySpawned && hit.gameObject.tag == "Bullet" && curHealth <= GameModel.GetInstance().GetBulletDamage() && Player_Collisions_Level3.haveCodeKey == false){
+			codeKeySpawned = true;
 			MusicManager.PlayOneShot(audio,codeInstantiateSound);
 			Instantiate(codeKey, transform.position, Quaternion.identity);
 		}
-		if(hit.gameObject.tag == "MiniGunBullet" && curHealth <= GameModel.GetInstance().GetMiniGunBulletDamage() && Player_Collisions_Level3.haveCodeKey == false){
+		if(!codeKeySpawned && hit.gameObject.tag == "MiniGunBullet" && curHealth <= GameModel.GetInstance().GetMiniGunBulletDamage() && Player_Collisions_Level3.haveCodeKey == false){
+			codeKeySpawned = true;
 			MusicManager.PlayOneShot(audio,codeInstantiateSound);
 			Instantiate(codeKey, transform.position, Quaternion.identity);
 		}
-		if(hit.gameObject.tag == "StickyBullet" && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && Player_Collisions_Level3.haveCodeKey == false){
+		if(!codeKeySpawned && hit.gameObject.tag == "StickyBullet" && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && Player_Collisions_Level3.haveCodeKey == false){
+			codeKeySpawned = true;
 			MusicManager.PlayOneShot(audio,codeInstantiateSound);
 			Instantiate(codeKey, transform.position, Quaternion.identity);
 		}
-		if(hit.gameObject.tag == "RailGunBullet" && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && Player_Collisions_Level3.haveCodeKey == false){
+		if(!codeKeySpawned && hit.gameObject.tag == "RailGunBullet" && curHealth <= GameModel.GetInstance().GetStickyBulletDamage() && Player_Collisions_Level3.haveCodeKey == false){
+			codeKeySpawned = true;
 			MusicManager.PlayOneShot(audio,codeInstantiateSound);
 			Instantiate(codeKey, transform.position, Quaternion.identity);
 		}
-		if(hit.gameObject.tag == "HealthBullet" && curHealth <= GameModel.GetInstance().GetHealthBulletDamage() && Player_Collisions_Level3.haveCodeKey == false){
+		if(!codeKeySpawned && hit.gameObject.tag == "HealthBullet" && curHealth <= GameModel.GetInstance().GetHealthBulletDamage() && Player_Collisions_Level3.haveCodeKey == false){
+			codeKeySpawned = true;
 			MusicManager.PlayOneShot(audio,codeInstantiateSound);
 			Instantiate(codeKey, transform.position, Quaternion.identity);
 		}
@@ -70,13 +76,12 @@ public class InstantiatecodeKey: MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Any blast after health reaches zero spawns another key, because nothing records the first
-	/// drop.
+	/// Spawns a key only on the hit that takes health from above zero to zero or below.
 	/// </summary>
 	public virtual void OnDetonatorForceHitRange(int damage){
 		
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0) {
+		if (curHealth <= 0 && curHealth + damage > 0 && Player_Collisions_Level3.haveCodeKey == false) {
 			InstantiateCodeKey();
 		} 
 	}
@@ -84,20 +89,21 @@ public class InstantiatecodeKey: MonoBehaviour {
 	public virtual void OnMissileHitRange(int damage){
 		
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0) {
+		if (curHealth <= 0 && curHealth + damage > 0 && Player_Collisions_Level3.haveCodeKey == false) {
 			InstantiateCodeKey();
 		} 
 	}
 	
 	public virtual void OnRaycastWeaponHit(int damage){
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0) {
+		if (curHealth <= 0 && curHealth + damage > 0 && Player_Collisions_Level3.haveCodeKey == false) {
 			InstantiateCodeKey();
 		} 
 	}
 	
 	/// <summary>
-	/// Plays the sound and spawns with no guard; repeated calls give repeated keys.
+	/// Plays the sound and spawns with no guard; callers on the damage paths check health and
+	/// whether the player already has the key.
 	/// </summary>
 	public virtual void InstantiateCodeKey () {
 		MusicManager.PlayOneShot(audio,codeInstantiateSound);
