@@ -76,12 +76,12 @@ public class InstantiatecodeKey: MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Spawns a key only on the hit that takes health from above zero to zero or below.
+	/// Once health is at or below zero, a key is spawned a single time, whichever path spawned it.
 	/// </summary>
 	public virtual void OnDetonatorForceHitRange(int damage){
 		
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0 && curHealth + damage > 0 && Player_Collisions_Level3.haveCodeKey == false) {
+		if (curHealth <= 0 && !codeKeySpawned) {
 			InstantiateCodeKey();
 		} 
 	}
@@ -89,23 +89,24 @@ public class InstantiatecodeKey: MonoBehaviour {
 	public virtual void OnMissileHitRange(int damage){
 		
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0 && curHealth + damage > 0 && Player_Collisions_Level3.haveCodeKey == false) {
+		if (curHealth <= 0 && !codeKeySpawned) {
 			InstantiateCodeKey();
 		} 
 	}
 	
 	public virtual void OnRaycastWeaponHit(int damage){
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0 && curHealth + damage > 0 && Player_Collisions_Level3.haveCodeKey == false) {
+		if (curHealth <= 0 && !codeKeySpawned) {
 			InstantiateCodeKey();
 		} 
 	}
 	
 	/// <summary>
-	/// Plays the sound and spawns with no guard; callers on the damage paths check health and
-	/// whether the player already has the key.
+	/// Plays the sound, spawns with no guard and records the drop; callers on the damage paths
+	/// check health and the drop.
 	/// </summary>
 	public virtual void InstantiateCodeKey () {
+		codeKeySpawned = true;
 		MusicManager.PlayOneShot(audio,codeInstantiateSound);
 		Instantiate(codeKey, transform.position, Quaternion.identity);
 	}

@@ -75,12 +75,12 @@ public class LaserSpawner: MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Spawns a laser only on the hit that takes health from above zero to zero or below.
+	/// Once health is at or below zero, a laser is spawned a single time, whichever path spawned it.
 	/// </summary>
 	public virtual void OnDetonatorForceHitRange(int damage){
 
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0 && curHealth + damage > 0 && GameModel.GetInstance().HasLaser() == false) {
+		if (curHealth <= 0 && !laserSpawned && GameModel.GetInstance().HasLaser() == false) {
 			InstantiateLaser();
 		} 
 	}
@@ -88,23 +88,24 @@ public class LaserSpawner: MonoBehaviour {
 	public virtual void OnMissileHitRange(int damage){
 
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0 && curHealth + damage > 0 && GameModel.GetInstance().HasLaser() == false) {
+		if (curHealth <= 0 && !laserSpawned && GameModel.GetInstance().HasLaser() == false) {
 			InstantiateLaser();
 		} 
 	}
 	
 	public virtual void OnRaycastWeaponHit(int damage){
 		curHealth =  curHealth -= damage;
-		if (curHealth <= 0 && curHealth + damage > 0 && GameModel.GetInstance().HasLaser() == false) {
+		if (curHealth <= 0 && !laserSpawned && GameModel.GetInstance().HasLaser() == false) {
 			InstantiateLaser();
 		} 
 	}
 	
 	/// <summary>
-	/// Spawns unconditionally; callers on the damage paths check health and whether the
-	/// player already has a laser.
+	/// Spawns unconditionally and records the drop; callers on the damage paths check health,
+	/// the drop and whether the player already has a laser.
 	/// </summary>
 	public virtual void InstantiateLaser () {
+		laserSpawned = true;
 		MusicManager.PlayOneShot(audio,ArmorInstantiateSound);
 
 		Instantiate(Laser, transform.position, Quaternion.identity);
