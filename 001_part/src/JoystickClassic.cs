@@ -80,11 +80,10 @@ public class JoystickClassic : AbstractJoystick
 
                         if(Localizer.currentLanguage == "Chinese.zh-CN") {
                             Texture[] knobChange = JoystickProxy.INSTANCE.fireButtonTextures;
-                            if ((knobChange != null) && (knobChange.Length > 0))
+                            if ((knobChange != null) && (knobChange.Length > 1))
                             {
                                 // For the Chinese build this picks the second-to-last texture.
-                                // With 3 textures that is index 1, and with only 1 texture the
-                                // index is -1 and the lookup throws.
+                                // With 3 textures that is index 1; it needs at least two textures.
                                 int whichTexture = 2;
                                 RightJoystick.NormalTexture = (Texture2D) knobChange[knobChange.Length - whichTexture];
                                 // Active is set equal to normal so the art does not change while
@@ -111,14 +110,10 @@ public class JoystickClassic : AbstractJoystick
         }
     }
     
-    /// <summary>
-    /// This reads LeftJoystick with no null check. If Awake cleared the joysticks, this throws
-    /// every frame.
-    /// </summary>
     public override void Update()
     {
-        position.x = LeftJoystick.JoystickAxis.x;
-        position.y = LeftJoystick.JoystickAxis.y;
+        position.x = LeftJoystick != null ? LeftJoystick.JoystickAxis.x : 0;
+        position.y = LeftJoystick != null ? LeftJoystick.JoystickAxis.y : 0;
 
         int fingerCount = Input.touchCount;
 
@@ -247,6 +242,7 @@ public class JoystickClassic : AbstractJoystick
         // Art changes run even when the visibility block was skipped. A detected gamepad blanks
         // the fire button and the touch texture. Without a gamepad they are restored.
         tInput.CheckController();
+        if(RightJoystick == null) return;
         if(tInput.hasController) {
             if(RightJoystick.NormalTexture != null) {
                 RightJoystick.NormalTexture = null;
