@@ -145,12 +145,12 @@ public class JoystickProxy : MonoBehaviour {
 			Array posArr = GetJoystickPosition();
 			HideJoysticks(INSTANCE);
 			placeholder.Show();
-			placeholder.SetPosition(((Vector2)posArr[0]),((Vector2)posArr[1]));
+			if(posArr!=null) placeholder.SetPosition(((Vector2)posArr[0]),((Vector2)posArr[1]));
 		}
 	}
 	/// <summary>
 	/// Writes the placeholder positions back to the joysticks after showing them again; a missing
-	/// holder makes getPosition return null and the indexing here fail.
+	/// holder makes getPosition return null and the positioning is skipped.
 	/// </summary>
 	public static void HideJoystickPlaceholder() {
 		if(HasJoystick()) {
@@ -158,7 +158,7 @@ public class JoystickProxy : MonoBehaviour {
 			Array posArr = placeholder.getPosition();
 			placeholder.Hide();
 			ShowJoysticks(INSTANCE);
-			SetJoystickPosition(((Vector2)posArr[0]),((Vector2)posArr[1]));
+			if(posArr!=null) SetJoystickPosition(((Vector2)posArr[0]),((Vector2)posArr[1]));
 		}		
 	}
 	public static void ResetJoystickPlaceholder() {
