@@ -110,6 +110,7 @@ public class waypointsBossLvl06 : MonoBehaviour {
 					// narrower seeRange of 300.
 					beenHit = false;
 					seeRange = 300;
+					if (waypoints.Length == 0) return;
 			
 					Vector3 disp = waypoints[currentWP].transform.position - transform.position;
 					transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(disp), rotationSpeed * Time.deltaTime);		
