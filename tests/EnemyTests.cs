@@ -86,4 +86,20 @@ public class EnemyTests : TestBase
 		model.AddScore(EVDEFEN.GameConstants.LevelUpScores[2]);
 		Assert.Equal(new[] { 2, mech + 6, elec + 6 }, new[] { model.GetPlayerLevel(), ScrapScoring.GetMechanical(), ScrapScoring.GetElectrical() });
 	}
+
+	/// <summary>A turret burned by three hits at once dies once: its score is paid once, not once a burning slot.</summary>
+	[Fact]
+	public void ATurretsBurnKillPaysItsScoreOnce()
+	{
+		var model = Restart.Boot();
+		var turret = Make("Turret", typeof(AudioSource), typeof(ExplodeTurrent01)).GetComponent<ExplodeTurrent01>();
+		foreach (string part in new[] { "turret", "turretCollider", "explosion", "smoke", "HealthBar", "HealthBarBG", "DoorMalfunctionInfoPlate" })
+			typeof(ExplodeTurrent01).GetField(part).SetValue(turret, Make(part));
+		Engine.Run(2);
+		int score = model.GetScore();
+		for (int i = 0; i < 3; i++) turret.SendMessage("OnDOTHit", 100);
+		Engine.RunSeconds(3);
+		Assert.Null(turret.HealthBarBG);
+		Assert.Equal(score + 500, model.GetScore());
+	}
 }

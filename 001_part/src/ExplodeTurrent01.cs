@@ -101,9 +101,9 @@ public class ExplodeTurrent01 : MonoBehaviour
 					localScale.x = (x2 = x);
 					Vector3 localScale2;
 					HealthBar.transform.localScale = (localScale2 = localScale);
-					// There is no alive check here. TurretDestroy can repeat on each tick while
-					// health stays at zero or below, awarding score each time.
-					if (!(difCurHealth > 0f) && !HealthAmountCounting.GameOver)
+					// HealthBarBG is cleared on destruction, so the turret is destroyed and pays its
+					// score once, not once for each active slot.
+					if (!(difCurHealth > 0f) && !(HealthBarBG == null) && !HealthAmountCounting.GameOver)
 					{
 						TurretDestroy();
 					}
