@@ -210,7 +210,7 @@ public GameObject gunMaster;
 		s.x = h;
 		HealthBar.transform.localScale = s;
 		
-		if(difCurHealth <= 0 && !HealthAmountCounting.GameOver) {
+		if(difCurHealth <= 0 && !HealthAmountCounting.GameOver && !isDead) {
 			
 			// Kills from detonator force count toward the thunder achievement before the explosion
 			// runs.
