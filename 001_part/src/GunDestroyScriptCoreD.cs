@@ -6,8 +6,8 @@ public class GunDestroyScriptCoreD : MonoBehaviour
 {
     public virtual void Update()
     {
-        // Checked every frame; vanishes once the inventory holds a MiniGun.
-        if (GameModel.GetInstance().Inventory.GetWeaponByType(WeaponType.RO88) != null)
+        // Checked every frame; vanishes once the inventory holds a CoreD.
+        if (GameModel.GetInstance().Inventory.GetWeaponByType(WeaponType.CoreD) != null)
         {
             Destroy(gameObject);
         }
