@@ -46,6 +46,8 @@ public class InGameNGUI : MonoBehaviour {
 		typeof(GameModel),
 		typeof(GeneratorDetonatorInstantiation),
 		typeof(HealthAmountCounting),
+		typeof(InGameUI),
+		typeof(Level03DoorCrash),
 		typeof(NitrogenBlastInstantation),
 		typeof(Player_Collisions_Base),
 		typeof(PlayerHealthDecrease),
