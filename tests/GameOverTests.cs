@@ -75,4 +75,23 @@ public class GameOverTests : TestBase
 		Assert.Equal(1, ScrapScoring.GetElectrical());
 		Assert.Equal(2, ScrapScoring.GetMechanical());
 	}
+
+	/// <summary>In store mode a respawn opens the store; when the device answers that billing is not supported, the buttons come back.</summary>
+	[Fact]
+	public void AStoreThatFailsToOpenGivesTheButtonsBack()
+	{
+		DieByBullets();
+		ScrapScoring.SetMechanical(100);
+		GameOverMediator.INSTANCE.showGameOverDialog();
+		GameOverMediator.INSTANCE.iapMode = true;
+		var respawn = GameObject.Find("SpriteButtonRespawn").GetComponent<UIButton>();
+		respawn.Click();
+		Assert.False(respawn.isEnabled);
+		Engine.Step(); // the store opens and waits for the device's answer
+		var notSupported = (System.Action<string>)typeof(OnePF.OpenIABEventManager).GetField("billingNotSupportedEvent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+		notSupported("Billing is not available");
+		Engine.Run(5);
+		Assert.True(respawn.isEnabled);
+		Assert.True(window.activeSelf);
+	}
 }

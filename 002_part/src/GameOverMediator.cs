@@ -131,9 +131,9 @@ public class GameOverMediator : MonoBehaviour
                 }
                 else
                 {
-                    // Buttons stay disabled on a store open failure, so the player cannot continue
-                    // from here.
+                    // A store open failure gives the buttons back, as a failed purchase does.
                     statusText.text = Localizer.Get("disp.store.check") + " " + Localizer.Get("disp.store.error");
+                    enableButtons();
                 }
                 storeInitializeDone = false;
             }
