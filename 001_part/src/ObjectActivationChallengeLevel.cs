@@ -65,9 +65,9 @@ public partial class ObjectActivationChallengeLevel : MonoBehaviour
 		if(LoadObjects == b) // called once from mission start
 		{
 			GameController.InitializeGear(); // in this script because the player values should be set only on mission start!
-			// The tag search must run before Prefabs is activated below, because
-			// FindGameObjectsWithTag only returns active objects; silos under an inactive parent
-			// are not found.
+			// Prefabs is activated before the tag search, because FindGameObjectsWithTag only
+			// returns active objects; silos under an inactive parent are not found.
+			Prefabs.SetActive(true);
 			Silos = GameObject.FindGameObjectsWithTag("RandomSilo");
 			int i = 0;
 			while(i < Silos.Length)
@@ -100,7 +100,6 @@ public partial class ObjectActivationChallengeLevel : MonoBehaviour
 			floor.SetActive(true);
 			MainWalls.SetActive(true);
 			WaypointMaster.SetActive(true);
-			Prefabs.SetActive(true);
 			ProcessorPins.SetActive(true);
 			MainPit.SetActive(true);
 			MotorCenter.SetActive(true);
