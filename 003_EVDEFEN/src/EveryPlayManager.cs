@@ -111,7 +111,7 @@ public class EveryPlayManager
                                 
                 switch (difficulty)
                 {
-                    case "d1":
+                    case "d1": levelName = "d1";
                         break;
                     case "d2": levelName = "d1";
                         break;
