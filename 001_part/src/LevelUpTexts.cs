@@ -62,11 +62,9 @@ public class LevelUpTexts : MonoBehaviour {
 			// every frame.
 			Melrotor.GameData.INSTANCE.IsLevelUpHUD = false;
 
-			// Stays -1 when there is no HUD, and that value is what the hook receives.
-			var playerLevel = -1;
+			var playerLevel = GameModel.GetInstance().GetPlayerLevel();
 			if (inGameNGUI != null) {
 				inGameNGUI.UpdatePlayerLevelToExpBar();
-				playerLevel = GameModel.GetInstance().GetPlayerLevel();
 				inGameNGUI.ShowHudText(Localizer.Get("disp.levelup", playerLevel));
 				var gearUnlockText = GetPlayerLevelUpGearUnlockText();
 				if (gearUnlockText.Length > 0) inGameNGUI.ShowHudText(gearUnlockText);
