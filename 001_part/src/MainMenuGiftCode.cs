@@ -125,7 +125,7 @@ public class MainMenuGiftCode : MonoBehaviour
 					else if(selectedIndex == 1)
 						selectedIndex = !redeemEnabled ? 0 : 2;
 					else if(selectedIndex == 2)
-						selectedIndex = 1;
+						selectedIndex = 0;
 					break;
 			}
 			if(index != selectedIndex)
