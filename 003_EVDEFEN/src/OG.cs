@@ -28,18 +28,19 @@ public static class OG
     private static Rect     labelRect;
 
     /// <summary>
-    /// All three setters leave both guide flags false, so guides are never drawn through them.
+    /// SET_GUIDES turns the guides on every button on or off, SET_GUIDES_SELECTION_ONLY draws a
+    /// guide only on the highlighted button, and RESET_GUIDES turns both off.
     /// </summary>
     public static void SET_GUIDES(bool enabled)
     {
-        guidesEnabled       = false;
+        guidesEnabled       = enabled;
         guidesSelectionOnly = false;
     }
 
     public static void SET_GUIDES_SELECTION_ONLY()
     {
         guidesEnabled       = false;
-        guidesSelectionOnly = false;
+        guidesSelectionOnly = true;
     }
 
     public static void RESET_GUIDES()
