@@ -23,8 +23,6 @@ public class ObjectActivation02Props : MonoBehaviour
 		
 		bool LoadObjects02Statement = true;
 		
-		// HealthBox1 is not activated here but is destroyed in the off branch, so it keeps its
-		// scene state when loading.
 		if( LoadObjects02AmHealth == LoadObjects02Statement )
 		{
 			// Power Boxes
@@ -35,6 +33,7 @@ public class ObjectActivation02Props : MonoBehaviour
 			
 			// Health Boxes
 			HealthBox2.SetActive(true);
+			HealthBox1.SetActive(true);
 			
 			// LevelDecor
 			LevelDecor.SetActive(true);

@@ -152,6 +152,7 @@ public partial class ObjectActivationPractice : MonoBehaviour
 			RaycastLeft02.SetActive(true);
 			RaycastRight02.SetActive(true);
 			Scraps.SetActive(true);
+			tacticalAICameraObject.SetActive(true);
 			LightProbes.SetActive(true);
 			HealthBox.SetActive(true);
 			AmmoBox.SetActive(true);
@@ -159,8 +160,8 @@ public partial class ObjectActivationPractice : MonoBehaviour
 		}
 		else
 		{
-			// This branch destroys tacticalAICameraObject, Cube, Cylinder and Plane_, and the true
-			// branch never activates them, so those four keep their scene state.
+			// This branch destroys Cube, Cylinder and Plane_, and the true branch never activates
+			// them, so those three keep their scene state.
 			UnityEngine.Object.Destroy(Scraps);
 			UnityEngine.Object.Destroy(tacticalAICameraObject);
 			UnityEngine.Object.Destroy(LightProbes);
