@@ -200,10 +200,9 @@ public class waypointsFlyingBot : MonoBehaviour {
 				if (obstacleTurnTimer > 0)
 				{
 					obstacleTurnTimer -= Time.deltaTime;
-					// Once the turn ends, the chase distance goes to 160 instead of the starting
-					// 80.
+					// Once the turn ends, the chase distance goes back to the starting 80.
 					if (obstacleTurnTimer <= 0)
-						keepDistance = 160;	
+						keepDistance = 80;	
 				}
 				if (obstacleTurnTimer <= 0)
 				{
