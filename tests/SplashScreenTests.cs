@@ -25,4 +25,31 @@ public class SplashScreenTests : TestBase
 		Press(KeyCode.Alpha1);
 		Assert.Equal(new[] { "RotatingMech" }, Engine.LoadedLevels);
 	}
+
+	[Fact]
+	public void TheIntroStillEndsAfterTheExitDialogIsCancelled()
+	{
+		Make("BootLoader", typeof(BootLoader));
+		Make("GunGuiButtons", typeof(GunGuiButtons));
+		OG.OkButtonTexture = new Texture2D(128, 128);
+		Make("Exit", typeof(GuiExitGame));
+		var splash = Make("SplashScreen", typeof(SplashScreen)).GetComponent<SplashScreen>();
+		splash.StartScreen = new GameObject("StartScreen");
+		splash.PanelToHide = new GameObject("PanelToHide");
+		splash.PanelToShow = new GameObject("PanelToShow");
+		splash.Ralvirel = new GameObject("Ralvirel");
+		Engine.Run(2);
+
+		Press(KeyCode.Alpha1);
+		Engine.Run(5);
+		Press(KeyCode.Escape);
+		Assert.True(GuiExitGame.showGUI);
+		Engine.Run(5);
+		Press(KeyCode.Escape);
+		Assert.False(GuiExitGame.showGUI);
+
+		Engine.RunSeconds(splash.showEndDelay + 1);
+		Assert.Empty(Engine.Exceptions);
+		Assert.Equal(new[] { "RotatingMech" }, Engine.LoadedLevels);
+	}
 }

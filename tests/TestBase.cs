@@ -34,12 +34,13 @@ public abstract class TestBase : IDisposable
 		return go;
 	}
 
-	/// <summary>A key pressed and released, a frame each: tInput acts on the release.</summary>
+	/// <summary>A key pressed and released, a frame each: tInput acts on the release (in OnGUI, on its KeyUp event).</summary>
 	protected static void Press(KeyCode key)
 	{
 		Input.SetKey(key, true);
 		Engine.Step();
 		Input.SetKey(key, false);
+		GUI.ScriptedEvent = new Event { type = EventType.KeyUp, keyCode = key };
 		Engine.Step();
 	}
 

@@ -73,18 +73,17 @@ public class GuiExitGame : MonoBehaviour
     {
         if (A.Log) Debug.Log("ON CANCEL (exit)");
 
-        // Menus and time scale are restored only when a dispatcher parent exists; otherwise only
-        // the dialog is hidden.
+        // Menus are restored only when a dispatcher parent exists; time scale is restored always.
         if (GameData.INSTANCE != null)
         {
             if (GameData.INSTANCE.dispatcherParent != null)
             {
                 MainMenuRotatingMech.ShowMainButtons = true;
                 TGEventProxy.ShowNGUI(this);
-                if (Time.timeScale == 0)
-                    Time.timeScale = 1;
             }
         }
+        if (Time.timeScale == 0)
+            Time.timeScale = 1;
         showGUI = false;
     }
 
