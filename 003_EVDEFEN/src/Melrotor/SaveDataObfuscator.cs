@@ -411,12 +411,13 @@ namespace Melrotor
                 value = mangled[valueIndex];
                 key = mangled[keyIndex];
 
-                // Any value with these tag bits, including a large real value, decodes as -1 or 0.
-                if ((value & 0x70000000) == 0x70000000)
+                // A negative value is stored as it is; any other value with these tag bits,
+                // including a large real value, decodes as -1 or 0.
+                if (value >= 0 && (value & 0x70000000) == 0x70000000)
                     value = -1;
-                else if ((value & 0x60000000) == 0x60000000)
+                else if (value >= 0 && (value & 0x60000000) == 0x60000000)
                     value = 0;
-                else
+                else if (value >= 0)
                     value -= outIndex;
 
                 data[outIndex] = value;
