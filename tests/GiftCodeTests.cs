@@ -86,5 +86,13 @@ public class GiftCodeTests : TestBase
 		Redeem("BCDF-234567");
 		Assert.Equal(State.CodeNotOk, screen.state);
 		Assert.Equal(1f, Time.timeScale);
+
+		GUI.ScriptedClick = "ok";                       // Back
+		Engine.Step();
+		BootLoader.RestApiServer = "127.0.0.1:1";       // a backend setting without its scheme
+		MainMenuGiftCode.showGUI = true;
+		RunUntil(State.Ready);
+		Redeem("BCDF-234567");
+		Assert.Equal(State.CodeNotOk, screen.state);
 	}
 }

@@ -111,24 +111,24 @@ namespace EVDEFEN
             ResponseText = string.Empty;
             ResponseContentType = string.Empty;
 
-            HttpWebRequest webReq = WebRequest.Create(uri) as HttpWebRequest;
-            // Zero or a negative value keeps the HttpWebRequest default timeout.
-            if (this.Timeout > 0 && webReq.Timeout != this.Timeout)
+            try
             {
-                webReq.Timeout = this.Timeout;
-            }
-            // The header is sent only when both user name and password have non-whitespace text.
-            if (!IsNullOrWhiteSpace(Username) && !IsNullOrWhiteSpace(Password) )
-            {
-                SetBasicAuthHeader(webReq, this.Username, this.Password);
+                HttpWebRequest webReq = WebRequest.Create(uri) as HttpWebRequest;
+                // Zero or a negative value keeps the HttpWebRequest default timeout.
+                if (this.Timeout > 0 && webReq.Timeout != this.Timeout)
+                {
+                    webReq.Timeout = this.Timeout;
+                }
+                // The header is sent only when both user name and password have non-whitespace text.
+                if (!IsNullOrWhiteSpace(Username) && !IsNullOrWhiteSpace(Password) )
+                {
+                    SetBasicAuthHeader(webReq, this.Username, this.Password);
                 
-            }
-            webReq.UserAgent = DefaultUserAgent;
+                }
+                webReq.UserAgent = DefaultUserAgent;
             
 
 
-            try
-            {
                 webReq.Method = method;
 
                 if (this.cookies != null)
