@@ -3,8 +3,8 @@ using Xunit;
 
 public class SplashScreenTests : TestBase
 {
-	[Fact]
-	public void PlayThenSkipLoadsTheMenuLevel()
+	/// <summary>The splash screen with its panels, the intro panel hidden as the scene has it.</summary>
+	static SplashScreen Splash()
 	{
 		Make("BootLoader", typeof(BootLoader));
 		Make("GunGuiButtons", typeof(GunGuiButtons));
@@ -14,6 +14,13 @@ public class SplashScreenTests : TestBase
 		splash.PanelToShow = new GameObject("PanelToShow");
 		splash.Ralvirel = new GameObject("Ralvirel");
 		splash.PanelToShow.SetActive(false);
+		return splash;
+	}
+
+	[Fact]
+	public void PlayThenSkipLoadsTheMenuLevel()
+	{
+		var splash = Splash();
 		Engine.Run(2);
 
 		Press(KeyCode.Alpha1);
@@ -29,15 +36,9 @@ public class SplashScreenTests : TestBase
 	[Fact]
 	public void TheIntroStillEndsAfterTheExitDialogIsCancelled()
 	{
-		Make("BootLoader", typeof(BootLoader));
-		Make("GunGuiButtons", typeof(GunGuiButtons));
+		var splash = Splash();
 		OG.OkButtonTexture = new Texture2D(128, 128);
 		Make("Exit", typeof(GuiExitGame));
-		var splash = Make("SplashScreen", typeof(SplashScreen)).GetComponent<SplashScreen>();
-		splash.StartScreen = new GameObject("StartScreen");
-		splash.PanelToHide = new GameObject("PanelToHide");
-		splash.PanelToShow = new GameObject("PanelToShow");
-		splash.Ralvirel = new GameObject("Ralvirel");
 		Engine.Run(2);
 
 		Press(KeyCode.Alpha1);
